@@ -1,0 +1,60 @@
+using UnityEngine;
+using System.Collections;
+
+public class ClimbingWallControl : MonoBehaviour {
+    private UnitBehaviour pb;
+    private Transform wallTrans;
+
+    private float wallBottom;
+    private float wallTop;
+    public void Begin(ScenceInteractItem si)
+    {
+        pb = gameObject.GetComponent<UnitBehaviour>();
+        float angle = 0;
+        if (si.touchSide == ScenceInteractItem.TouchSide.Forward)
+        {
+            angle = 0;
+        }
+        else if (si.touchSide == ScenceInteractItem.TouchSide.Back)
+        {
+            angle = 180;
+        }
+        else
+        {
+            Destroy(this);
+            return;
+        }
+        wallTrans = si.transform;
+        wallBottom = -si.colliderSize.y * 0.5f - 0.25f;
+        wallTop = si.colliderSize.y * 0.5f - 0.1f;
+
+        (pb.GetState(UnitBehaviourStateFlag.ClimbingWall) as P_ClimbingWallState).SetParam(angle);
+        pb.SetState(UnitBehaviourStateFlag.ClimbingWall);
+        StartCoroutine("Checking");
+    }
+    IEnumerator Checking()
+    {
+        while (true)
+        {
+            float playerPos = wallTrans.InverseTransformPoint(pb.transform.position).y;
+            if (playerPos < wallBottom || playerPos > wallTop)
+            {
+                pb.PawnContorl.useGravity = true;
+                break;
+            }
+            yield return 0;
+        }
+        while (true)
+        {
+            if (pb.PawnContorl.isGrounded)
+            {
+                yield return 0;
+                pb.JumpingFlag = 0;
+                (pb.GetState(UnitBehaviourStateFlag.ClimbingWall) as P_ClimbingWallState).SetParam(0);
+                pb.SetState(UnitBehaviourStateFlag.Running);
+                yield break;
+            }
+            yield return 0;
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using UnityEngine;
+
+///<summary>
+///速度巨人变身控制
+///</summary>
+public class EnergyUpControl : MonoBehaviour {
+	
+	float existTime = 5;
+	float time;
+	
+	float radius = 1.5f;
+	
+	GameObject effectObj;
+	
+	void Start()
+	{
+		EffectAssetManager.CreateEffect("effect_citie_all", GameFlow.Instance.LocalPlayerObj.transform,(o)=>{
+			effectObj = o;
+		});
+
+		InvokeRepeating("OnUpdate", 0, 0.05f);
+	}
+
+	void OnUpdate()
+	{
+		int layerIndex = 10;
+		int layerMask = 1 << layerIndex;
+		
+		Collider[] colliders = Physics.OverlapSphere(transform.position , radius , layerMask);
+
+		foreach(Collider collider in colliders){
+			ScenceInteractItem si = collider.GetComponent<ScenceInteractItem>();
+			if(si != null && collider.GetComponent<FlyObjControl>() == null ){
+				if(si.InnerData.type == GameCommon.InteractItemType.TYPE_MOVESCENCECUBE ){
+					si.ChangeItemType(GameCommon.InteractItemType.TYPE_DISPEARITEM);
+				}
+			}
+		}
+
+		time+= Time.deltaTime;
+		if(time > existTime){
+			if(effectObj){
+				Destroy(effectObj);
+			}
+			
+			Destroy(this);
+		}
+	}
+}

@@ -1,0 +1,21 @@
+/*
+ * Plain data holder for one touch tracked by EasyTouch: where it started and moved, its taps,
+ * phase, gesture and the object it picked.
+ */
+using UnityEngine;
+
+/// <summary>Used to store information about touch received (DATA CLASS, NO METHODS).</summary>
+public class Finger{
+	public int 			fingerIndex;
+	public int 			touchCount;
+	public Vector2 		startPosition;
+	public Vector2		complexStartPosition;
+	public Vector2 		position;
+	public Vector2 		deltaPosition;
+	public Vector2 		oldPosition;
+	public int			tapCount;
+	public float		deltaTime;
+	public TouchPhase 	phase;
+	public EasyTouch.GestureType gesture;
+	public GameObject	pickedObject;
+}

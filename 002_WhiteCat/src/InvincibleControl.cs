@@ -1,0 +1,35 @@
+/*
+ * Counts existTime seconds (6 by default), then removes the effect and clears endless-mode
+ * invincibility. If the player also has a ShieldControl, invincibility is left on.
+ */
+using UnityEngine;
+
+public class InvincibleControl : MonoBehaviour
+{
+	public float existTime = 6;
+	float time;
+
+	GameObject effectObj;
+
+	private void Start()
+	{
+
+	}
+
+	void Update()
+	{
+		time += Time.deltaTime;
+		if (time > existTime)
+		{
+			if (effectObj)
+			{
+				Destroy(effectObj);
+			}
+			if (GameFlow.Instance.LocalPlayerObj.GetComponent<ShieldControl>() == null)
+			{
+				(GameFlow.Instance.GetState(GameCommon.AllGameState.ENDLESS) as G_EndlessMode).invincible = false;
+			}
+			Destroy(this);
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class RandomRotate : MonoBehaviour {
+
+	private Vector3 lockAxis;
+	public float rotateSpeed;
+
+	// Use this for initialization
+	void Start () {
+		lockAxis = Random.rotationUniform.eulerAngles;
+		rotateSpeed = Random.Range(0.1f,1f);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		transform.Rotate(lockAxis * Time.deltaTime, rotateSpeed);
+	}
+}

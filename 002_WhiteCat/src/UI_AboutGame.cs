@@ -1,0 +1,25 @@
+using GameCommon;
+using UnityEngine;
+
+public class UI_AboutGame : UIBase
+{
+    [SerializeField]
+    public UILabel _name;//厂商
+
+    protected override void OnShow()
+    {
+        base.OnShow();
+        _name.text = JavaCommunication.CompanyName;
+ 
+    }
+
+    public override void OnClickEventEntry(GameObject clickedObj)
+    {
+        AudioController.Instance.Play(SoundID.SFX_Audio_Button, false); 
+        if (clickedObj.name == "AbountCloseBtn")
+        {
+            UIManager.Instance.ShowUI("UI_Quality", null);
+            UIManager.Instance.CloseUI("UI_AboutGame");
+        }
+    }
+}

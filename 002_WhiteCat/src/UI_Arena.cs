@@ -1,0 +1,76 @@
+using UnityEngine;
+using GameCommon;
+
+public class UI_Arena : UIBase
+{
+    protected override void OnShow()
+    {
+        base.OnShow();
+        UIManager.UIEventNotify(UIEventType.AudioRolePauseBtn, 0);
+        UIManager.UIEventNotify(UIEventType.UIChangeRotate, 0);
+    }
+
+    public override void OnClickEventEntry(GameObject clickedObj)
+    {
+        if(clickedObj.name == "UI_Arena_ReturnButton")
+        {
+            AudioController.Instance.Play(SoundID.SFX_Audio_Button, false);
+            UIManager.UIEventNotify(UIEventType.AudioRolePauseBtn, 1);
+            UIManager.UIEventNotify(UIEventType.UIChangeRotate, 1);
+            Hide();
+            return;
+        }
+        else if(clickedObj.name == "UI_Arena_RuleButton")
+        {
+            UIManager.Instance.ShowUI("UI_ArenaRule", null);
+        }
+
+        else if(clickedObj.name.IndexOf("UI_Arena_Entrance_Coin") != -1)
+        {
+            int entranceName = int.Parse(clickedObj.name.Remove(0, "UI_Arena_Entrance_Coin".Length));
+            Debuger.Log("entranceName =  Coin" + entranceName);
+            int coinCount = SaveDataManager.CoinCount;
+            if (coinCount < ArenaConstant.CoinPrice[entranceName - 1])
+            {
+                 UI_BuyPrompt.Show("Coin");
+            }
+            else
+            {
+                Hide();
+
+                SaveDataManager.ArenaType = ArenaConstant.ArenaType_Coin;
+                SaveDataManager.ArenaEntranceID = entranceName;
+                SaveDataManager.CoinCount -= ArenaConstant.CoinPrice[entranceName - 1];
+                UIManager.UIEventNotify(UIEventType.UIMenuPart, false);
+                UIManager.Instance.CloseUI("UI_Coin");
+                UIManager.Instance.CloseUI("UI_Set");
+                UIManager.Instance.CloseUI("UI_TaskAndAchieve");
+                UI_ArenaVS.Show(ArenaConstant.ArenaType_Coin, entranceName);
+            }
+        }
+
+        else if (clickedObj.name.IndexOf("UI_Arena_Entrance_Diamond") != -1)
+        {
+            int entranceName = int.Parse(clickedObj.name.Remove(0, "UI_Arena_Entrance_Diamond".Length));
+            Debuger.Log("entranceName =  Diamond" + entranceName);
+            int coinCount = SaveDataManager.DiamondCount;
+            if (coinCount < ArenaConstant.DiamondPrice[entranceName - 1])
+            {
+                UI_BuyPrompt.Show("Diamond");
+            }
+            else
+            {
+                Hide();
+
+                SaveDataManager.ArenaType = ArenaConstant.ArenaType_Diamond;
+                SaveDataManager.ArenaEntranceID = entranceName;
+                SaveDataManager.DiamondCount -= ArenaConstant.DiamondPrice[entranceName - 1];
+                UIManager.UIEventNotify(UIEventType.UIMenuPart, false);
+                UIManager.Instance.CloseUI("UI_Coin");
+                UIManager.Instance.CloseUI("UI_Set");
+                UIManager.Instance.CloseUI("UI_TaskAndAchieve");
+                UI_ArenaVS.Show(ArenaConstant.ArenaType_Diamond, entranceName);
+            }
+        }
+    }
+}
