@@ -63,6 +63,7 @@ namespace GameCommon
             GlideTimes,//滑翔N次
             GetCoin,//收集金币（宠物加成后计算）
             Recharge,//充值
+            SlumpTimes = 43,//俯冲击飞N次
         }
 
         public int ID = 0;

@@ -19,6 +19,7 @@ namespace GameCommon
         [Flags]
         public enum SceneType
         {
+            Errer       = 0,
             Normal      = 1,
             Travel      = 2,
             Reward      = 4,

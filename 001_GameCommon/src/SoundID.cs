@@ -260,5 +260,11 @@ namespace GameCommon
         /// </summary>
         [Description("UI界面按钮单击音效")]
         UI_ButtonClick = 46,
+
+        /// <summary>
+        /// 接力赛跑
+        /// </summary>
+        [Description("接力赛跑")]
+        RunningMan = 47,
     }
 }

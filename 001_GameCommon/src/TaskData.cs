@@ -15,7 +15,7 @@ namespace GameCommon
     public class TaskData : IDataCell
     {
         /// <summary>
-        /// Values are explicit and contiguous from 0 to 42. Table condition IDs are parsed by name
+        /// Values are explicit and contiguous from 0 to 52. Table condition IDs are parsed by name
         /// or by these numbers, so changing a number changes which condition a row refers to.
         /// </summary>
         public enum eTaskConditionType
@@ -63,10 +63,20 @@ namespace GameCommon
             CollectPetChip = 40,                            //收集宠物碎片
             CollectRobotProps = 41,                         //收集变身为robo的道具
             GetCombineRobot = 42,                           //获得组合机器人
+            MainTask = 43,                                  //完成主线剧情
+            TimeTaskTarget = 44,                            //限时任务目标
+            BlockTanHuang = 45,                             //踩弹簧
+            KillByMonsterTrap = 46,                         //被陷阱杀死
+            SpiderCocoon = 47,                              //蜘蛛网
+            PassRelayRace = 48,                             //经过接力点
+            UseCardOneNight = 49,                           //一晚使用卡片
+            FinishCrisisModel = 50,                         //完成危机模式
+            KillBossCount = 51,                             //击败Boss次数
+            OneHitSilver = 52,                              //一击银币
         }
 
         /// <summary>
-        /// All is 255, kept well apart from the 0 to 3 range of the concrete kinds.
+        /// All is 255, kept well apart from the 0 to 4 range of the concrete kinds.
         /// </summary>
         public enum eTaskType
         {
@@ -74,6 +84,7 @@ namespace GameCommon
             Daily = 1,
             Time = 2,
             Advance = 3, //前进任务
+            Achieve = 4, //成就任务
             All = 0xff, // 全部
         }
 

@@ -210,7 +210,7 @@ public class AchieveAssetManager : MonoBehaviour
         {
             switch (pair.Key)
             {
-                case AchieveData.eAchieveConditionType.acc_Collect_Random_Prop:
+                case AchieveData.eAchieveConditionType.BuyRandomProp:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.RandomProp;
 
@@ -219,91 +219,91 @@ public class AchieveAssetManager : MonoBehaviour
                     if (pair.Value <= SaveDataManager.RandomProp)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Coin_Chips:
+                case AchieveData.eAchieveConditionType.GetCoin:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.HadCoinCount;
                     if (pair.Value <= SaveDataManager.HadCoinCount)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Collect_Ghost_Drug:
+                case AchieveData.eAchieveConditionType.BuyGhostProp:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.UseGhostDrug;
                     if (pair.Value <= SaveDataManager.UseGhostDrug)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Collect_Magnet_Prop:
+                case AchieveData.eAchieveConditionType.BuyMagentProp:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.MagentProoCount;
                     if (pair.Value <= SaveDataManager.MagentProoCount)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Collect_Shield_Prop:
+                case AchieveData.eAchieveConditionType.BuyProtectionProp:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.ProtectionProCount;
                     if (pair.Value <= SaveDataManager.ProtectionProCount)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Collect_Space_Prop:
+                case AchieveData.eAchieveConditionType.BuyRolerelayProp:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.UseRelayProp;
                     if (pair.Value <= SaveDataManager.UseRelayProp)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Collect_Start_Prop:
+                case AchieveData.eAchieveConditionType.BuyStartSpeedProp:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.UseStartSprint;
                     if (pair.Value <= SaveDataManager.UseStartSprint)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Death_Count:
+                case AchieveData.eAchieveConditionType.Death:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.DeathTimes;
                     if (pair.Value <= SaveDataManager.DeathTimes)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Double_Jump:
+                case AchieveData.eAchieveConditionType.DoubleJumpTimes:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.DoubleJumpTimes;
                     if (pair.Value <= SaveDataManager.DoubleJumpTimes)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Drain_Blood:
+                case AchieveData.eAchieveConditionType.ExpendBlood:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.ExpendBoold;
                     if (pair.Value <= SaveDataManager.ExpendBoold)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Extract_Pet:
+                case AchieveData.eAchieveConditionType.ExtractPet:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.ExtractPet;
                     if (pair.Value <= SaveDataManager.ExtractPet)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Finish_Advanture:
+                case AchieveData.eAchieveConditionType.FinishAdvanceCount:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.GlobalAdvance;
                     if (pair.Value <= SaveDataManager.GlobalAdvance)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Finish_Daily:
+                case AchieveData.eAchieveConditionType.FinishDailyCount:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.FinishDailyCount;
                     if (pair.Value <= SaveDataManager.FinishDailyCount)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Finish_Stage:
+                case AchieveData.eAchieveConditionType.FinishMainCount:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.GlobalMain;
                     if (pair.Value <= SaveDataManager.GlobalMain)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Finish_Time:
+                case AchieveData.eAchieveConditionType.FinishTimeCount:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.FinishTimeCount;
                     if (pair.Value <= SaveDataManager.FinishTimeCount)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_First_Charge:
+                case AchieveData.eAchieveConditionType.FirstTimeRecharge:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.FirstTimeRecharge;
                     // This condition alone needs an exact match with FirstTimeRecharge instead of
@@ -311,55 +311,55 @@ public class AchieveAssetManager : MonoBehaviour
                     if (pair.Value == SaveDataManager.FirstTimeRecharge)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Get_Change_Money_Prop:
+                case AchieveData.eAchieveConditionType.GetChangeCoinProp:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.CollectChangeCoinProps;
                     if (pair.Value <= SaveDataManager.CollectChangeCoinProps)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Get_Copper_Count:
+                case AchieveData.eAchieveConditionType.GetCopperCoin:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.CollectCopperCoin;
                     if (pair.Value <= SaveDataManager.CollectCopperCoin)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Get_Diamond_Count:
+                case AchieveData.eAchieveConditionType.GetDiamond:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.HadDiamondCount;
                     if (pair.Value <= SaveDataManager.HadDiamondCount)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Get_Fly_Prop:
+                case AchieveData.eAchieveConditionType.GetFlyProp:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.CollectFlyProps;
                     if (pair.Value <= SaveDataManager.CollectFlyProps)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Get_Gold_Count:
+                case AchieveData.eAchieveConditionType.GetGoldCoin:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.CollectGoldCoin;
                     if (pair.Value <= SaveDataManager.CollectGoldCoin)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Get_Magnet_Prop:
+                case AchieveData.eAchieveConditionType.GetMagneticProp:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.CollectMagneticProps;
                     if (pair.Value <= SaveDataManager.CollectMagneticProps)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Get_PetChip_Count:
+                case AchieveData.eAchieveConditionType.GetPetchip:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.CollectPetchip;
                     if (pair.Value <= SaveDataManager.CollectPetchip)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Get_Siver_Count:
+                case AchieveData.eAchieveConditionType.GetSilverCoin:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.CollectSilverCoin;
                     if (pair.Value <= SaveDataManager.CollectSilverCoin)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Get_Special_Count:
+                case AchieveData.eAchieveConditionType.GetSuitCount:
                     allTotal += pair.Value;
                     // Both stored flags are added to nowTotal. The check then uses nowTotal
                     // itself, which also holds the values from any conditions handled earlier in
@@ -369,49 +369,49 @@ public class AchieveAssetManager : MonoBehaviour
                     if (pair.Value <= nowTotal)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Get_Unbeatable_Prop:
+                case AchieveData.eAchieveConditionType.GetUnbeatableProp:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.CollectUnbeatableProps;
                     if (pair.Value <= SaveDataManager.CollectUnbeatableProps)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Got_Hit:
+                case AchieveData.eAchieveConditionType.SlumpTimes:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.SlumpTimes;
                     if (pair.Value <= SaveDataManager.SlumpTimes)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Into_Spuer_Mode:
+                case AchieveData.eAchieveConditionType.IntoSuperMode:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.IntoSuperMode;
                     if (pair.Value <= SaveDataManager.IntoSuperMode)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Into_Travel_Mode:
+                case AchieveData.eAchieveConditionType.IntoTravelMode:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.IntoTravelMode;
                     if (pair.Value <= SaveDataManager.IntoTravelMode)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Jump:
+                case AchieveData.eAchieveConditionType.JumpTimes:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.JumpTimes;
                     if (pair.Value <= SaveDataManager.JumpTimes)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Loggin_Count:
+                case AchieveData.eAchieveConditionType.LoginDays:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.ContinuousLogin;
                     if (pair.Value <= SaveDataManager.ContinuousLogin)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Open_New_Area:
+                case AchieveData.eAchieveConditionType.OpenNewArea:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.OpenNewArea;
                     if (pair.Value <= SaveDataManager.OpenNewArea)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Pet_Levelup_Count:
+                case AchieveData.eAchieveConditionType.PetLevelcapCount:
                     allTotal += pair.Value;
                     // Progress for this condition comes from UI_SelPet rather than from the save
                     // data.
@@ -419,13 +419,13 @@ public class AchieveAssetManager : MonoBehaviour
                     if (pair.Value <= UI_SelPet.GetPetsLvMaxNum())
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Resurrection_Count:
+                case AchieveData.eAchieveConditionType.Revive:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.ReviveTimes;
                     if (pair.Value <= SaveDataManager.ReviveTimes)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Role_Levelup_Count:
+                case AchieveData.eAchieveConditionType.RoleLevelcapCount:
                     allTotal += pair.Value;
                     // Counts how many of roles 1 to 4 have reached level 30 or more. With levels
                     // 35, 30, 12 and 0 the count is 2.
@@ -441,20 +441,20 @@ public class AchieveAssetManager : MonoBehaviour
                     if (pair.Value <= ab)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Run_Distance:
+                case AchieveData.eAchieveConditionType.RunOverMeter:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.RunOverMeter;
                     if (pair.Value <= SaveDataManager.RunOverMeter)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Unlock_Pet:
+                case AchieveData.eAchieveConditionType.UnLockPet:
                     allTotal += pair.Value;
                     nowTotal += UI_SelPet.GetPetsUnLockNum();
                     int cd = UI_SelPet.GetPetsUnLockNum();
                     if (pair.Value <= cd)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Unlock_Ride:
+                case AchieveData.eAchieveConditionType.UnLockRide:
 
                     allTotal += pair.Value;
                     int i1 = 0;
@@ -476,7 +476,7 @@ public class AchieveAssetManager : MonoBehaviour
 
 
                     break;
-                case AchieveData.eAchieveConditionType.acc_Unlock_Role:
+                case AchieveData.eAchieveConditionType.UnLockRole:
                     allTotal += pair.Value;
                     // Adds one to nowTotal for each of roles 1 to 4 with a level above zero. Like
                     // the special-item case, it compares against the running nowTotal.
@@ -489,20 +489,20 @@ public class AchieveAssetManager : MonoBehaviour
                     if (pair.Value <= nowTotal)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Walk_Bricks:
+                case AchieveData.eAchieveConditionType.WipeBricks:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.WipeBricks;
                     if (pair.Value <= SaveDataManager.WipeBricks)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Walk_Monster:
+                case AchieveData.eAchieveConditionType.WipeMonsterCount:
                     allTotal += pair.Value;
                     // The monster count is crabs, flying bombs and small monsters added together.
                     nowTotal += SaveDataManager.WipeCrab + SaveDataManager.WipeFlybomb + SaveDataManager.WipeSmallMonster;
                     if (pair.Value <= SaveDataManager.WipeCrab + SaveDataManager.WipeFlybomb + SaveDataManager.WipeSmallMonster)
                         completeCount++;
                     break;
-                case AchieveData.eAchieveConditionType.acc_Recharge_Money:
+                case AchieveData.eAchieveConditionType.Recharge:
                     allTotal += pair.Value;
                     nowTotal += SaveDataManager.Recharge;
                     if (pair.Value <= SaveDataManager.Recharge)

@@ -118,7 +118,7 @@ public class CameraControlForTools : MonoBehaviour
                 OnZoom(_paramCam);
                 break;
 
-            case IIParam_Camera.CameraMode.ChangePosition:
+            case IIParam_Camera.CameraMode.ChangePostion:
                 OnChangePostion(_paramCam);
                 break;
 
@@ -126,7 +126,7 @@ public class CameraControlForTools : MonoBehaviour
                 OnChangeAngle(_paramCam);
                 break;
 
-            case IIParam_Camera.CameraMode.Move:
+            case IIParam_Camera.CameraMode.PathMove:
                 if (_paramMov == null)
                 {
                     break;

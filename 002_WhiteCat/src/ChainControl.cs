@@ -31,7 +31,7 @@ public class ChainControl : MonoBehaviour
     void OnBegin(Vector3 dir , string param)
     {
         pb = gameObject.GetComponent<UnitBehaviour>();
-        var scs = pb.GetState(UnitBehaviourStateFlag.Changing) as P_ChainingState;
+        var scs = pb.GetState((long)PlayerState.eChaining) as P_ChainingState;
         scs.SetParam(dir, param);
         StartCoroutine("Checking");
     }
@@ -59,11 +59,11 @@ public class ChainControl : MonoBehaviour
             }
         }
         cachedTransform.position = posInChain;
-        pb.SetState(UnitBehaviourStateFlag.Changing);
+        pb.SetState(PlayerState.eChaining);
         
         while (true)
         {
-            if (pb.CurrentState == UnitBehaviourStateFlag.Dashing)
+            if (pb.CurrentState == (long)PlayerState.eSlide)
             {
                 Destroy(this);
                 yield break;
@@ -72,8 +72,8 @@ public class ChainControl : MonoBehaviour
             if (Helper.IsBetweenTwo(from, to, posInChain) == false)
             {
                 pb.JumpingFlag = 0;
-                pb.SetState(UnitBehaviourStateFlag.Running);
-                (pb.GetState(UnitBehaviourStateFlag.Run) as P_RunState).useDefaultSpeedFlag = true;
+                pb.SetState(PlayerState.eRun);
+                (pb.GetState((long)PlayerState.eRun) as P_RunState).useDefaultSpeedFlag = true;
                 transform.position = new Vector3(transform.position.x + headOffset, transform.position.y, transform.position.z);
                 Destroy(this);
                 yield break;
@@ -86,7 +86,7 @@ public class ChainControl : MonoBehaviour
                     if (cachedTransform.position.y < posInChain.y)
                     {
                         cachedTransform.position = posInChain;
-                        pb.SetState(UnitBehaviourStateFlag.Changing);
+                        pb.SetState(PlayerState.eChaining);
 
                     }
                 }

@@ -28,8 +28,8 @@ public class ClimbingWallControl : MonoBehaviour {
         wallBottom = -si.colliderSize.y * 0.5f - 0.25f;
         wallTop = si.colliderSize.y * 0.5f - 0.1f;
 
-        (pb.GetState(UnitBehaviourStateFlag.ClimbingWall) as P_ClimbingWallState).SetParam(angle);
-        pb.SetState(UnitBehaviourStateFlag.ClimbingWall);
+        (pb.GetState((long)PlayerState.eClimbingWall) as P_ClimbingWallState).SetParam(angle);
+        pb.SetState(PlayerState.eClimbingWall);
         StartCoroutine("Checking");
     }
     IEnumerator Checking()
@@ -50,8 +50,8 @@ public class ClimbingWallControl : MonoBehaviour {
             {
                 yield return 0;
                 pb.JumpingFlag = 0;
-                (pb.GetState(UnitBehaviourStateFlag.ClimbingWall) as P_ClimbingWallState).SetParam(0);
-                pb.SetState(UnitBehaviourStateFlag.Running);
+                (pb.GetState((long)PlayerState.eClimbingWall) as P_ClimbingWallState).SetParam(0);
+                pb.SetState(PlayerState.eRun);
                 yield break;
             }
             yield return 0;

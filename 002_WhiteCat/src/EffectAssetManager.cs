@@ -46,7 +46,7 @@ public class EffectAssetManager : AssetBufferBase
     public Dictionary<string, int> coinEffectPool = new Dictionary<string, int>();
     public static void CreateEffect(string name, Vector3 pos, System.Action<GameObject> callback = null)
     {
-        if (RuntimeGlobalValue.QALevel == 0 && GameFlow.Instance.CurrentState != GameFlow.State.game)
+        if (RuntimeGlobalValue.QALevel == 0 && GameFlow.Instance.CurrentState != (long)GameState.EndlessMode)
         {
             if (callback != null) callback(new GameObject("Empty_Effect"));
             return;
@@ -73,7 +73,7 @@ public class EffectAssetManager : AssetBufferBase
 
     public static void CreateEffect(string name, Transform parent, System.Action<GameObject> callback = null)
     {
-        if (RuntimeGlobalValue.QALevel == 0 && GameFlow.Instance.CurrentState != GameFlow.State.game)
+        if (RuntimeGlobalValue.QALevel == 0 && GameFlow.Instance.CurrentState != (long)GameState.EndlessMode)
         {
             if (callback != null) callback(new GameObject("Empty_Effect"));
             return;

@@ -16,7 +16,7 @@ public class EnergyDetectControl : MonoBehaviour {
 	{
 		if(GameFlow.Instance.LocalPlayerObj)
 		{
-            AudioController.Instance.Play(GameCommon.SoundID.SoundID_18, false);
+            AudioController.Instance.Play(GameCommon.SoundID.FullScreenCoins, false);
 			EffectAssetManager.CreateEffect("effect_dianjin", GameFlow.Instance.LocalPlayerObj.transform,(o)=>
 				{
 					EffectAssetManager.DestroyEffect(o, 2);

@@ -61,7 +61,6 @@
 		{
 			if (SaveDataManager.IsFirstGame == 0)
 			{
-				SaveDataManager.IsFirstGame = 1;
 
 				// 获取设备性能
 				float referenceFrame = 60.0f;

@@ -91,7 +91,7 @@ public class G_BaseMode : FSMState<GameFlow>
             case GameCommon.InteractItemType.Coin:
                 GameFlow.Instance.OneTurnData.AddCoin(1);
                 AudioController.Instance.PlayByKeyName("EatCoin");
-                GlobalEvent.NotifyTaskChanged(GameCommon.TaskData.eTaskConditionType.Coin,1);
+                GlobalEvent.NotifyTaskChanged(GameCommon.TaskData.eTaskConditionType.GetCoin,1);
                 break;
             case GameCommon.InteractItemType.CoppersGroup:
                 GameFlow.Instance.OneTurnData.copperCoins += 4;
@@ -136,7 +136,7 @@ public class G_BaseMode : FSMState<GameFlow>
                     break;
                 }
             default:
-                AudioController.Instance.Play(GameCommon.SoundID.ET_GET_SCORE_EFFECT);
+                AudioController.Instance.Play(GameCommon.SoundID.EatItem);
                 break;
         }
         if (item.InnerData.type == GameCommon.InteractItemType.EnergyBox)
@@ -185,10 +185,10 @@ public class G_BaseMode : FSMState<GameFlow>
         ScenceInteractItem coin = ScenceInteractObjectManager.Instance.CreatItem(GameCommon.InteractItemType.Coin, item.gameObject.transform.position);
         coin.gameObject.AddComponent<FlyObjControl>().FlyCoinMove(pb.gameObject.transform,0.1f);
 
-        GlobalEvent.NotifyTaskChanged(GameCommon.TaskData.eTaskConditionType.BreakMonster);
+        GlobalEvent.NotifyTaskChanged(GameCommon.TaskData.eTaskConditionType.WipeSmallMonster);
         int score = RewardAssetManager.Instance.CurrentScore();
         UIManager.UIEventNotify(UIEventType.ShowPoints, score);
-        GlobalEvent.NotifyTaskChanged(GameCommon.TaskData.eTaskConditionType.Points, score);
+        GlobalEvent.NotifyTaskChanged(GameCommon.TaskData.eTaskConditionType.GetPoints, score);
     }
 
     /// <summary>
@@ -347,7 +347,7 @@ public class G_BaseMode : FSMState<GameFlow>
                 pb.SetState(PlayerBehaviour.StateCatapult);
             }
 
-            AudioController.Instance.Play(GameCommon.SoundID.ET_JUMP_BOARD_EFFECT);
+            AudioController.Instance.Play(GameCommon.SoundID.JumpHigh);
         }
         else if (item.InnerData.type == GameCommon.InteractItemType.TrapWeb)
         {
@@ -378,7 +378,7 @@ public class G_BaseMode : FSMState<GameFlow>
                     
                 }
             }
-            AudioController.Instance.Play(GameCommon.SoundID.ET_CHAIN_HOOK_EFFECT);
+            AudioController.Instance.Play(GameCommon.SoundID.Swing);
         }
         else if (item.InnerData.type == GameCommon.InteractItemType.Transport)
         {
@@ -387,7 +387,7 @@ public class G_BaseMode : FSMState<GameFlow>
                 return;
             }
             item.GetComponent<TransportControl>().InitTransport();
-            GlobalEvent.NotifyTaskChanged(GameCommon.TaskData.eTaskConditionType.PassTransport);
+            GlobalEvent.NotifyTaskChanged(GameCommon.TaskData.eTaskConditionType.IntoTravelMode);
         }
         else if (item.InnerData.type == GameCommon.InteractItemType.RelayRace)
         {
@@ -397,7 +397,7 @@ public class G_BaseMode : FSMState<GameFlow>
                 return;
             }
             GlobalEvent.NotifyTaskChanged(GameCommon.TaskData.eTaskConditionType.PassRelayRace);
-            AudioController.Instance.Play(GameCommon.SoundID.ET_RUNNING_MAN_EFFECT);
+            AudioController.Instance.Play(GameCommon.SoundID.RunningMan);
         }
         else if (item.InnerData.type == GameCommon.InteractItemType.OtherWorld)
         {
@@ -406,9 +406,9 @@ public class G_BaseMode : FSMState<GameFlow>
                 RuntimeGlobalValue.FollowCameraObj.GetComponent<Skybox>().material = item.sRoot.SkyMaterial;
             }
             if (item.sRoot.ResName.Contains("xihuadu"))
-                AudioController.Instance.Play(GameCommon.SoundID.ET_NEW_SCENE_BG, true);
+                AudioController.Instance.Play(GameCommon.SoundID.Background_Music, true);
             else if (item.sRoot.ResName.Contains("haibian"))
-                AudioController.Instance.Play(GameCommon.SoundID.ET_NEW_SCENE_BG, true);
+                AudioController.Instance.Play(GameCommon.SoundID.Background_Sea, true);
             else if (item.sRoot.ResName.Contains("shanlin"))
             {
                 
@@ -439,7 +439,7 @@ public class G_BaseMode : FSMState<GameFlow>
 
             pb.gameObject.AddComponent<MagnetControl>();
             InteractAssetManager.Instance.RecycleItem(item);
-            GlobalEvent.NotifyTaskChanged(GameCommon.TaskData.eTaskConditionType.PickMagnet);
+            GlobalEvent.NotifyTaskChanged(GameCommon.TaskData.eTaskConditionType.CollectMagneticProps);
         }
 
         if (item.InnerData.type == GameCommon.InteractItemType.EnergyDetect)
@@ -465,7 +465,7 @@ public class G_BaseMode : FSMState<GameFlow>
         else if (item.InnerData.type == GameCommon.InteractItemType.Invincible)
         {
             pb.gameObject.AddComponent<InvincibleControl>();
-            GlobalEvent.NotifyTaskChanged(GameCommon.TaskData.eTaskConditionType.PickInvincible);
+            GlobalEvent.NotifyTaskChanged(GameCommon.TaskData.eTaskConditionType.CollectUnbeatableProps);
             InteractAssetManager.Instance.RecycleItem(item);
         }
         else if (item.InnerData.type == GameCommon.InteractItemType.SpeedupForward || item.InnerData.type == GameCommon.InteractItemType.TrackRush)

@@ -106,7 +106,7 @@ public class G_BossMode : G_BaseMode
             UIManager.UIEventNotify(UIEventType.ShowDisctance, overrunDistance);
         };
 
-        AudioController.Instance.Play(SoundID.ET_BOSS_LEVEL_BG, true);
+        AudioController.Instance.Play(SoundID.Background_Music, true);
     }
     /// <summary>
     /// 持续运行
@@ -138,7 +138,7 @@ public class G_BossMode : G_BaseMode
 
         if (pb.FightingBoss.State == BossBehaviour.eBossState.Death || exitTime < 0.0f)
         {
-            owner.SetState(G_RunMode.STATE_ID); ;
+            owner.SetState((long)GameState.EndlessMode); ;
         }
     }
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using GameCommon;
-using GameCommon.SceneData;
+using static GameCommon.SceneData;
 using System;
 
 public class G_EndlessMode : G_BaseMode
@@ -43,7 +43,7 @@ public class G_EndlessMode : G_BaseMode
 		
 		UIManager.UIEventNotify(UIEventType.ShowPauseBtn, 1);
 		
-        if(SceneAssetManager.Instance.GetCacheCount(SceneData.SceneType.Endless) > 0)
+        if(SceneAssetManager.Instance.GetCacheCount(SceneData.SceneType.Normal) > 0)
         {
 			checking = true;
 		}
@@ -137,7 +137,7 @@ public class G_EndlessMode : G_BaseMode
                 });
             }
 		}else{
-			SceneAssetManager.Instance.currentType = SceneType.Endless;
+			SceneAssetManager.Instance.currentType = SceneType.Normal;
 			overrunDistance = lastOverrun;
 
 			OnBegin(owner);
@@ -183,10 +183,10 @@ public class G_EndlessMode : G_BaseMode
             GameFlow.Instance.OneTurnData.meters = (int)this.overrunDistance;
 			UIManager.UIEventNotify(UIEventType.ShowDisctance , overrunDistance);
 
-			GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.eConditionType_desTance ,(int)overrunDistance);
+			GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.RunOverMeter ,(int)overrunDistance);
 		};
 
-		AudioController.Instance.Play(SoundID.MumuNiu_long2,true);
+		AudioController.Instance.Play(SoundID.Background_Music,true);
 		pb.SetState(0);
 
         UIManager.Instance.ShowUI("UI_Main", null);
@@ -218,7 +218,7 @@ public class G_EndlessMode : G_BaseMode
         if(SaveDataManager.GuideProgress != 0  && SaveDataManager.GuideProgress != 101 && SaveDataManager.GuideProgress != 102)
         {
             UIManager.Instance.CloseUI("UI_Main", false);
-			owner.SetState(GameState.START);
+			owner.SetState((long)GameState.GuideMode);
         }
         else
         {
@@ -240,9 +240,9 @@ public class G_EndlessMode : G_BaseMode
             {
 				checking = false;
 
-                if (SceneAssetManager.Instance.GetCacheCount(SceneData.SceneType.Endless) >= 3)
+                if (SceneAssetManager.Instance.GetCacheCount(SceneData.SceneType.Normal) >= 3)
                 {
-					SceneAssetManager.Instance.RemoveCache(SceneData.SceneType.Endless ,0);
+					SceneAssetManager.Instance.RemoveCache(SceneData.SceneType.Normal ,0);
 				}
 
                 SceneAssetManager.Instance.LoadSceneNext(GetNextId());
@@ -295,10 +295,10 @@ public class G_EndlessMode : G_BaseMode
             GameFlow.Instance.OneTurnData.meters = (int)this.overrunDistance;
 			UIManager.UIEventNotify(UIEventType.ShowDisctance , overrunDistance);
 
-			GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.eConditionType_desTance ,(int)overrunDistance);
+			GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.RunOverMeter ,(int)overrunDistance);
 		};
 		
-		AudioController.Instance.Play(SoundID.MumuNiu_long2,true);
+		AudioController.Instance.Play(SoundID.Background_Music,true);
 		pb.SetState(0);
 	}
 
@@ -316,7 +316,7 @@ public class G_EndlessMode : G_BaseMode
 			UI_ActionPro.ShowPro("actionSprint" ,(b)=>{
                 if (b == "sprint")
                 {
-					GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.eConditionType_startRush , 1);
+					GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.UseStartSprint , 1);
 					SaveDataManager.StartAddSpeedProCount -=1;
 					JavaCommunication.Instance.OnTDEvent("道具购买与使用","道具购买与使用","开局加速使用次数");
 					GameFlow.Instance.LocalPlayerObj.AddComponent<StartSprintControl>();
@@ -349,7 +349,7 @@ public class G_EndlessMode : G_BaseMode
 		
 		for (int i = 0; i < sectionIds.Count; i++)
 		{
-			loadIds.AddRange(SceneAssetManager.Instance.GetSceneGroup(SceneType.Endless , sectionIds[i], false));
+			loadIds.AddRange(SceneAssetManager.Instance.GetSceneGroup(SceneType.Normal , sectionIds[i], false));
 		}
 		
 		for (int i = 0; i <= 500; i ++)

@@ -42,7 +42,7 @@ public class G_RunReadyState : FSMState< GameFlow >
 
 		AudioController.Instance.SetAudioSource( pb.gameObject );
 
-		owner.SetState( GameFlow.GameStateID.INIT );
+		owner.SetState( (long)GameState.EndlessMode );
 		owner.OneTurnData.Clear();
 		UIManager.UIEventNotify( UIEventType.ShowPoints, 0 );
 	}

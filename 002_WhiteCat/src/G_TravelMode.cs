@@ -100,8 +100,8 @@ public class G_TravelMode : G_BaseMode
 			overrunDistance += v.magnitude;
 		};
 
-		AudioController.Instance.Play( SoundID.RUN_7_RUNWHOOSH, true );
-		pb.SetState( InteractiveBase.StateId.DropDown );
+		AudioController.Instance.Play( SoundID.Background_Travel, true );
+		pb.SetState( PlayerState.eTimetravel );
 	}
 
 	public override void Run(GameFlow owner)
@@ -122,7 +122,7 @@ public class G_TravelMode : G_BaseMode
 
 		if( overrunDistance > travelDistance )
 		{
-			owner.SetState( GameFlow.GameStateID.INIT );
+			owner.SetState( (long)GameState.EndlessMode );
 		}
 	}
 
@@ -138,13 +138,13 @@ public class G_TravelMode : G_BaseMode
 	{
 		UIManager.Instance.ShowUI("UI_SplashScreen", false);
 
-		while( pb.CurrentState != InteractiveBase.StateId.DropDown )
+		while( pb.CurrentState != (long)PlayerState.eTimetravel )
 		{
 			yield return null;
 		}
 
 		invincible = true;
-		pb.SetState( InteractiveBase.StateId.Run );
+		pb.SetState( PlayerState.eRun );
 		pb.PawnContorl.gravity = 0.5f;
 
 		yield return new WaitForSeconds(1f);

@@ -19,7 +19,7 @@ public class G_WaitState : FSMState< GameFlow >
 			GameFlow.Instance.gameObject.AddComponent< AudioListener >();
 		}
 
-		AudioController.Instance.Play( GameCommon.SoundID.MENU_2_LOOP, true );
+		AudioController.Instance.Play( GameCommon.SoundID.Background_UI, true );
 	}
 
 	public override void Exit( GameFlow owner )

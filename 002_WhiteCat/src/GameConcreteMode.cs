@@ -163,12 +163,12 @@ public class G_GuideMode : G_BaseMode
         SaveDataManager.GuideProgress = 0;
         SaveDataManager.Guide_TouchFinish = -1;
         JavaCommunication.Instance.OnTDEvent("流失与留存", "流失情况", "完成游戏");
-        GameFlow.Instance.SetState((int)GameStates.RunEnd);
+        GameFlow.Instance.SetState((int)GameState.RunEnd);
         UIManager.Instance.CloseUI("UI_Main", false);
         UIManager.Instance.ShowUI("UI_Menu");
         GameFlow.Instance.GetLogDate();
         JavaCommunication.Instance.OnTDEvent("流失与留存", "流失情况", "登录奖励反馈");
-        GameFlow.Instance.SetState((int)GameStates.MainMenu);
+        GameFlow.Instance.SetState((int)GameState.Wait);
     }
 
     IEnumerator OnStory02(GameFlow owner)
@@ -214,8 +214,8 @@ public class G_GuideMode : G_BaseMode
         UIManager.Instance.ShowUI("UI_Main");
         yield return new WaitForSeconds(10);
         SaveDataManager.GuideProgress = 0;
-        (GameFlow.Instance.GetState((int)GameStates.EndLess) as G_EndlessMode).StartPosition = pb.transform.position;
-        owner.SetState((int)GameStates.EndLess);
+        (GameFlow.Instance.GetState((int)GameState.EndlessMode) as G_EndlessMode).StartPosition = pb.transform.position;
+        owner.SetState((int)GameState.EndlessMode);
     }
 
     IEnumerator OnStory03(GameFlow owner)
@@ -241,8 +241,8 @@ public class G_GuideMode : G_BaseMode
         UIManager.UIEventNotify(UIEventType.ShowLogoEffect, "quest-start");
         SaveDataManager.GuideProgress = 0;
         GlobalEvent.NotifySpecial(TaskData.eTaskConditionType.MainTask, 1);
-        (GameFlow.Instance.GetState((int)GameStates.EndLess) as G_EndlessMode).StartPosition = pb.transform.position;
-        owner.SetState((int)GameStates.EndLess);
+        (GameFlow.Instance.GetState((int)GameState.EndlessMode) as G_EndlessMode).StartPosition = pb.transform.position;
+        owner.SetState((int)GameState.EndlessMode);
     }
 
     IEnumerator OnStory04(GameFlow owner)
@@ -302,8 +302,8 @@ public class G_GuideMode : G_BaseMode
         UIManager.Instance.ShowUI("UI_Main");
         yield return new WaitForSeconds(10);
         SaveDataManager.GuideProgress = 0;
-        (GameFlow.Instance.GetState((int)GameStates.EndLess) as G_EndlessMode).StartPosition = pb.transform.position;
-        owner.SetState((int)GameStates.EndLess);
+        (GameFlow.Instance.GetState((int)GameState.EndlessMode) as G_EndlessMode).StartPosition = pb.transform.position;
+        owner.SetState((int)GameState.EndlessMode);
     }
 
     IEnumerator OnStory05(GameFlow owner)
@@ -357,8 +357,8 @@ public class G_GuideMode : G_BaseMode
         UIManager.Instance.ShowUI("UI_Main");
         yield return new WaitForSeconds(10);
         SaveDataManager.GuideProgress = 0;
-        (GameFlow.Instance.GetState((int)GameStates.EndLess) as G_EndlessMode).StartPosition = pb.transform.position;
-        owner.SetState((int)GameStates.EndLess);
+        (GameFlow.Instance.GetState((int)GameState.EndlessMode) as G_EndlessMode).StartPosition = pb.transform.position;
+        owner.SetState((int)GameState.EndlessMode);
     }
 
     IEnumerator OnStory06(GameFlow owner)
@@ -396,10 +396,10 @@ public class G_GuideMode : G_BaseMode
         yield return new WaitForSeconds(1f);
         SaveDataManager.GuideProgress = 0;
         GlobalEvent.NotifySpecial(TaskData.eTaskConditionType.MainTask, 1);
-        GameFlow.Instance.SetState((int)GameStates.RunEnd);
+        GameFlow.Instance.SetState((int)GameState.RunEnd);
         UIManager.Instance.CloseUI("UI_Main", false);
         UIManager.Instance.ShowUI("UI_Menu");
-        GameFlow.Instance.SetState((int)GameStates.MainMenu);
+        GameFlow.Instance.SetState((int)GameState.Wait);
     }
 
     IEnumerator OnStory07(GameFlow owner)
@@ -435,7 +435,7 @@ public class G_GuideMode : G_BaseMode
         UnityEngine.Object.Destroy(joe);
         SaveDataManager.GuideProgress = 0;
         GlobalEvent.NotifySpecial(TaskData.eTaskConditionType.MainTask, 1);
-        owner.SetState((int)GameStates.PreMount);
+        owner.SetState((int)GameState.EndlessMode);
     }
 
     IEnumerator OnStory08(GameFlow owner)
@@ -462,8 +462,8 @@ public class G_GuideMode : G_BaseMode
         UIManager.Instance.ShowUI("UI_Main");
         SaveDataManager.GuideProgress = 0;
         GlobalEvent.NotifySpecial(TaskData.eTaskConditionType.MainTask, 1);
-        (GameFlow.Instance.GetState((int)GameStates.EndLess) as G_EndlessMode).StartPosition = pb.transform.position;
-        owner.SetState((int)GameStates.EndLess);
+        (GameFlow.Instance.GetState((int)GameState.EndlessMode) as G_EndlessMode).StartPosition = pb.transform.position;
+        owner.SetState((int)GameState.EndlessMode);
     }
 
     IEnumerator OnStory09(GameFlow owner)
@@ -586,7 +586,7 @@ public class G_RewardMode : G_BaseMode
                 root.transform.position = Vector3.up * 2000;
             }
         };
-        SceneAssetManager.Instance.LoadSceneGroup(SceneData.SceneType.RewardMode, () =>
+        SceneAssetManager.Instance.LoadSceneGroup(SceneData.SceneType.Reward, () =>
         {
             OnBegin(owner);
             UIManager.Instance.CloseUI("UI_SplashScreen", false);
@@ -631,8 +631,8 @@ public class G_RewardMode : G_BaseMode
         {
             overrunDistance += v.magnitude;
         };
-        AudioController.Instance.Play(SoundID.TraditionalBGM, true);
-        pb.SetState((long)PlayerStates.RewardRidding);
+        AudioController.Instance.Play(SoundID.Background_Reward, true);
+        pb.SetState((long)PlayerState.eRewardTime);
     }
 
     public override void Run(GameFlow owner)
@@ -643,16 +643,16 @@ public class G_RewardMode : G_BaseMode
             if (Mathf.Abs(overrunDistance - totalDistance) < 100f)
             {
                 checking = false;
-                if (SceneAssetManager.Instance.GetCacheCount(SceneData.SceneType.RewardMode) > 2)
+                if (SceneAssetManager.Instance.GetCacheCount(SceneData.SceneType.Reward) > 2)
                 {
-                    SceneAssetManager.Instance.RemoveCache(SceneData.SceneType.RewardMode, 0);
+                    SceneAssetManager.Instance.RemoveCache(SceneData.SceneType.Reward, 0);
                 }
                 SceneAssetManager.Instance.LoadSceneAuto(-1);
             }
         }
         if (overrunDistance > rewardDistance)
         {
-            owner.SetState((int)GameStates.EndLess);
+            owner.SetState((int)GameState.EndlessMode);
         }
     }
 
@@ -662,7 +662,7 @@ public class G_RewardMode : G_BaseMode
         pb.ChangePlayerModel(playerModel);
         UIManager.Instance.ShowUI("UI_Main");
         SceneAssetManager.Instance.OnSceneReady = null;
-        SceneAssetManager.Instance.Clear(SceneData.SceneType.RewardMode);
+        SceneAssetManager.Instance.Clear(SceneData.SceneType.Reward);
         RewardMode_Shot.Instance.ShotEnd();
     }
 
@@ -671,7 +671,7 @@ public class G_RewardMode : G_BaseMode
         UIManager.Instance.ShowUI("UI_SplashScreen", false);
         while (true)
         {
-            if (pb.CurrentState != (long)PlayerStates.RewardRidding)
+            if (pb.CurrentState != (long)PlayerState.eRewardTime)
             {
                 break;
             }
@@ -696,7 +696,7 @@ public class G_RunEndState : FSMState<GameFlow>
     public override void Enter(GameFlow owner)
     {
         base.Enter(owner);
-        GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.TotalEndlessRewardCount, 1);
+        GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.PlayGameTimes, 1);
         if (SaveDataManager.FingerGuide_Task == 111)
         {
             //传送完成 游戏结束 开启任务
@@ -728,7 +728,7 @@ public class G_RunEndState : FSMState<GameFlow>
         }
         else
         {
-            owner.SetState((int)GameStates.MainMenu);
+            owner.SetState((int)GameState.Wait);
         }
     }
 
@@ -758,7 +758,7 @@ public class G_RunEndState : FSMState<GameFlow>
         UnityEngine.Object.Destroy(RuntimeGlobalValue.FollowCameraObj);
         ScenceInteractObjectManager.Instance.Clear();
         SceneAssetManager.Instance.Clear(SceneData.SceneType.All);
-        (owner.GetState((int)GameStates.EndLess) as G_EndlessMode).Reset();
+        (owner.GetState((int)GameState.EndlessMode) as G_EndlessMode).Reset();
         showReward = false;
     }
 

@@ -231,7 +231,7 @@ public class GameFlow : FSMOwner<GameFlow>
             if (SaveDataManager.Guide_TouchFinish == 0)
             {
                 SaveDataManager.Guide_TouchFinish = 1;
-                SetState(GameState.RunReady);
+                SetState((long)GameState.RunReady);
             }
             else
             { 
@@ -241,7 +241,7 @@ public class GameFlow : FSMOwner<GameFlow>
                 GetLogDate();
                 TaskAssetManager.Instance.TakeMainTask();
                 TaskAssetManager.Instance.TakeDailyTask();
-                Instance.SetState(GameState.Wait);
+                Instance.SetState((long)GameState.Wait);
             }
         }
         else
@@ -305,16 +305,16 @@ public class GameFlow : FSMOwner<GameFlow>
     protected override void SetUpFSM()
     {
         base.SetUpFSM();
-        this._FSM.AddState(new G_StartState(GameState.Start));
-        this._FSM.AddState(new G_RunReadyState(GameState.RunReady));
-        this._FSM.AddState(new G_RunEndState(GameState.RunEnd));
-        this._FSM.AddState(new G_EndlessMode(GameState.EndlessMode));
-        this._FSM.AddState(new G_LevelMode(GameState.LevelMode));
-        this._FSM.AddState(new G_TravelMode(GameState.TravelMode));
-        this._FSM.AddState(new G_RewardMode(GameState.RewardMode));
-        this._FSM.AddState(new G_WaitState(GameState.Wait));
-        this._FSM.AddState(new G_GuideMode(GameState.Guide));
-        this._FSM.AddState(new G_BossMode(GameState.BossFight));
+        this._FSM.AddState(new G_StartState((long)GameState.Start));
+        this._FSM.AddState(new G_RunReadyState((long)GameState.RunReady));
+        this._FSM.AddState(new G_RunEndState((long)GameState.RunEnd));
+        this._FSM.AddState(new G_EndlessMode((long)GameState.EndlessMode));
+        this._FSM.AddState(new G_LevelMode((long)GameState.LevelMode));
+        this._FSM.AddState(new G_TravelMode((long)GameState.TravelMode));
+        this._FSM.AddState(new G_RewardMode((long)GameState.RewardMode));
+        this._FSM.AddState(new G_WaitState((long)GameState.Wait));
+        this._FSM.AddState(new G_GuideMode((long)GameState.GuideMode));
+        this._FSM.AddState(new G_BossMode((long)GameState.BossMode));
     }
 
     public GameObject LocalPlayerObj { get; private set; }

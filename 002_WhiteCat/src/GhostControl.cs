@@ -38,7 +38,7 @@ public class GhostControl : MonoBehaviour
 	private void Start()
 	{
 		playerMaterial = new List<Material>();
-		AudioController.Instance.Play(GameCommon.SoundID.UI_BUTTON_CLICK);
+		AudioController.Instance.Play(GameCommon.SoundID.UI_ButtonClick);
 
 		pb = GameFlow.Instance.LocalPlayerObj.GetComponent<PlayerBehaviour>();
 
@@ -68,7 +68,7 @@ public class GhostControl : MonoBehaviour
 		if (time > existTime)
 		{
 			//恢复无敌
-			(GameFlow.Instance.GetState(GameCommon.AllGameState.ENDLESS) as G_EndlessMode).invincible = false;
+			(GameFlow.Instance.GetState((long)GameState.EndlessMode) as G_EndlessMode).invincible = false;
 
 			//死亡重生
 			pb.Dead();
@@ -245,7 +245,7 @@ public class GhostControl : MonoBehaviour
 		pb.transform.position = revivePos;
 
 		//设置短暂无敌
-		(GameFlow.Instance.GetState(GameCommon.AllGameState.ENDLESS) as G_EndlessMode).invincible = true;
+		(GameFlow.Instance.GetState((long)GameState.EndlessMode) as G_EndlessMode).invincible = true;
 
 		//变为鬼魂状态
 		ChangeMaterial();
@@ -259,7 +259,7 @@ public class GhostControl : MonoBehaviour
 		// Setting reviveOK last starts the Update timer only once the player is placed and
 		// resumed.
 		reviveOK = true;
-		(GameFlow.Instance.GetState(GameCommon.AllGameState.ENDLESS) as G_EndlessMode).Resume(pb);
+		(GameFlow.Instance.GetState((long)GameState.EndlessMode) as G_EndlessMode).Resume(pb);
 	}
 
 	/// <summary>

@@ -30,7 +30,7 @@ public class GlobalEvent : SingleEvent<string>
         get { return _Instance; }
     }
 
-    public static void NotifyTaskChanged(GameCommon.TaskData.eTaskConditionType key, int param)
+    public static void NotifyTaskChanged(GameCommon.TaskData.eTaskConditionType key, int param = 1)
     {
         Instance.Notify(GlobalEventKey.TaskConditionChange, new KeyValuePair<GameCommon.TaskData.eTaskConditionType, int>(key, param));
     }

@@ -12,7 +12,7 @@ public class HenshinControl : MonoBehaviour
 	IEnumerator Start()
 	{
 		PlayerBehaviour pb = GameFlow.Instance.LocalPlayerObj.GetComponent<PlayerBehaviour>();
-		pb.SetState(GameCommon.PlayerState.SPECIAL);
+		pb.SetState(PlayerState.eStand);
 		pb.AnimStats.TransformAnimation();
 
 		yield return new WaitForSeconds(0.6f);
@@ -31,8 +31,8 @@ public class HenshinControl : MonoBehaviour
 
 
 		yield return new WaitForSeconds(1.92f);
-		pb.SetState(GameCommon.PlayerState.IDLE);
-		(GameFlow.Instance.GetState(GameCommon.AllGameState.ENDLESS) as G_EndlessMode).invincible = true;
+		pb.SetState(PlayerState.eStand);
+		(GameFlow.Instance.GetState((long)GameState.EndlessMode) as G_EndlessMode).invincible = true;
 
 		yield return new WaitForSeconds(15.0f);
 
@@ -43,8 +43,8 @@ public class HenshinControl : MonoBehaviour
 
 		//1.2.0版本中更正BUG模型缩小
 		pb.ChangePlayerModel("role_xx_rabbit");
-		pb.SetState(GameCommon.PlayerState.IDLE);
-		(GameFlow.Instance.GetState(GameCommon.AllGameState.ENDLESS) as G_EndlessMode).invincible = false;
+		pb.SetState(PlayerState.eStand);
+		(GameFlow.Instance.GetState((long)GameState.EndlessMode) as G_EndlessMode).invincible = false;
 		Destroy(this);
 	}
 }

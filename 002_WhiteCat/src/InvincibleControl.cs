@@ -27,7 +27,7 @@ public class InvincibleControl : MonoBehaviour
 			}
 			if (GameFlow.Instance.LocalPlayerObj.GetComponent<ShieldControl>() == null)
 			{
-				(GameFlow.Instance.GetState(GameCommon.AllGameState.ENDLESS) as G_EndlessMode).invincible = false;
+				(GameFlow.Instance.GetState((long)GameState.EndlessMode) as G_EndlessMode).invincible = false;
 			}
 			Destroy(this);
 		}

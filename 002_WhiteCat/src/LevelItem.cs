@@ -180,7 +180,7 @@ public class LevelItem : MonoBehaviour
             IIParam_Collider colliderp = new IIParam_Collider();
             colliderp.colliderType = colliderType;
             colliderp.center = ToInteractVector3(center);
-            colliderp.customSize = colliderType == IIParam_Collider.ColliderType.None ? false : customSize;
+            colliderp.customSize = colliderType == IIParam_Collider.ColliderType.Default ? false : customSize;
             colliderp.size = ToInteractVector3(size);
             colliderp.radius = radius;
 
@@ -224,19 +224,19 @@ public class LevelItem : MonoBehaviour
             
             // Only the field the chosen mode uses is written, and the others keep the new
             // parameter's defaults; Zoom_MainRole and Zoom_Self both write zoomDis.
-            if (cameraMode == IIParam_Camera.CameraMode.Zoom_MainRole)
+            if (cameraMode == IIParam_Camera.CameraMode.ZoomIn)
             {
                 camerap.zoomDis = zoomDis;
             }
-            else if (cameraMode == IIParam_Camera.CameraMode.Zoom_Self)
+            else if (cameraMode == IIParam_Camera.CameraMode.ZoomOut)
             {
                 camerap.zoomDis = zoomDis;
             }
-            else if (cameraMode == IIParam_Camera.CameraMode.Move_Pos)
+            else if (cameraMode == IIParam_Camera.CameraMode.ChangePostion)
             {
                 camerap.targetPos = ToInteractVector3(targetPos);
             }
-            else if (cameraMode == IIParam_Camera.CameraMode.Move_Dir)
+            else if (cameraMode == IIParam_Camera.CameraMode.ChangeAngle)
             {
                 camerap.targetRot = ToInteractVector3(targetRot);
             }
@@ -298,7 +298,7 @@ public class LevelItem : MonoBehaviour
 
                 // Any collider already on the object is removed when customSize is off or the type
                 // is None.
-                if (customSize == false || colliderType == IIParam_Collider.ColliderType.None)
+                if (customSize == false || colliderType == IIParam_Collider.ColliderType.Default)
                 {
                     Destroy(gameObject.GetComponent<Collider>());
                 }

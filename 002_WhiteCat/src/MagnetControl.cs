@@ -74,7 +74,7 @@ public class MagnetControl : MonoBehaviour
 		{
 			time = 0;
 		}
-		if (GameFlow.Instance.CurrentState != GameCommon.AllGameState.BOSS_TIP && time > existTime)
+		if (GameFlow.Instance.CurrentState != (long)GameState.BossMode && time > existTime)
 		{
 			if (effectObj)
 			{

@@ -104,7 +104,7 @@ public class MissileFlyControl : MonoBehaviour
 	/// </summary>
 	private void OnFollowMoveEnd()
 	{
-		AudioController.Instance.Play(GameCommon.SoundID.FX_BOOM);
+		AudioController.Instance.Play(GameCommon.SoundID.TransformMissileExplode);
 
 		// An OPEN_SKILL target loses its BoxCollider and plays its dead clip instead of being
 		// destroyed.

@@ -6,6 +6,7 @@ using GameCommon;
 
         List<MountData> MountDataList = new List<MountData>();
         public static MountAssetManager Instance = null;
+        private void Awake() { Instance = this; }
         public static GameObject CreateMount(string name, int layer)
         {
             GameObject obj = null;
@@ -89,7 +90,7 @@ using GameCommon;
             MountDataList = DataFileManager.Instance.GetData<MountData>("MountList");
             int num = MountDataList[id - 1].UnlockCount;
 
-            if (GetUnlockType(id) == MountData.eMountUnlockType.BellChip)
+            if (GetUnlockType(id) == MountData.eMountUnlockType.Petchip)
             {
                 return SaveDataManager.CollectPetchip + "/" + num;
             }
@@ -115,7 +116,7 @@ using GameCommon;
             if (GetUnlockType(id) == MountData.eMountUnlockType.Coin)
             {
                
-                if (GameFlow.Pay(1, GetUnlockCount(id)))
+                if (GameFlow.Pay(1, GetUnlockCount(id), 2))
                 {
                     ChangeLockState(id);
                     isFinish = true;
@@ -124,16 +125,16 @@ using GameCommon;
             }
             else if (GetUnlockType(id) == MountData.eMountUnlockType.Diamond)
             {
-                if (GameFlow.Pay(2, GetUnlockCount(id)))
+                if (GameFlow.Pay(2, GetUnlockCount(id), 2))
                 {
                     ChangeLockState(id);
                     isFinish = true;
                 }
 
             }
-            else if (GetUnlockType(id) == MountData.eMountUnlockType.BellChip)
+            else if (GetUnlockType(id) == MountData.eMountUnlockType.Petchip)
             {
-                    if (GameFlow.Pay(3, GetUnlockCount(id)))
+                    if (GameFlow.Pay(3, GetUnlockCount(id), 2))
                     {
                         ChangeLockState(id);
                         isFinish = true;

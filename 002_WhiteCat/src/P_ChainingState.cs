@@ -29,7 +29,7 @@ public class P_ChainingState : P_BaseState
     {
         owner.AnimStats.ChainingAnimation02();
         yield return new WaitForSeconds(1.067f);
-        if (owner.CurrentState == (long)StateData.StateID.P_Chaining)
+        if (owner.CurrentState == (long)PlayerState.eChaining)
         {
             owner.AnimStats.ChainingAnimation();
         }

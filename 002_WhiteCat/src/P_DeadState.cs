@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections;
+using GameCommon;
 public class P_DeadState : P_BaseState
 {
     private bool showGhost;
@@ -72,7 +73,7 @@ public class P_DeadState : P_BaseState
         RuntimeGlobalValue.FollowCamera.lookAtTarget = null;
         owner.PawnContorl.Stop();
         owner.AnimStats.DeadAnimation();
-        AudioController.Instance.Play(SoundID.DEATH);
+        AudioController.Instance.Play(SoundID.Dead);
         deadPos = GameFlow.Instance.LocalPlayerObj.transform.position;
 
         if(owner.transform.gameObject.GetComponent<StartSprintControl>() != null)
@@ -103,7 +104,7 @@ public class P_DeadState : P_BaseState
         RuntimeGlobalValue.FollowCamera.lookAtTarget = null;
         owner.PawnContorl.Stop();
         owner.AnimStats.DeadAnimation();
-        AudioController.Instance.Play(SoundID.DEATH);
+        AudioController.Instance.Play(SoundID.Dead);
 
         UIManager.UIEventNotify(UIEventType.StartCDProgress, null);
 
@@ -114,7 +115,7 @@ public class P_DeadState : P_BaseState
 
 
         UnityEngine.Object.Destroy(owner.transform.gameObject.GetComponent<StartSprintControl>());
-        AudioController.Instance.Play(SoundID.REVIVE);
+        AudioController.Instance.Play(SoundID.Revive);
 
         OnRevive(owner);
     }
@@ -127,7 +128,7 @@ public class P_DeadState : P_BaseState
          RuntimeGlobalValue.FollowCamera.lookAtTarget = null;
          owner.PawnContorl.Stop();
          owner.AnimStats.DeadAnimation();
-         AudioController.Instance.Play(SoundID.DEATH);
+         AudioController.Instance.Play(SoundID.Dead);
 
          yield return new WaitForSeconds(1.5f);
 
@@ -148,9 +149,9 @@ public class P_DeadState : P_BaseState
 
              if (pet.isCanRevive())
              {
-                 GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.TCT_PLAY_PAW_DASH, 1);
+                 GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.Revive, 1);
 
-                 AudioController.Instance.Play(SoundID.REVIVE);
+                 AudioController.Instance.Play(SoundID.Revive);
                  EffectAssetManager.CreateEffect("effect_fuhuo", owner.transform.position, (o) => { EffectAssetManager.DestroyEffect(o, 1f); });
 
                  yield return new WaitForSeconds(1f);
@@ -190,7 +191,7 @@ public class P_DeadState : P_BaseState
                 yield break;
             }
 
-            AudioController.Instance.Play(SoundID.BTN_CLOSE);
+            AudioController.Instance.Play(SoundID.NoRevive);
         }
 
 //relay appear only
@@ -216,13 +217,13 @@ public class P_DeadState : P_BaseState
 
             if (useRelay)
             {
-                GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.TCT_RELEY_ROLE, 1);
+                GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.UseRelay, 1);
                 SaveDataManager.RolerelayProCount--;
                 GameFlow.Instance.gameObject.AddComponent<RelayControl>().getDeadPos = deadPos;
                 yield break;
             }
 
-            AudioController.Instance.Play(SoundID.BTN_CLOSE);
+            AudioController.Instance.Play(SoundID.NoRevive);
         }
 
         //both appear
@@ -250,7 +251,7 @@ public class P_DeadState : P_BaseState
 
             if (useRelay)
             {
-                GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.TCT_RELEY_ROLE, 1);
+                GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.UseRelay, 1);
                 SaveDataManager.RolerelayProCount--;
                 JavaCommunication.Instance.OnTDEvent("道具购买与使用","道具购买与使用","角色接力使用次数");
                 GameFlow.Instance.gameObject.AddComponent<RelayControl>().getDeadPos = deadPos;
@@ -267,7 +268,7 @@ public class P_DeadState : P_BaseState
                 yield break;
             }
 
-            AudioController.Instance.Play(SoundID.BTN_CLOSE);
+            AudioController.Instance.Play(SoundID.NoRevive);
         }
 
 
@@ -502,17 +503,17 @@ public class P_DeadState : P_BaseState
          {
              JavaCommunication.Instance.OnTDEvent("死亡应对", "死亡应对", "复活数");
              UIManager.UIEventNotify(UIEventType.StartCDProgress, null);
-             GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.TCT_PLAY_PAW_DASH, 1);
+             GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.Revive, 1);
 
-             AudioController.Instance.Play(SoundID.REVIVE);
+             AudioController.Instance.Play(SoundID.Revive);
              OnRevive(owner);
          }
          else
          {
-             AudioController.Instance.Play(SoundID.BTN_CLOSE);
+             AudioController.Instance.Play(SoundID.NoRevive);
 
-             ((G_RunEndState)GameFlow.Instance.GetState((long)G_StateID.RUNEND)).showReward = true;
-             GameFlow.Instance.SetState((long)G_StateID.RUNEND);
+             ((G_RunEndState)GameFlow.Instance.GetState((long)GameState.RunEnd)).showReward = true;
+             GameFlow.Instance.SetState((long)GameState.RunEnd);
              SaveDataManager.FitRobotRivive = 0;
          }
     }
@@ -619,7 +620,7 @@ public class P_DeadState : P_BaseState
         owner.PawnContorl.fallSpeed = 0f;
 
         owner.gameObject.AddComponent<InvincibleControl>();
-        owner.SetState((long)StateID.RUN_P);
+        owner.SetState((long)PlayerState.eRun);
     }
 
     public void cleanControl(UnitBehaviour owner)

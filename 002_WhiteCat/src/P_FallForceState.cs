@@ -9,7 +9,7 @@ public class P_FallForceState : P_BaseState
     public override void Enter(UnitBehaviour owner)
     {
         base.Enter(owner);
-        owner.SetState((long)StateID.FALL_P);
+        owner.SetState((long)PlayerState.eFall);
         owner.PawnContorl.gravity = 19.6f;
         owner.PawnContorl.fallSpeed = -5;
     }

@@ -33,7 +33,7 @@ public class P_FallState : P_BaseState
             {
                 isExiting = true;
                 lastJumpFlag = owner.JumpingFlag;
-                owner.SetState((long)StateID.RUN_P);
+                owner.SetState((long)PlayerState.eRun);
                 owner.AnimStats.StopAnimation();
                 owner.StartCoroutine(CheckExiting(owner));
             }
@@ -65,7 +65,7 @@ public class P_FallState : P_BaseState
             yield return new WaitForSeconds(0.3f);
         }
 
-        if (owner.CurrentState == (long)StateID.RUN_P)
+        if (owner.CurrentState == (long)PlayerState.eRun)
         {
             owner.AnimStats.RunAnimation();
         }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameCommon;
 
 public class P_FlyState : P_BaseState
 {
@@ -23,7 +24,7 @@ public class P_FlyState : P_BaseState
         {
             (RuntimeGlobalValue.FollowCamera as FollowCamera_Normal).ForceSmoothY = true;
         }
-        AudioController.Instance.Play(SoundID.FLY);
+        AudioController.Instance.Play(SoundID.Fly);
     }
 
     public override void Run(UnitBehaviour owner)

@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameCommon;
 public class P_GlidingState : P_BaseState
 {
 
@@ -13,7 +14,7 @@ public class P_GlidingState : P_BaseState
         owner.PawnContorl.fallSpeed = 0f;
         owner.PawnContorl.gravity = 0.8f;
         owner.AnimStats.GlidingAnimation();
-        AudioController.Instance.Play(SoundID.SKATING);
+        AudioController.Instance.Play(SoundID.StartGliding);
     }
 
     public override void Run(UnitBehaviour owner)
@@ -21,7 +22,7 @@ public class P_GlidingState : P_BaseState
         base.Run(owner);
         if (owner.PawnContorl.isGrounded)
         {
-            owner.SetState((long)StateID.RUN_P);
+            owner.SetState((long)PlayerState.eRun);
         }
     }
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameCommon;
 
 public class P_JumpFlyState : P_BaseState
 {
@@ -27,7 +28,7 @@ public class P_JumpFlyState : P_BaseState
         {
             (RuntimeGlobalValue.FollowCamera as FollowCamera_Normal).ForceSmoothY = true;
         }
-        AudioController.Instance.Play(SoundID.FLY);
+        AudioController.Instance.Play(SoundID.Fly);
 
         //人物的方向要转正，不然镜头会转
         if (owner.PawnContorl.pawnPitch != 0)

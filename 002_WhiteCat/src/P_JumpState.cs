@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameCommon;
 public class P_JumpState : P_BaseState
 {
     public P_JumpState(long id)
@@ -15,7 +16,7 @@ public class P_JumpState : P_BaseState
         }
         else
         {
-            AudioController.Instance.Play(SoundID.JUMP);
+            AudioController.Instance.Play(SoundID.Jump2);
             EffectAssetManager.CreateEffect("up02_yanchen_all", owner.transform.position, (o) => { EffectAssetManager.DestroyEffect(o, 1f); });
         }
     }
@@ -25,7 +26,7 @@ public class P_JumpState : P_BaseState
         base.Run(owner);
         if (owner.PawnContorl.fallSpeed < 0)
         {
-            owner.SetState((long)StateID.FALL_P);
+            owner.SetState((long)PlayerState.eFall);
         }
     }
 
@@ -50,7 +51,7 @@ public class P_Jump_1State : P_JumpState
         owner.JumpingFlag = 1;
         owner.PawnContorl.Jump(8, 30f);
         owner.AnimStats.JumpAnimation01();
-        GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.TCT_DO_NEW_SKILL, 1);
+        GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.JumpTimes, 1);
         startFall = false;
     }
 

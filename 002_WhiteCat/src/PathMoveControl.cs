@@ -28,7 +28,7 @@ public class PathMoveControl : MonoBehaviour
 	/// <param name="orienttopath"></param>
 	public static void FlyOff(GameObject target, bool orienttopath = true)
 	{
-		AudioController.Instance.Play(GameCommon.SoundID.FX_FLYOFF);
+		AudioController.Instance.Play(GameCommon.SoundID.TreadMonster);
 
 		//飞行路管理
 		List<Vector3> points = new List<Vector3>();
@@ -54,7 +54,7 @@ public class PathMoveControl : MonoBehaviour
 	/// <param name="pb"></param>
 	public static void DeathFly(PlayerBehaviour pb)
 	{
-		pb.SetState(GameCommon.PlayerState.DEATH_JUMP);
+		pb.SetState(PlayerState.eDead);
 	}
 
 	#region /// <summary>
@@ -154,11 +154,11 @@ public class PathMoveControl : MonoBehaviour
 		// OnMoveEnd only runs whatever an earlier call left in _callback.
 		iTween.LoopType lpType = iTween.LoopType.none;
 
-		if (m.moveMode == GameCommon.IIParam_Move.MoveModel.LOOP)
+		if (m.moveMode == GameCommon.IIParam_Move.MoveModel.Loop)
 		{
 			lpType = iTween.LoopType.loop;
 		}
-		else if (m.moveMode == GameCommon.IIParam_Move.MoveModel.PING_PANG)
+		else if (m.moveMode == GameCommon.IIParam_Move.MoveModel.Pingpong)
 		{
 			lpType = iTween.LoopType.pingPong;
 		}

@@ -27,5 +27,6 @@ public enum PlayerState
     /// <summary>
     /// Declared after eMaX, so eWait has value 19 and eMaX 18.
     /// </summary>
-    eWait
+    eWait,
+    eStepWater = 20
 }

@@ -11,7 +11,7 @@ public class PondingControl : MonoBehaviour {
 	public void OnStepWater(){
 		pb.JumpingFlag = -1;
 		pb.SlideFlag = 0;
-		pb.PerformTransition(GameCommon.PlayerState.StepWater);
+		pb.PerformTransition((long)PlayerState.eStepWater);
 		pb.enabled = false;
 		EffectAssetManager.CreateEffect("organ_17_jishui_jianshui",pb.gameObject.transform.position,(go) =>
                                         {
@@ -23,8 +23,8 @@ public class PondingControl : MonoBehaviour {
 		pb.enabled = true;
 		pb.JumpingFlag = 0;
 		pb.SlideFlag = 1;
-		pb.AddTransition(GameCommon.PlayerState.StepWater, GameCommon.PlayerState.Run);
-		pb.PerformTransition(GameCommon.PlayerState.Run);
-		pb.RemoveTransition(GameCommon.PlayerState.Run, GameCommon.PlayerState.StepWater);
+		pb.AddTransition((long)PlayerState.eStepWater, (long)PlayerState.eRun);
+		pb.PerformTransition((long)PlayerState.eRun);
+		pb.RemoveTransition((long)PlayerState.eRun, (long)PlayerState.eStepWater);
 	}
 }

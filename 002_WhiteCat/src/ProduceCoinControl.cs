@@ -26,7 +26,7 @@ public class ProduceCoinControl : MonoBehaviour {
 		CoinList.Add(ScenceInteractObjectManager.Instance.CreatItem(CoinType,new Vector3(targetPos.x,targetPos.y + 0.7f,targetPos.z + 1.6f),-1));
 		CoinList.Add(ScenceInteractObjectManager.Instance.CreatItem(CoinType,new Vector3(targetPos.x,targetPos.y + 0.9f,targetPos.z + 1.6f),-1));
 		CoinList.Add(ScenceInteractObjectManager.Instance.CreatItem(CoinType,new Vector3(targetPos.x,targetPos.y + 0.7f,targetPos.z + 1.8f),-1));
-		if(GameFlow.Instance.CurrentState == GameCommon.GameState.EndlessDragon){
+		if(GameFlow.Instance.CurrentState == (long)GameState.EndlessMode){
 			existTime = 1.2f;
 			float yPos = Random.Range(0f,0.5f);
 			float zPos = Random.Range(0.5f,2.2f);

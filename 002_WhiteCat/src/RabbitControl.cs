@@ -17,7 +17,7 @@ public class RabbitControl : MonoBehaviour {
 			existTime = SaveDataManager.GetRoleIDDuration(RoleID);
 		}
 		PlayerBehaviour pb = GameFlow.Instance.LocalPlayerObj.GetComponent<PlayerBehaviour>();
-		pb.SetState(GameCommon.PlayerState.Idle);
+		pb.SetState(PlayerState.eStand);
 		pb.AnimStats.TransformAnimation(1f);
 		string effectName = "bbt_bs_an0" + RoleID + "_all";
 		EffectAssetManager.CreateEffect(effectName,pb.transform.position,(go)=>{
@@ -39,7 +39,7 @@ public class RabbitControl : MonoBehaviour {
 		while(pb.AnimStats.AnimationStillPlaying("bianshen")){
 			yield return null;
 		}
-		pb.SetState(GameCommon.PlayerState.Run);
+		pb.SetState(PlayerState.eRun);
 		
 		yield return new WaitForSeconds(existTime);
 		EffectAssetManager.CreateEffect("bbt_bs_xiaoshi_all",pb.transform,(go)=>{
@@ -47,8 +47,8 @@ public class RabbitControl : MonoBehaviour {
 		});
 		GameFlow.Instance.LocalPlayerStatus = 0;
 		pb.ChangePlayerModel(playerModel);
-		pb.SetState(GameCommon.PlayerState.Run);
-		((GameFlow.Instance.GetState(GameCommon.GameState.Endless) as G_EndlessMode)).invincible = false;
+		pb.SetState(PlayerState.eRun);
+		((GameFlow.Instance.GetState((long)GameState.EndlessMode) as G_EndlessMode)).invincible = false;
 		GameFlow.Instance.LocalPlayerObj.AddComponent<FullScreenCoinControl>();
 		GameFlow.Instance.LocalPlayerObj.AddComponent<MagnetControl>();
 		if(RoleID == 1){

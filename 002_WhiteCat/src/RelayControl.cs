@@ -21,7 +21,7 @@ public class RelayControl : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(reviveOK){
-			(GameFlow.Instance.GetState(GameCommon.GameState.Endless) as G_EndlessMode).Resume(pb);
+			(GameFlow.Instance.GetState((long)GameState.EndlessMode) as G_EndlessMode).Resume(pb);
 			pb.gameObject.AddComponent<ShieldControl>();
 			Destroy(this);
 		}
@@ -52,7 +52,7 @@ public class RelayControl : MonoBehaviour {
 			}
 		}
 		Destroy(GameFlow.Instance.LocalPlayerObj);
-		AudioController.Instance.Play(GameCommon.SoundID.sfx_pull_players);
+		AudioController.Instance.Play(GameCommon.SoundID.UI_SwithRole);
 	}
 
 	private void GetSetPosition(){

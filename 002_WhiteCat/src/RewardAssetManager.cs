@@ -297,7 +297,7 @@ public class RewardAssetManager:MonoBehaviour
         Dictionary<string, int> data = new Dictionary<string, int>();
 
         int finalScore = FinalScore();//最终得分
-        GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.GameScore, finalScore);
+        GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.SettlementPoint, finalScore);
         int goldCoin = GameGetGoldCoin(finalScore);//获取金币
         int highScore = GetHighScore();//历史记录
         int maxDistance = GetMaxDistance();//最大距离

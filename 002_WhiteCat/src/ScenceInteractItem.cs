@@ -116,7 +116,7 @@ public class ScenceInteractItem : MonoBehaviour
 		if (colliderP == null)	return;
 
 		Bounds bd = go ? Helper.GetBounds (go) : new Bounds();
-		GameCommon.IIParam_Collider.ColliderType colliderType = colliderP.colliderType == GameCommon.IIParam_Collider.ColliderType.None ?
+		GameCommon.IIParam_Collider.ColliderType colliderType = colliderP.colliderType == GameCommon.IIParam_Collider.ColliderType.Default ?
                                                                 GameCommon.IIParam_Collider.ColliderType.Box :
                                                                 colliderP.colliderType;
 		if (colliderType == GameCommon.IIParam_Collider.ColliderType.Mesh) {
@@ -170,20 +170,20 @@ public class ScenceInteractItem : MonoBehaviour
 	}
 
 	private void OnTriggerEnter (Collider other) {
-		if(InnerData == null || InnerData.mode == GameCommon.InteractItem.InteractModel.AlwaysContainer || InnerData.mode == GameCommon.InteractItem.InteractModel.AutoOnFoot){
+		if(InnerData == null || InnerData.mode == GameCommon.InteractItem.InteractModel.TouchAndTap || InnerData.mode == GameCommon.InteractItem.InteractModel.Touch){
 			CalcSide(other.transform);
 			onMeetScenceInteractItem (this);
 		}
 	}
 
 	private void OnTriggerExit (Collider other) {
-		if(InnerData == null || InnerData.mode == GameCommon.InteractItem.InteractModel.AlwaysContainer || InnerData.mode == GameCommon.InteractItem.InteractModel.AutoOnFoot){
+		if(InnerData == null || InnerData.mode == GameCommon.InteractItem.InteractModel.TouchAndTap || InnerData.mode == GameCommon.InteractItem.InteractModel.Touch){
 			other.SendMessage ("OnFarawayScenceInteractItem", this, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
 	private void OnCollisionEnter (Collision other) {
-		if(InnerData == null || InnerData.mode == GameCommon.InteractItem.InteractModel.AlwaysContainer || InnerData.mode == GameCommon.InteractItem.InteractModel.AutoOnFoot){
+		if(InnerData == null || InnerData.mode == GameCommon.InteractItem.InteractModel.TouchAndTap || InnerData.mode == GameCommon.InteractItem.InteractModel.Touch){
 			CalcSide(other.transform);
 			onMeetScenceInteractItem (this);
 		}

@@ -85,7 +85,7 @@ public class ScenceInteractObjectManager : MonoBehaviour
             return;
         if (GameFlow.Instance.LocalPlayerObj == null)
             return;
-        if (GameFlow.Instance.CurrentState == GameState.G_Endless || GameFlow.Instance.CurrentState == GameState.G_MultipleEndless)
+        if (GameFlow.Instance.CurrentState == (long)GameState.EndlessMode || GameFlow.Instance.CurrentState == (long)GameState.EndlessMode)
         {
             if (readyQueue.Count != 0)
             {
@@ -133,7 +133,7 @@ public class ScenceInteractObjectManager : MonoBehaviour
         {
             AddObject(p.GetII(), sRoot);
         }
-        GlobalEvent.Instance.Notify("Event_Load_Scene_Ok_G");
+        GlobalEvent.Instance.Notify("Event_Load_Scene_Ok_G", null);
     }
 
     void AddObject(InteractItem ii, SceneRoot sRoot)
@@ -153,7 +153,7 @@ public class ScenceInteractObjectManager : MonoBehaviour
         item_obj.id = ++_Guid;
         item_obj.sRoot = sRoot;
         // for edit 
-        if (ii.type == InteractItemType.Drum || GameFlow.Instance.CurrentState != GameState.G_Endless)
+        if (ii.type == InteractItemType.Drum || GameFlow.Instance.CurrentState != (long)GameState.EndlessMode)
         {
             iio.transform.parent = sRoot.transform;
             item_obj.worldPos = sRoot.transform.TransformPoint(ii.position.ToUnityVector3());

@@ -26,7 +26,7 @@ public class ScenceInteractPlayerReceive : MonoBehaviour
     {
         GameCommon.InteractItemType type = scenceInteractItem.InnerData.type;
         UnitBehaviour behaviour = gameObject.GetComponent<UnitBehaviour>();
-        if (behaviour.CurrentState == PlayerState.Dead)
+        if (behaviour.CurrentState == (long)PlayerState.eDead)
         {
             return;
         }
@@ -42,7 +42,7 @@ public class ScenceInteractPlayerReceive : MonoBehaviour
     {
         GameCommon.InteractItemType type = scenceInteractItem.InnerData.type;
         UnitBehaviour behaviour = gameObject.GetComponent<UnitBehaviour>();
-        if (behaviour.CurrentState == PlayerState.Dead)
+        if (behaviour.CurrentState == (long)PlayerState.eDead)
         {
             return;
         }

@@ -59,7 +59,7 @@ public class SceneAssetManager : MonoBehaviour
         {
             return _SceneRootCache_Boss.Count;
         }
-        else if (type == GameCommon.SceneData.SceneType.BackGround)
+        else if (type == GameCommon.SceneData.SceneType.Background)
         {
             return _SceneRootCache_Background.Count;
         }
@@ -85,7 +85,7 @@ public class SceneAssetManager : MonoBehaviour
         {
             return _SceneRootCache_Boss.IndexOf(root);
         }
-        else if (type == GameCommon.SceneData.SceneType.BackGround)
+        else if (type == GameCommon.SceneData.SceneType.Background)
         {
             return _SceneRootCache_Background.IndexOf(root);
         }
@@ -136,7 +136,7 @@ public class SceneAssetManager : MonoBehaviour
             _SceneRootCache_Boss.Clear();
         }
 
-        if ((type & GameCommon.SceneData.SceneType.BackGround) > 0)
+        if ((type & GameCommon.SceneData.SceneType.Background) > 0)
         {
             for (int cnt = 0; cnt < _SceneRootCache_Background.Count; ++cnt)
             {
@@ -171,7 +171,7 @@ public class SceneAssetManager : MonoBehaviour
 
     public void PreLoadBackground(int groupId, System.Action callback)
     {
-        LoadSceneGroup(GameCommon.SceneData.SceneType.BackGround, callback, groupId);
+        LoadSceneGroup(GameCommon.SceneData.SceneType.Background, callback, groupId);
     }
 
     public void LoadScenes(int[] ids, System.Action callback)
@@ -211,7 +211,7 @@ public class SceneAssetManager : MonoBehaviour
       
             data.name = "昆山背景_1";
             data.resName = "xihuadu_BackGround_01";
-            data.type = (int)GameCommon.SceneData.SceneType.BackGround;
+            data.type = (int)GameCommon.SceneData.SceneType.Background;
             data.additive = true;
             if (num == 2)
             {
@@ -279,7 +279,7 @@ public class SceneAssetManager : MonoBehaviour
         {
             _SceneRootCacheList = _SceneRootCache_Boss;
         }
-        else if (type == (int)GameCommon.SceneData.SceneType.BackGround)
+        else if (type == (int)GameCommon.SceneData.SceneType.Background)
         {
             _SceneRootCacheList = _SceneRootCache_BG;
         }
@@ -495,7 +495,7 @@ public class SceneAssetManager : MonoBehaviour
             UnLoadScene(_SceneRootCache_Boss[idx]);
             _SceneRootCache_Boss.RemoveAt(idx);
         }
-        else if (type == GameCommon.SceneData.SceneType.BackGround)
+        else if (type == GameCommon.SceneData.SceneType.Background)
         {
             UnLoadScene(_SceneRootCache_Background[idx]);
             _SceneRootCache_Background.RemoveAt(idx);
@@ -503,7 +503,7 @@ public class SceneAssetManager : MonoBehaviour
     }
     void UnLoadScene(SceneRoot root)
     {
-        if (GameFlow.Instance.CurrentState == GStateEnum.StateBattle)
+        if (GameFlow.Instance.CurrentState == (long)GameState.EndlessMode)
         {
             Destroy(root.gameObject, 0.5f);
         }
@@ -549,7 +549,7 @@ public class SceneAssetManager : MonoBehaviour
         {
             return _SceneRootCache_Boss.Find(o => o.ResName == name && o.type == (int)type);
         }
-        else if (type == GameCommon.SceneData.SceneType.BackGround)
+        else if (type == GameCommon.SceneData.SceneType.Background)
         {
             return _SceneRootCache_Background.Find(o => o.ResName == name && o.type == (int)type);
         }

@@ -12,7 +12,7 @@ public class ShieldControl : MonoBehaviour
         {
             if (ControlType == GameCommon.InteractItemType.SignShield)
             {
-                ((G_EndlessMode)GameFlow.Instance.GetState(GameState.G_Endless)).invincible = true;
+                ((G_EndlessMode)GameFlow.Instance.GetState((long)GameState.EndlessMode)).invincible = true;
                 EffectAssetManager.CreateEffect("effect_hudun_all", GameFlow.Instance.LocalPlayerObj.transform, (GameObject o) =>
                 {
                     effectObj = o;
@@ -36,7 +36,7 @@ public class ShieldControl : MonoBehaviour
         {
             if (GameFlow.Instance.LocalPlayerObj.GetComponent<InvincibleControl>() == null)
             {
-                ((G_EndlessMode)GameFlow.Instance.GetState(GameState.G_Endless)).invincible = false;
+                ((G_EndlessMode)GameFlow.Instance.GetState((long)GameState.EndlessMode)).invincible = false;
             }
             Destroy(this);
         }

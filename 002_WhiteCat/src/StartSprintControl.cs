@@ -10,7 +10,7 @@ public class StartSprintControl : MonoBehaviour
     {
         if (GameFlow.Instance.LocalPlayerObj)
         {
-            ((G_EndlessMode)GameFlow.Instance.GetState(GameState.G_Endless)).invincible = true;
+            ((G_EndlessMode)GameFlow.Instance.GetState((long)GameState.EndlessMode)).invincible = true;
             EffectAssetManager.CreateEffect("hudun_01", transform, (GameObject o) =>
             {
                 effectObj = o;
@@ -28,7 +28,7 @@ public class StartSprintControl : MonoBehaviour
             Destroy(this);
         }
 
-        if (GameFlow.Instance.CurrentState != GameState.G_Endless)
+        if (GameFlow.Instance.CurrentState != (long)GameState.EndlessMode)
         {
             Destroy(this);
         }
@@ -44,7 +44,7 @@ public class StartSprintControl : MonoBehaviour
         }
         if (GameFlow.Instance.LocalPlayerObj.GetComponent<ShieldControl>() == null)
         {
-            ((G_EndlessMode)GameFlow.Instance.GetState(GameState.G_Endless)).invincible = false;
+            ((G_EndlessMode)GameFlow.Instance.GetState((long)GameState.EndlessMode)).invincible = false;
         }
         if (effectObj)
         {

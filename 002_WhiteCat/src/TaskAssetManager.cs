@@ -133,11 +133,11 @@ public class TaskAssetManager : MonoBehaviour
             tmpData.RelateRoleLevel = task.RelateRoleLevel;
             tmpData.FailTime = task.FailTime;
 
-            if (tmpData.TaskType == TaskData.eTaskType.mainTask)
+            if (tmpData.TaskType == TaskData.eTaskType.Main)
             {
                 _MainTaskList.Add(tmpData);
             }
-            else if (tmpData.TaskType == TaskData.eTaskType.dailteTask || tmpData.TaskType == TaskData.eTaskType.achieveTask)
+            else if (tmpData.TaskType == TaskData.eTaskType.Daily || tmpData.TaskType == TaskData.eTaskType.Achieve)
             {
                 _DailyTaskList.Add(tmpData);
             }
@@ -324,32 +324,32 @@ public class TaskAssetManager : MonoBehaviour
     public void GetTmpData()
     {
         addUpCondition.Clear();
-        addUpCondition.Add(TaskData.eTaskConditionType.runOverMeter, TmpSaveData.runOverMeter);
-        addUpCondition.Add(TaskData.eTaskConditionType.wipeBricks, TmpSaveData.wipeBricks);
-        addUpCondition.Add(TaskData.eTaskConditionType.wipeCrab, TmpSaveData.wipeCrab);
-        addUpCondition.Add(TaskData.eTaskConditionType.wipeFlybomb, TmpSaveData.wipeFlybomb);
-        addUpCondition.Add(TaskData.eTaskConditionType.wipeSmallMonster, TmpSaveData.wipeSmallMonster);
+        addUpCondition.Add(TaskData.eTaskConditionType.RunOverMeter, TmpSaveData.runOverMeter);
+        addUpCondition.Add(TaskData.eTaskConditionType.WipeBricks, TmpSaveData.wipeBricks);
+        addUpCondition.Add(TaskData.eTaskConditionType.WipeCrab, TmpSaveData.wipeCrab);
+        addUpCondition.Add(TaskData.eTaskConditionType.WipeFlybomb, TmpSaveData.wipeFlybomb);
+        addUpCondition.Add(TaskData.eTaskConditionType.WipeSmallMonster, TmpSaveData.wipeSmallMonster);
 
-        addUpCondition.Add(TaskData.eTaskConditionType.collectChangeCoinProps, TmpSaveData.collectChangeCoinProps);
-        addUpCondition.Add(TaskData.eTaskConditionType.collectFlyProps, TmpSaveData.collectFlyProps);
-        addUpCondition.Add(TaskData.eTaskConditionType.collectMagneticProps, TmpSaveData.collectMagneticProps);
-        addUpCondition.Add(TaskData.eTaskConditionType.collectUnbeatableProps, TmpSaveData.collectUnbeatableProps);
+        addUpCondition.Add(TaskData.eTaskConditionType.CollectChangeCoinProps, TmpSaveData.collectChangeCoinProps);
+        addUpCondition.Add(TaskData.eTaskConditionType.CollectFlyProps, TmpSaveData.collectFlyProps);
+        addUpCondition.Add(TaskData.eTaskConditionType.CollectMagneticProps, TmpSaveData.collectMagneticProps);
+        addUpCondition.Add(TaskData.eTaskConditionType.CollectUnbeatableProps, TmpSaveData.collectUnbeatableProps);
 
-        addUpCondition.Add(TaskData.eTaskConditionType.doubleJumpTimes, TmpSaveData.doubleJumpTimes);
-        addUpCondition.Add(TaskData.eTaskConditionType.jumpTimes, TmpSaveData.jumpTimes);
+        addUpCondition.Add(TaskData.eTaskConditionType.DoubleJumpTimes, TmpSaveData.doubleJumpTimes);
+        addUpCondition.Add(TaskData.eTaskConditionType.JumpTimes, TmpSaveData.jumpTimes);
 
-        addUpCondition.Add(TaskData.eTaskConditionType.getCoin, TmpSaveData.getCoin);
+        addUpCondition.Add(TaskData.eTaskConditionType.GetCoin, TmpSaveData.getCoin);
 
-        addUpCondition.Add(TaskData.eTaskConditionType.glideTime, TmpSaveData.glideTime);
-        addUpCondition.Add(TaskData.eTaskConditionType.intoSuperMode, TmpSaveData.intoSuperMode);
-        addUpCondition.Add(TaskData.eTaskConditionType.intoTravelMode, TmpSaveData.intoTravelMode);
-        addUpCondition.Add(TaskData.eTaskConditionType.playGameTimes, TmpSaveData.playGameTimes);
-        addUpCondition.Add(TaskData.eTaskConditionType.collectPetchip, TmpSaveData.collectPetchip);
+        addUpCondition.Add(TaskData.eTaskConditionType.GlideTime, TmpSaveData.glideTime);
+        addUpCondition.Add(TaskData.eTaskConditionType.IntoSuperMode, TmpSaveData.intoSuperMode);
+        addUpCondition.Add(TaskData.eTaskConditionType.IntoTravelMode, TmpSaveData.intoTravelMode);
+        addUpCondition.Add(TaskData.eTaskConditionType.PlayGameTimes, TmpSaveData.playGameTimes);
+        addUpCondition.Add(TaskData.eTaskConditionType.CollectPetChip, TmpSaveData.collectPetchip);
 
-        addUpCondition.Add(TaskData.eTaskConditionType.revive, TmpSaveData.revive);
-        addUpCondition.Add(TaskData.eTaskConditionType.buyRandomProp, TmpSaveData.buyRandomProp);
-        addUpCondition.Add(TaskData.eTaskConditionType.useStartSprint, TmpSaveData.useStartSprint);
-        addUpCondition.Add(TaskData.eTaskConditionType.useRelayProp, TmpSaveData.useRelayProp);
+        addUpCondition.Add(TaskData.eTaskConditionType.Revive, TmpSaveData.revive);
+        addUpCondition.Add(TaskData.eTaskConditionType.BuyRandomItem, TmpSaveData.buyRandomProp);
+        addUpCondition.Add(TaskData.eTaskConditionType.UseStartSprint, TmpSaveData.useStartSprint);
+        addUpCondition.Add(TaskData.eTaskConditionType.UseRelay, TmpSaveData.useRelayProp);
     }
 
     public void GetGlobalData()
@@ -361,97 +361,97 @@ public class TaskAssetManager : MonoBehaviour
             return;
         }
 
-        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.runOverMeter))
+        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.RunOverMeter))
         {
-            globalAddUpCondition.Add(TaskData.eTaskConditionType.runOverMeter, SaveDataManager.TmpPara);
+            globalAddUpCondition.Add(TaskData.eTaskConditionType.RunOverMeter, SaveDataManager.TmpPara);
         }
-        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.wipeBricks))
+        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.WipeBricks))
         {
-            globalAddUpCondition.Add(TaskData.eTaskConditionType.wipeBricks, SaveDataManager.TmpPara);
+            globalAddUpCondition.Add(TaskData.eTaskConditionType.WipeBricks, SaveDataManager.TmpPara);
         }
-        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.wipeCrab))
+        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.WipeCrab))
         {
-            globalAddUpCondition.Add(TaskData.eTaskConditionType.wipeCrab, SaveDataManager.TmpPara);
+            globalAddUpCondition.Add(TaskData.eTaskConditionType.WipeCrab, SaveDataManager.TmpPara);
         }
-        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.wipeFlybomb))
+        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.WipeFlybomb))
         {
-            globalAddUpCondition.Add(TaskData.eTaskConditionType.wipeFlybomb, SaveDataManager.TmpPara);
+            globalAddUpCondition.Add(TaskData.eTaskConditionType.WipeFlybomb, SaveDataManager.TmpPara);
         }
-        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.wipeSmallMonster))
+        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.WipeSmallMonster))
         {
-            globalAddUpCondition.Add(TaskData.eTaskConditionType.wipeSmallMonster, SaveDataManager.TmpPara);
-        }
-
-        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.collectChangeCoinProps))
-        {
-            globalAddUpCondition.Add(TaskData.eTaskConditionType.collectChangeCoinProps, SaveDataManager.TmpPara);
-        }
-        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.collectFlyProps))
-        {
-            globalAddUpCondition.Add(TaskData.eTaskConditionType.collectFlyProps, SaveDataManager.TmpPara);
-        }
-        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.collectMagneticProps))
-        {
-            globalAddUpCondition.Add(TaskData.eTaskConditionType.collectMagneticProps, SaveDataManager.TmpPara);
-        }
-        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.collectUnbeatableProps))
-        {
-            globalAddUpCondition.Add(TaskData.eTaskConditionType.collectUnbeatableProps, SaveDataManager.TmpPara);
+            globalAddUpCondition.Add(TaskData.eTaskConditionType.WipeSmallMonster, SaveDataManager.TmpPara);
         }
 
-        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.doubleJumpTimes))
+        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.CollectChangeCoinProps))
         {
-            globalAddUpCondition.Add(TaskData.eTaskConditionType.doubleJumpTimes, SaveDataManager.TmpPara);
+            globalAddUpCondition.Add(TaskData.eTaskConditionType.CollectChangeCoinProps, SaveDataManager.TmpPara);
         }
-        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.jumpTimes))
+        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.CollectFlyProps))
         {
-            globalAddUpCondition.Add(TaskData.eTaskConditionType.jumpTimes, SaveDataManager.TmpPara);
+            globalAddUpCondition.Add(TaskData.eTaskConditionType.CollectFlyProps, SaveDataManager.TmpPara);
+        }
+        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.CollectMagneticProps))
+        {
+            globalAddUpCondition.Add(TaskData.eTaskConditionType.CollectMagneticProps, SaveDataManager.TmpPara);
+        }
+        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.CollectUnbeatableProps))
+        {
+            globalAddUpCondition.Add(TaskData.eTaskConditionType.CollectUnbeatableProps, SaveDataManager.TmpPara);
         }
 
-        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.getCoin))
+        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.DoubleJumpTimes))
         {
-            globalAddUpCondition.Add(TaskData.eTaskConditionType.getCoin, SaveDataManager.TmpPara);
+            globalAddUpCondition.Add(TaskData.eTaskConditionType.DoubleJumpTimes, SaveDataManager.TmpPara);
+        }
+        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.JumpTimes))
+        {
+            globalAddUpCondition.Add(TaskData.eTaskConditionType.JumpTimes, SaveDataManager.TmpPara);
         }
 
-        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.glideTime))
+        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.GetCoin))
         {
-            globalAddUpCondition.Add(TaskData.eTaskConditionType.glideTime, SaveDataManager.TmpPara);
+            globalAddUpCondition.Add(TaskData.eTaskConditionType.GetCoin, SaveDataManager.TmpPara);
         }
-        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.intoSuperMode))
+
+        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.GlideTime))
         {
-            globalAddUpCondition.Add(TaskData.eTaskConditionType.intoSuperMode, SaveDataManager.TmpPara);
+            globalAddUpCondition.Add(TaskData.eTaskConditionType.GlideTime, SaveDataManager.TmpPara);
         }
-        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.intoTravelMode))
+        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.IntoSuperMode))
         {
-            globalAddUpCondition.Add(TaskData.eTaskConditionType.intoTravelMode, SaveDataManager.TmpPara);
+            globalAddUpCondition.Add(TaskData.eTaskConditionType.IntoSuperMode, SaveDataManager.TmpPara);
         }
-        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.playGameTimes))
+        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.IntoTravelMode))
         {
-            globalAddUpCondition.Add(TaskData.eTaskConditionType.playGameTimes, SaveDataManager.TmpPara);
+            globalAddUpCondition.Add(TaskData.eTaskConditionType.IntoTravelMode, SaveDataManager.TmpPara);
         }
-        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.collectPetchip))
+        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.PlayGameTimes))
         {
-            globalAddUpCondition.Add(TaskData.eTaskConditionType.collectPetchip, SaveDataManager.TmpPara);
+            globalAddUpCondition.Add(TaskData.eTaskConditionType.PlayGameTimes, SaveDataManager.TmpPara);
         }
-        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.revive))
+        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.CollectPetChip))
         {
-            globalAddUpCondition.Add(TaskData.eTaskConditionType.revive, SaveDataManager.TmpPara);
+            globalAddUpCondition.Add(TaskData.eTaskConditionType.CollectPetChip, SaveDataManager.TmpPara);
         }
-        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.buyRandomProp))
+        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.Revive))
         {
-            globalAddUpCondition.Add(TaskData.eTaskConditionType.buyRandomProp, SaveDataManager.TmpPara);
+            globalAddUpCondition.Add(TaskData.eTaskConditionType.Revive, SaveDataManager.TmpPara);
         }
-        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.useStartSprint))
+        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.BuyRandomItem))
         {
-            globalAddUpCondition.Add(TaskData.eTaskConditionType.useStartSprint, SaveDataManager.TmpPara);
+            globalAddUpCondition.Add(TaskData.eTaskConditionType.BuyRandomItem, SaveDataManager.TmpPara);
         }
-        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.useRelayProp))
+        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.UseStartSprint))
         {
-            globalAddUpCondition.Add(TaskData.eTaskConditionType.useRelayProp, SaveDataManager.TmpPara);
+            globalAddUpCondition.Add(TaskData.eTaskConditionType.UseStartSprint, SaveDataManager.TmpPara);
         }
-        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.killMonster))
+        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.UseRelay))
         {
-            globalAddUpCondition.Add(TaskData.eTaskConditionType.killMonster, SaveDataManager.TmpPara);
+            globalAddUpCondition.Add(TaskData.eTaskConditionType.UseRelay, SaveDataManager.TmpPara);
+        }
+        if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.RunInning))
+        {
+            globalAddUpCondition.Add(TaskData.eTaskConditionType.RunInning, SaveDataManager.TmpPara);
         }
     }
 
@@ -465,7 +465,7 @@ public class TaskAssetManager : MonoBehaviour
             // 记录下当前场景的单次条件
             if (oneShotCondition.ContainsKey(normalCondition.Key))
             {
-                if (normalCondition.Key == TaskData.eTaskConditionType.runOverMeter)
+                if (normalCondition.Key == TaskData.eTaskConditionType.RunOverMeter)
                 {
                     oneShotCondition[normalCondition.Key] = normalCondition.Value;
                 }
@@ -483,7 +483,7 @@ public class TaskAssetManager : MonoBehaviour
             // 记录每日任务的单次条件
             if (addUpCondition.ContainsKey(normalCondition.Key))
             {
-                if (normalCondition.Key == TaskData.eTaskConditionType.runOverMeter)
+                if (normalCondition.Key == TaskData.eTaskConditionType.RunOverMeter)
                 {
                     int newvalue = TmpSaveData.runOverMeter + normalCondition.Value;
                     addUpCondition[normalCondition.Key] = newvalue;
@@ -501,7 +501,7 @@ public class TaskAssetManager : MonoBehaviour
             // 记录主线任务的单次条件
             if (globalAddUpCondition.ContainsKey(normalCondition.Key))
             {
-                if (normalCondition.Key == TaskData.eTaskConditionType.runOverMeter)
+                if (normalCondition.Key == TaskData.eTaskConditionType.RunOverMeter)
                 {
                     int newvalue = SaveDataManager.RunOverMeter + normalCondition.Value;
                     globalAddUpCondition[normalCondition.Key] = newvalue;
@@ -529,7 +529,7 @@ public class TaskAssetManager : MonoBehaviour
             if (GetDailyProgress(i) < 1)
             {
                 TaskData tmpTask = LoadDailyTaskByID(GetDailyNo(i));
-                if (tmpTask.Condition.ContainsKey(TaskData.eTaskConditionType.singleGameTime))
+                if (tmpTask.Condition.ContainsKey(TaskData.eTaskConditionType.GameOneShot))
                 {
                     foreach (KeyValuePair<TaskData.eTaskConditionType, int> oneCondition in oneShotCondition)
                     {
@@ -616,7 +616,7 @@ public class TaskAssetManager : MonoBehaviour
         TaskData tmpMainTask = LoadMainTaskByID(SaveDataManager.GlobalMain);
         if (tmpMainTask != null)
         {
-            if (tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.singleGameTime))
+            if (tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.GameOneShot))
             {
                 foreach (KeyValuePair<TaskData.eTaskConditionType, int> oneCondition in oneShotCondition)
                 {
@@ -644,7 +644,7 @@ public class TaskAssetManager : MonoBehaviour
         if ((TmpSaveData.currentTimeNum < 3) && (todayTimetask.Count > 0))
         {
             TaskData tmpTimeTask = LoadTimeTaskByID(0);
-            if (tmpTimeTask.Condition.ContainsKey(TaskData.eTaskConditionType.singleGameTime))
+            if (tmpTimeTask.Condition.ContainsKey(TaskData.eTaskConditionType.GameOneShot))
             {
                 foreach (KeyValuePair<TaskData.eTaskConditionType, int> oneCondition in oneShotCondition)
                 {
@@ -694,7 +694,7 @@ public class TaskAssetManager : MonoBehaviour
         if (tmpMainTask != null)
         {
             // 数值条件ID = 42
-            if (tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.finishGuide))
+            if (tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.GetCombineRobot))
             {
                 if(SaveDataManager.getRoleLevel(101) >=1)
                 {
@@ -704,9 +704,9 @@ public class TaskAssetManager : MonoBehaviour
             }
 
             // 死亡测试
-            if (tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.gameIsDoing) && tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.dieTest))
+            if (tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.UseRole) && tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.MainTask))
             {
-                if (tmpSpecialCondition.ContainsKey(TaskData.eTaskConditionType.dieTest) && gameIsDoing && tmpMainTask.Condition[TaskData.eTaskConditionType.dieTest] == tmpSpecialCondition[TaskData.eTaskConditionType.dieTest])
+                if (tmpSpecialCondition.ContainsKey(TaskData.eTaskConditionType.MainTask) && gameIsDoing && tmpMainTask.Condition[TaskData.eTaskConditionType.MainTask] == tmpSpecialCondition[TaskData.eTaskConditionType.MainTask])
                 {
                     SaveDataManager.GlobalFinishMain = 1f;
                     SendToProgress(SaveDataManager.GlobalFinishMain, eProgressType.Main);
@@ -716,9 +716,9 @@ public class TaskAssetManager : MonoBehaviour
 
 
             // 数值条件ID = 2
-            if (tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.unlockCommon_badge) && tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.gameIsDoing))
+            if (tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.LevelUp) && tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.UseRole))
             {
-                if (tmpMainTask.Condition[TaskData.eTaskConditionType.gameIsDoing] == 0)
+                if (tmpMainTask.Condition[TaskData.eTaskConditionType.UseRole] == 0)
                 {
                     List<int> roleLevels = new List<int>();
                     for (int i = 1; i < 5; i++)
@@ -726,28 +726,28 @@ public class TaskAssetManager : MonoBehaviour
                         roleLevels.Add(RoleAssetmanager.Instance.GetRoleLevel(i));
                     }
                     int maxLevel = roleLevels.OrderByDescending(level => level).ToList()[0];
-                    SaveDataManager.GlobalFinishMain = ((float)maxLevel / (float)tmpMainTask.Condition[TaskData.eTaskConditionType.unlockCommon_badge]);
+                    SaveDataManager.GlobalFinishMain = ((float)maxLevel / (float)tmpMainTask.Condition[TaskData.eTaskConditionType.LevelUp]);
                     SendToProgress(SaveDataManager.GlobalFinishMain, eProgressType.Main);
                 }
                 else
                 {
-                    SaveDataManager.GlobalFinishMain = ((float)RoleAssetmanager.Instance.GetRoleLevel(tmpMainTask.Condition[TaskData.eTaskConditionType.gameIsDoing]) / (float)tmpMainTask.Condition[TaskData.eTaskConditionType.unlockCommon_badge]);
+                    SaveDataManager.GlobalFinishMain = ((float)RoleAssetmanager.Instance.GetRoleLevel(tmpMainTask.Condition[TaskData.eTaskConditionType.UseRole]) / (float)tmpMainTask.Condition[TaskData.eTaskConditionType.LevelUp]);
                     SendToProgress(SaveDataManager.GlobalFinishMain, eProgressType.Main);
                 }
             }
-            if (tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.unlockCommon_badge) && tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.relatePet))
+            if (tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.LevelUp) && tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.UsePet))
             {
-                SaveDataManager.GlobalFinishMain = ((float)SaveDataManager.getPetLevel(tmpMainTask.Condition[TaskData.eTaskConditionType.relatePet]) / (float)tmpMainTask.Condition[TaskData.eTaskConditionType.unlockCommon_badge]);
+                SaveDataManager.GlobalFinishMain = ((float)SaveDataManager.getPetLevel(tmpMainTask.Condition[TaskData.eTaskConditionType.UsePet]) / (float)tmpMainTask.Condition[TaskData.eTaskConditionType.LevelUp]);
                 SendToProgress(SaveDataManager.GlobalFinishMain, eProgressType.Main);
             }
             //数值条件ID = 3
-            if (tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.gameContinuousDay))
+            if (tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.ContinuousLogin))
             {
-                SaveDataManager.GlobalFinishMain = ((float)SaveDataManager.RewarDays / (float)tmpMainTask.Condition[TaskData.eTaskConditionType.gameContinuousDay]);
+                SaveDataManager.GlobalFinishMain = ((float)SaveDataManager.RewarDays / (float)tmpMainTask.Condition[TaskData.eTaskConditionType.ContinuousLogin]);
                 SendToProgress(SaveDataManager.GlobalFinishMain, eProgressType.Main);
             }
             // 数值条件ID = 5
-            if (tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.unlockCounting))
+            if (tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.UnLockPet))
             {
                 int count = 0;
                 for (int i = 1; i <= 16; ++i)
@@ -757,21 +757,21 @@ public class TaskAssetManager : MonoBehaviour
                         ++count;
                     }
                 }
-                SaveDataManager.GlobalFinishMain = ((float)count / (float)tmpMainTask.Condition[TaskData.eTaskConditionType.unlockCounting]);
+                SaveDataManager.GlobalFinishMain = ((float)count / (float)tmpMainTask.Condition[TaskData.eTaskConditionType.UnLockPet]);
                 SendToProgress(SaveDataManager.GlobalFinishMain, eProgressType.Main);
             }
             
             // 数值条件ID = 29
-            if (tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.finish_daliyTask))
+            if (tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.FinishDailyTask))
             {
-                SaveDataManager.GlobalFinishMain = ((float)SaveDataManager.FinishDailyCount / (float)tmpMainTask.Condition[TaskData.eTaskConditionType.finish_daliyTask]);
+                SaveDataManager.GlobalFinishMain = ((float)SaveDataManager.FinishDailyCount / (float)tmpMainTask.Condition[TaskData.eTaskConditionType.FinishDailyTask]);
                 SendToProgress(SaveDataManager.GlobalFinishMain, eProgressType.Main);
             }
             
             // 自身全局次数累计 ID = 10
-            if (tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.killMonster))
+            if (tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.RunInning))
             {
-                SaveDataManager.GlobalFinishMain = ((float)SaveDataManager.TmpPara / (float)tmpMainTask.Condition[TaskData.eTaskConditionType.killMonster]);
+                SaveDataManager.GlobalFinishMain = ((float)SaveDataManager.TmpPara / (float)tmpMainTask.Condition[TaskData.eTaskConditionType.RunInning]);
                 SendToProgress(SaveDataManager.GlobalFinishMain, eProgressType.Main);
             }
             
@@ -781,9 +781,9 @@ public class TaskAssetManager : MonoBehaviour
         TaskData tmpTimeTask = LoadTimeTaskByID(0);
         if (tmpTimeTask != null)
         {
-            if (tmpTimeTask.Condition.ContainsKey(TaskData.eTaskConditionType.timeTaskTarget))
+            if (tmpTimeTask.Condition.ContainsKey(TaskData.eTaskConditionType.TimeTaskTarget))
             {
-                if (tmpSpecialCondition[TaskData.eTaskConditionType.timeTaskTarget] == tmpTimeTask.Condition[TaskData.eTaskConditionType.timeTaskTarget])
+                if (tmpSpecialCondition[TaskData.eTaskConditionType.TimeTaskTarget] == tmpTimeTask.Condition[TaskData.eTaskConditionType.TimeTaskTarget])
                 {
                     TmpSaveData.timeProgress = 1.0f;
                 }
@@ -794,26 +794,26 @@ public class TaskAssetManager : MonoBehaviour
         { 
             for (int i = 0; i < todayDailytask.Count; i++)
             {
-                 if (todayDailytask[i].Condition.ContainsKey(TaskData.eTaskConditionType.buyRandomProp))
+                 if (todayDailytask[i].Condition.ContainsKey(TaskData.eTaskConditionType.BuyRandomItem))
                  {
                      if (i == 0)
                      {
-                         TmpSaveData.dailyOneProgress = ((float)TmpSaveData.buyRandomProp / (float)todayDailytask[0].Condition[TaskData.eTaskConditionType.buyRandomProp]);
+                         TmpSaveData.dailyOneProgress = ((float)TmpSaveData.buyRandomProp / (float)todayDailytask[0].Condition[TaskData.eTaskConditionType.BuyRandomItem]);
                          SendToProgress(TmpSaveData.dailyOneProgress, eProgressType.DailyOne);
                      }
                      else if (i == 1)
                      {
-                         TmpSaveData.dailyTwoProgress = ((float)TmpSaveData.buyRandomProp / (float)todayDailytask[1].Condition[TaskData.eTaskConditionType.buyRandomProp]);
+                         TmpSaveData.dailyTwoProgress = ((float)TmpSaveData.buyRandomProp / (float)todayDailytask[1].Condition[TaskData.eTaskConditionType.BuyRandomItem]);
                          SendToProgress(TmpSaveData.dailyTwoProgress, eProgressType.DailyTwo);
                      }
                      else if (i == 2)
                      {
-                         TmpSaveData.dailyThreeProgress = ((float)TmpSaveData.buyRandomProp / (float)todayDailytask[2].Condition[TaskData.eTaskConditionType.buyRandomProp]);
+                         TmpSaveData.dailyThreeProgress = ((float)TmpSaveData.buyRandomProp / (float)todayDailytask[2].Condition[TaskData.eTaskConditionType.BuyRandomItem]);
                          SendToProgress(TmpSaveData.dailyThreeProgress, eProgressType.DailyThree);
                      }
                      else if (i == 3)
                      {
-                         TmpSaveData.dailyFourProgress = ((float)TmpSaveData.buyRandomProp / (float)todayDailytask[3].Condition[TaskData.eTaskConditionType.buyRandomProp]);
+                         TmpSaveData.dailyFourProgress = ((float)TmpSaveData.buyRandomProp / (float)todayDailytask[3].Condition[TaskData.eTaskConditionType.BuyRandomItem]);
                          SendToProgress(TmpSaveData.dailyFourProgress, eProgressType.DailyFour);
                      }
                  }
@@ -833,7 +833,7 @@ public class TaskAssetManager : MonoBehaviour
         // 自身全局次数累计
         if (todayMaintask.Count > SaveDataManager.GlobalMain)
         {
-            if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.killMonster) == true)
+            if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.RunInning) == true)
             {
                 ++SaveDataManager.TmpPara;
             }
@@ -842,261 +842,261 @@ public class TaskAssetManager : MonoBehaviour
         // oneShotCondition存储的是游戏场景内的记录，游戏场景外直接调用。否则会出现进入游戏叠加的问题
         foreach (KeyValuePair<TaskData.eTaskConditionType, int> onecondition in oneShotCondition)
         {
-            if (onecondition.Key == TaskData.eTaskConditionType.collectFlyProps)
+            if (onecondition.Key == TaskData.eTaskConditionType.CollectFlyProps)
             {
                 TmpSaveData.collectFlyProps = TmpSaveData.collectFlyProps + onecondition.Value;
                 SaveDataManager.CollectFlyProps = SaveDataManager.CollectFlyProps + onecondition.Value;
                 // 临时值（只计入进行中的任务）
                 if (todayMaintask.Count > SaveDataManager.GlobalMain)
                 {
-                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.collectFlyProps) == true)
+                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.CollectFlyProps) == true)
                     {
                         SaveDataManager.TmpPara = SaveDataManager.TmpPara + onecondition.Value;
                     }
                 }
             }
-            else if (onecondition.Key == TaskData.eTaskConditionType.collectChangeCoinProps) 
+            else if (onecondition.Key == TaskData.eTaskConditionType.CollectChangeCoinProps) 
             { 
                 TmpSaveData.collectChangeCoinProps = TmpSaveData.collectChangeCoinProps + onecondition.Value;
                 SaveDataManager.CollectChangeCoinProps = SaveDataManager.CollectChangeCoinProps + onecondition.Value;
                 // 临时值（只计入进行中的任务）
                 if (todayMaintask.Count > SaveDataManager.GlobalMain)
                 {
-                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.collectChangeCoinProps) == true)
+                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.CollectChangeCoinProps) == true)
                     {
                         SaveDataManager.TmpPara = SaveDataManager.TmpPara + onecondition.Value;
                     }
                 }
             }
-            else if (onecondition.Key == TaskData.eTaskConditionType.collectMagneticProps) 
+            else if (onecondition.Key == TaskData.eTaskConditionType.CollectMagneticProps) 
             { 
                 TmpSaveData.collectMagneticProps = TmpSaveData.collectMagneticProps + onecondition.Value;
                 SaveDataManager.CollectMagneticProps = SaveDataManager.CollectMagneticProps + onecondition.Value;
                 // 临时值（只计入进行中的任务）
                 if (todayMaintask.Count > SaveDataManager.GlobalMain)
                 {
-                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.collectMagneticProps) == true)
+                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.CollectMagneticProps) == true)
                     {
                         SaveDataManager.TmpPara = SaveDataManager.TmpPara + onecondition.Value;
                     }
                 }
             }
-            else if (onecondition.Key == TaskData.eTaskConditionType.collectUnbeatableProps)
+            else if (onecondition.Key == TaskData.eTaskConditionType.CollectUnbeatableProps)
             { 
                 TmpSaveData.collectUnbeatableProps = TmpSaveData.collectUnbeatableProps + onecondition.Value;
                 SaveDataManager.CollectUnbeatableProps = SaveDataManager.CollectUnbeatableProps + onecondition.Value;
                 // 临时值（只计入进行中的任务）
                 if (todayMaintask.Count > SaveDataManager.GlobalMain)
                 {
-                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.collectUnbeatableProps) == true)
+                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.CollectUnbeatableProps) == true)
                     {
                         SaveDataManager.TmpPara = SaveDataManager.TmpPara + onecondition.Value;
                     }
                 }
             }
-            else if (onecondition.Key == TaskData.eTaskConditionType.getCoin)
+            else if (onecondition.Key == TaskData.eTaskConditionType.GetCoin)
             { 
                 TmpSaveData.getCoin = TmpSaveData.getCoin + onecondition.Value;
                 SaveDataManager.CollectGoldCoin = SaveDataManager.CollectGoldCoin + onecondition.Value;
                 // 临时值（只计入进行中的任务）
                 if (todayMaintask.Count > SaveDataManager.GlobalMain)
                 {
-                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.getCoin) == true)
+                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.GetCoin) == true)
                     {
                         SaveDataManager.TmpPara = SaveDataManager.TmpPara + onecondition.Value;
                     }
                 }
             }
-            else if (onecondition.Key == TaskData.eTaskConditionType.getDiamond)
+            else if (onecondition.Key == TaskData.eTaskConditionType.GetDiamond)
             { 
                 TmpSaveData.getDiamond = TmpSaveData.getDiamond + onecondition.Value;
                 SaveDataManager.DiamondCount = SaveDataManager.DiamondCount + onecondition.Value;
                 // 临时值（只计入进行中的任务）
                 if (todayMaintask.Count > SaveDataManager.GlobalMain)
                 {
-                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.getDiamond) == true)
+                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.GetDiamond) == true)
                     {
                         SaveDataManager.TmpPara = SaveDataManager.TmpPara + onecondition.Value;
                     }
                 }
             }
-            else if (onecondition.Key == TaskData.eTaskConditionType.runOverMeter) 
+            else if (onecondition.Key == TaskData.eTaskConditionType.RunOverMeter) 
             {
                 TmpSaveData.runOverMeter = TmpSaveData.runOverMeter + onecondition.Value;
                 SaveDataManager.RunOverMeter = SaveDataManager.RunOverMeter + onecondition.Value;
                 // 临时值（只计入进行中的任务）
                 if (todayMaintask.Count > SaveDataManager.GlobalMain)
                 {
-                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.runOverMeter) == true)
+                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.RunOverMeter) == true)
                     {
                         SaveDataManager.TmpPara = SaveDataManager.TmpPara + onecondition.Value;
                     }
                 }
             }
-            else if (onecondition.Key == TaskData.eTaskConditionType.doubleJumpTimes) 
+            else if (onecondition.Key == TaskData.eTaskConditionType.DoubleJumpTimes) 
             {               
                 TmpSaveData.doubleJumpTimes = TmpSaveData.doubleJumpTimes + onecondition.Value; 
                 SaveDataManager.DoubleJumpTimes = SaveDataManager.DoubleJumpTimes + onecondition.Value;
                 // 临时值（只计入进行中的任务）
                 if (todayMaintask.Count > SaveDataManager.GlobalMain)
                 {
-                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.doubleJumpTimes) == true)
+                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.DoubleJumpTimes) == true)
                     {
                         SaveDataManager.TmpPara = SaveDataManager.TmpPara + onecondition.Value;
                     }
                 }
             }
-            else if (onecondition.Key == TaskData.eTaskConditionType.jumpTimes)
+            else if (onecondition.Key == TaskData.eTaskConditionType.JumpTimes)
             {
                 TmpSaveData.jumpTimes = TmpSaveData.jumpTimes + onecondition.Value;
                 SaveDataManager.JumpTimes = SaveDataManager.JumpTimes + onecondition.Value;
                 // 临时值（只计入进行中的任务）
                 if (todayMaintask.Count > SaveDataManager.GlobalMain)
                 {
-                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.jumpTimes) == true)
+                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.JumpTimes) == true)
                     {
                         SaveDataManager.TmpPara = SaveDataManager.TmpPara + onecondition.Value;
                     }
                 }
             }
-            else if (onecondition.Key == TaskData.eTaskConditionType.slumpTimes)
+            else if (onecondition.Key == TaskData.eTaskConditionType.SlumpTimes)
             {
                 TmpSaveData.slumpTimes = TmpSaveData.slumpTimes + onecondition.Value;
                 SaveDataManager.SlumpTimes = SaveDataManager.SlumpTimes + onecondition.Value;
                 // 临时值（只计入进行中的任务）
                 if (todayMaintask.Count > SaveDataManager.GlobalMain)
                 {
-                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.slumpTimes) == true)
+                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.SlumpTimes) == true)
                     {
                         SaveDataManager.TmpPara = SaveDataManager.TmpPara + onecondition.Value;
                     }
                 }
             }
-            else if (onecondition.Key == TaskData.eTaskConditionType.intoSuperMode) 
+            else if (onecondition.Key == TaskData.eTaskConditionType.IntoSuperMode) 
             { 
                 TmpSaveData.intoSuperMode = TmpSaveData.intoSuperMode + onecondition.Value;
                 SaveDataManager.IntoSuperMode = SaveDataManager.IntoSuperMode + onecondition.Value;
                 // 临时值（只计入进行中的任务）
                 if (todayMaintask.Count > SaveDataManager.GlobalMain)
                 {
-                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.intoSuperMode) == true)
+                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.IntoSuperMode) == true)
                     {
                         SaveDataManager.TmpPara = SaveDataManager.TmpPara + onecondition.Value;
                     }
                 }
             }
-            else if (onecondition.Key == TaskData.eTaskConditionType.intoTravelMode) 
+            else if (onecondition.Key == TaskData.eTaskConditionType.IntoTravelMode) 
             {
                 TmpSaveData.intoTravelMode = TmpSaveData.intoTravelMode + onecondition.Value;
                 SaveDataManager.IntoTravelMode = SaveDataManager.IntoTravelMode + onecondition.Value;
                 // 临时值（只计入进行中的任务）
                 if (todayMaintask.Count > SaveDataManager.GlobalMain)
                 {
-                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.intoTravelMode) == true)
+                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.IntoTravelMode) == true)
                     {
                         SaveDataManager.TmpPara = SaveDataManager.TmpPara + onecondition.Value;
                     }
                 }
             }
-            else if (onecondition.Key == TaskData.eTaskConditionType.wipeBricks)
+            else if (onecondition.Key == TaskData.eTaskConditionType.WipeBricks)
             { 
                 TmpSaveData.wipeBricks = TmpSaveData.wipeBricks + onecondition.Value;
                 SaveDataManager.WipeBricks = SaveDataManager.WipeBricks + onecondition.Value;
                 // 临时值（只计入进行中的任务）
                 if (todayMaintask.Count > SaveDataManager.GlobalMain)
                 {
-                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.wipeBricks) == true)
+                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.WipeBricks) == true)
                     {
                         SaveDataManager.TmpPara = SaveDataManager.TmpPara + onecondition.Value;
                     }
                 }
             }
-            else if (onecondition.Key == TaskData.eTaskConditionType.wipeCrab) 
+            else if (onecondition.Key == TaskData.eTaskConditionType.WipeCrab) 
             { 
                 TmpSaveData.wipeCrab = TmpSaveData.wipeCrab + onecondition.Value;
                 SaveDataManager.WipeCrab = SaveDataManager.WipeCrab + onecondition.Value;
                 // 临时值（只计入进行中的任务）
                 if (todayMaintask.Count > SaveDataManager.GlobalMain)
                 {
-                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.wipeCrab) == true)
+                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.WipeCrab) == true)
                     {
                         SaveDataManager.TmpPara = SaveDataManager.TmpPara + onecondition.Value;
                     }
                 }
             }
-            else if (onecondition.Key == TaskData.eTaskConditionType.wipeFlybomb)
+            else if (onecondition.Key == TaskData.eTaskConditionType.WipeFlybomb)
             { 
                 TmpSaveData.wipeFlybomb = TmpSaveData.wipeFlybomb + onecondition.Value;
                 SaveDataManager.WipeFlybomb = SaveDataManager.WipeFlybomb + onecondition.Value;
                 // 临时值（只计入进行中的任务）
                 if (todayMaintask.Count > SaveDataManager.GlobalMain)
                 {
-                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.wipeFlybomb) == true)
+                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.WipeFlybomb) == true)
                     {
                         SaveDataManager.TmpPara = SaveDataManager.TmpPara + onecondition.Value;
                     }
                 }
             }
-            else if (onecondition.Key == TaskData.eTaskConditionType.wipeSmallMonster) 
+            else if (onecondition.Key == TaskData.eTaskConditionType.WipeSmallMonster) 
             { 
                 TmpSaveData.wipeSmallMonster = TmpSaveData.wipeSmallMonster + onecondition.Value;
                 SaveDataManager.WipeSmallMonster = SaveDataManager.WipeSmallMonster + onecondition.Value;
                 // 临时值（只计入进行中的任务）
                 if (todayMaintask.Count > SaveDataManager.GlobalMain)
                 {
-                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.wipeSmallMonster) == true)
+                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.WipeSmallMonster) == true)
                     {
                         SaveDataManager.TmpPara = SaveDataManager.TmpPara + onecondition.Value;
                     }
                 }
             }
-            else if (onecondition.Key == TaskData.eTaskConditionType.collectPetchip) 
+            else if (onecondition.Key == TaskData.eTaskConditionType.CollectPetChip) 
             { 
                 TmpSaveData.collectPetchip = TmpSaveData.collectPetchip + onecondition.Value;
                 SaveDataManager.CollectPetchip = SaveDataManager.CollectPetchip + onecondition.Value;
                 // 临时值（只计入进行中的任务）
                 if (todayMaintask.Count > SaveDataManager.GlobalMain)
                 {
-                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.collectPetchip) == true)
+                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.CollectPetChip) == true)
                     {
                         SaveDataManager.TmpPara = SaveDataManager.TmpPara + onecondition.Value;
                     }
                 }
             }
-            else if (onecondition.Key == TaskData.eTaskConditionType.revive) 
+            else if (onecondition.Key == TaskData.eTaskConditionType.Revive) 
             { 
                 TmpSaveData.revive = TmpSaveData.revive + onecondition.Value;
                 SaveDataManager.ReviveTimes = SaveDataManager.ReviveTimes + onecondition.Value;
                 // 临时值（只计入进行中的任务）
                 if (todayMaintask.Count > SaveDataManager.GlobalMain)
                 {
-                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.revive) == true)
+                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.Revive) == true)
                     {
                         SaveDataManager.TmpPara = SaveDataManager.TmpPara + onecondition.Value;
                     }
                 }
             }
-            else if (onecondition.Key == TaskData.eTaskConditionType.useStartSprint) 
+            else if (onecondition.Key == TaskData.eTaskConditionType.UseStartSprint) 
             { 
                 TmpSaveData.useStartSprint = TmpSaveData.useStartSprint + onecondition.Value;
                 SaveDataManager.UseStartSprint = SaveDataManager.UseStartSprint + onecondition.Value;
                 // 临时值（只计入进行中的任务）
                 if (todayMaintask.Count > SaveDataManager.GlobalMain)
                 {
-                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.useStartSprint) == true)
+                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.UseStartSprint) == true)
                     {
                         SaveDataManager.TmpPara = SaveDataManager.TmpPara + onecondition.Value;
                     }
                 }
             }
-            else if (onecondition.Key == TaskData.eTaskConditionType.useRelayProp) 
+            else if (onecondition.Key == TaskData.eTaskConditionType.UseRelay) 
             { 
                 TmpSaveData.useRelayProp = TmpSaveData.useRelayProp + onecondition.Value;
                 SaveDataManager.UseRelayProp = SaveDataManager.UseRelayProp + onecondition.Value;
                 // 临时值（只计入进行中的任务）
                 if (todayMaintask.Count > SaveDataManager.GlobalMain)
                 {
-                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.useRelayProp) == true)
+                    if (todayMaintask[SaveDataManager.GlobalMain].Condition.ContainsKey(TaskData.eTaskConditionType.UseRelay) == true)
                     {
                         SaveDataManager.TmpPara = SaveDataManager.TmpPara + onecondition.Value;
                     }
@@ -1119,7 +1119,7 @@ public class TaskAssetManager : MonoBehaviour
     {
         TaskData tmpMainTask = LoadMainTaskByID(SaveDataManager.GlobalMain);
 
-        if (tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.ifInfiniteScene))
+        if (tmpMainTask.Condition.ContainsKey(TaskData.eTaskConditionType.IntoScene))
         {
             switch (SaveDataManager.GlobalMain)
             {
@@ -1136,7 +1136,7 @@ public class TaskAssetManager : MonoBehaviour
             }
 
             gameIsDoing = true;
-            Debuger.Log("读取当前条件中的场景ID号，跳转场景" + tmpMainTask.Condition[TaskData.eTaskConditionType.ifInfiniteScene]);
+            Debuger.Log("读取当前条件中的场景ID号，跳转场景" + tmpMainTask.Condition[TaskData.eTaskConditionType.IntoScene]);
             UIManager.Instance.CloseUI("UI_Coin", false);
             UIManager.Instance.CloseUI("UI_TaskAndAchieve", false); 
             UIManager.Instance.CloseUI("UI_Guide_Finger", false);

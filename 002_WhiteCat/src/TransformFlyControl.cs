@@ -53,9 +53,9 @@ public class TransformFlyControl : MonoBehaviour{
             pb.ChangePlayerModel(playerModel + "_robot");
         }
 
-        pb.SetState(PlayerState.Flying);
+        pb.SetState(PlayerState.eFly);
 
-        ((G_EndlessMode)GameFlow.Instance.GetState(GameState.G_Endless)).invincible = true;
+        ((G_EndlessMode)GameFlow.Instance.GetState((long)GameState.EndlessMode)).invincible = true;
 
         Hashtable args = new Hashtable();
         args.Add("path", _flyPoints.ToArray());
@@ -78,10 +78,10 @@ public class TransformFlyControl : MonoBehaviour{
             });
             pb.ChangePlayerModel(playerModel);
         }
-        pb.SetState(PlayerState.Normal);
+        pb.SetState(PlayerState.eRun);
         if (GameFlow.Instance.LocalPlayerObj.GetComponent<ShieldControl>() == null)
         {
-            ((G_EndlessMode)GameFlow.Instance.GetState(GameState.G_Endless)).invincible = false;
+            ((G_EndlessMode)GameFlow.Instance.GetState((long)GameState.EndlessMode)).invincible = false;
         }
         if (_callback != null)
         {

@@ -56,7 +56,7 @@ public class TransformMissileControl : MonoBehaviour {
                         {
                             if (sx != null)
                             {
-                                AudioController.Instance.Play(GameCommon.SoundID.TAZI, false);
+                                AudioController.Instance.Play(GameCommon.SoundID.TransformMissile, false);
                                //判断是否有宠物
                                Vector3 startPos ;
                                if (!isPetMissile)

@@ -54,7 +54,7 @@ public class TransformSwordControl : MonoBehaviour {
                     {
                         if (sx.gameObject.transform.position.z > transform.position.z)
                         {
-                            AudioController.Instance.Play(GameCommon.SoundID.TAZI, false);
+                            AudioController.Instance.Play(GameCommon.SoundID.TransformMissile, false);
                             Vector3 startPos = new Vector3(transform.position.x, transform.position.y + 0.5f,
                                 transform.position.z + 0.6f);
                             ScenceInteractItem sl = ScenceInteractObjectManager.Instance.CreatItem(

@@ -38,10 +38,10 @@ public class TransportControl : MonoBehaviour {
 
 		if(bossMode){
 			GameFlow.Instance.SetState(10L);
-			AudioController.Instance.Play(GameCommon.SoundID.ENTER_BOSS_LEVEL, false);
+			AudioController.Instance.Play(GameCommon.SoundID.IntoTravel, false);
 		}else{
         	GameFlow.Instance.SetState(5L);
-			AudioController.Instance.Play(GameCommon.SoundID.ENTER_BOSS_LEVEL, false);
+			AudioController.Instance.Play(GameCommon.SoundID.IntoTravel, false);
 		}
 
         Destroy(gameObject);

@@ -164,10 +164,10 @@ public class UIManager : MonoBehaviour
 
     public static void RegisterUIEventHander(UIEventType teventType, Action<UIEventType, object> hander)
     {
-        if (teventType == UIEventType.None || (int)teventType >= 40) return;
+        if (teventType == UIEventType.Unknown || (int)teventType >= 40) return;
 
         int type = (int)teventType;
-        if (type <= (int)UIEventType.None) return;
+        if (type <= (int)UIEventType.Unknown) return;
 
         if (AllUIEventHandlerList[type] == null)
         {
@@ -181,10 +181,10 @@ public class UIManager : MonoBehaviour
 
     public static void UnregisterUIEventHander(UIEventType teventType, Action<UIEventType, object> hander)
     {
-        if (teventType == UIEventType.None || (int)teventType >= 40) return;
+        if (teventType == UIEventType.Unknown || (int)teventType >= 40) return;
 
         int type = (int)teventType;
-        if (type <= (int)UIEventType.None) return;
+        if (type <= (int)UIEventType.Unknown) return;
 
         if (AllUIEventHandlerList[type] == null)
         {
@@ -196,10 +196,10 @@ public class UIManager : MonoBehaviour
 
     public static void UIEventNotify(UIEventType teventType, object param)
     {
-        if (teventType == UIEventType.None || (int)teventType >= 40) return;
+        if (teventType == UIEventType.Unknown || (int)teventType >= 40) return;
 
         int type = (int)teventType;
-        if (type <= (int)UIEventType.None) return;
+        if (type <= (int)UIEventType.Unknown) return;
 
         if (AllUIEventHandlerList[type] != null)
         {

@@ -15,7 +15,7 @@ public class UI_AboutGame : UIBase
 
     public override void OnClickEventEntry(GameObject clickedObj)
     {
-        AudioController.Instance.Play(SoundID.SFX_Audio_Button, false); 
+        AudioController.Instance.Play(SoundID.UI_ButtonClick, false); 
         if (clickedObj.name == "AbountCloseBtn")
         {
             UIManager.Instance.ShowUI("UI_Quality", null);

@@ -14,7 +14,7 @@ public class UI_Arena : UIBase
     {
         if(clickedObj.name == "UI_Arena_ReturnButton")
         {
-            AudioController.Instance.Play(SoundID.SFX_Audio_Button, false);
+            AudioController.Instance.Play(SoundID.UI_ButtonClick, false);
             UIManager.UIEventNotify(UIEventType.AudioRolePauseBtn, 1);
             UIManager.UIEventNotify(UIEventType.UIChangeRotate, 1);
             Hide();

@@ -23,7 +23,7 @@ public class UI_ArenaResult : UIBase
 
     public override void OnClickEventEntry(GameObject clickedObj)
     {
-        AudioController.Instance.Play(SoundID.SFX_Audio_Button, false); 
+        AudioController.Instance.Play(SoundID.UI_ButtonClick, false); 
         if (clickedObj.name == "UI_ArenaResult_YesBtn")
         {
             if (gameObject.GetComponent<UI_Rank_ResultData>().IsRankUp() && SaveDataManager.GuideProgress == 0)
@@ -85,10 +85,10 @@ public class UI_ArenaResult : UIBase
 
     protected override void OnHide()
     {
-        GameFlow.Instance.SetState(EndlessModeState.EndlessMode);
+        GameFlow.Instance.SetState((long)GameState.Wait);
         _parameterExtend = null;  
         // 用于任务系统
-        GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.ScoreCollect, int.Parse(_LeftScoreLabel.text.Substring(_LeftScoreLabel.text.Length - 1, 1)));
+        GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.AttainGrade, int.Parse(_LeftScoreLabel.text.Substring(_LeftScoreLabel.text.Length - 1, 1)));
         base.OnHide();
     }
 
@@ -101,13 +101,13 @@ public class UI_ArenaResult : UIBase
     {
         UIManager.Instance.ShowUI("UI_Menu");
         UIManager.Instance.CloseUI("UI_Balance", true);
-        GameFlow.Instance.SetState(EndlessModeState.EndlessMode);
+        GameFlow.Instance.SetState((long)GameState.Wait);
     }
     private void ShowAgain()
     {
         UIManager.Instance.ShowUI("UI_Ready");
         UIManager.Instance.ShowUI("UI_Coin");
         UIManager.Instance.CloseUI("UI_Balance", true);
-        GameFlow.Instance.SetState(EndlessModeState.EndlessMode);
+        GameFlow.Instance.SetState((long)GameState.Wait);
     }
 }

@@ -14,7 +14,7 @@ public class UI_Balance : UIBase
 
     public override void OnClickEventEntry(GameObject clickedObj)
     {
-        AudioController.Instance.Play(SoundID.SFX_Audio_Button, false); 
+        AudioController.Instance.Play(SoundID.UI_ButtonClick, false); 
         if (clickedObj.name == "MenuButton")
         {
             if (gameObject.GetComponent<UI_Rank_ResultData>().IsRankUp() && SaveDataManager.GuideProgress == 0)
@@ -57,10 +57,10 @@ public class UI_Balance : UIBase
 
     protected override void OnHide()
     {
-        GameFlow.Instance.SetState(EndlessModeState.EndlessMode);
+        GameFlow.Instance.SetState((long)GameState.Wait);
         _parameterExtend = null;
         // 用于任务系统
-        GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.ScoreCollect, int.Parse(Score.text.Substring(Score.text.Length-1,1)));
+        GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.AttainGrade, int.Parse(Score.text.Substring(Score.text.Length-1,1)));
         base.OnHide();
     }
 
@@ -74,14 +74,14 @@ public class UI_Balance : UIBase
     {
         UIManager.Instance.ShowUI("UI_Menu");
         UIManager.Instance.CloseUI("UI_Balance", true);
-        GameFlow.Instance.SetState(EndlessModeState.EndlessMode);
+        GameFlow.Instance.SetState((long)GameState.Wait);
     }
     private void ShowAgain()
     {
         UIManager.Instance.ShowUI("UI_Ready");
         UIManager.Instance.ShowUI("UI_Coin");
         UIManager.Instance.CloseUI("UI_Balance", true);
-        GameFlow.Instance.SetState(EndlessModeState.EndlessMode);
+        GameFlow.Instance.SetState((long)GameState.Wait);
     }
   
 }

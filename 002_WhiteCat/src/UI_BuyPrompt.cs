@@ -42,7 +42,7 @@ public class UI_BuyPrompt : UIBase
 
     public override void OnClickEventEntry(GameObject clickedObj)
     {
-        AudioController.Instance.Play(GameCommon.SoundID.GTX_UIButton);
+        AudioController.Instance.Play(GameCommon.SoundID.UI_ButtonClick);
         if (clickedObj.name == "UI_BuyPrompt_BuyBtn")
         {
             if (this._promptContent == "Coin")

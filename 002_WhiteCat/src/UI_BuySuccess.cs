@@ -23,7 +23,7 @@ public class UI_BuySuccess : UIBase {
     public override void OnClickEventEntry(GameObject clickedObj)
     {
         base.OnClickEventEntry(clickedObj);
-        AudioController.Instance.Play(GameCommon.SoundID.GTX_UIButton);
+        AudioController.Instance.Play(GameCommon.SoundID.UI_ButtonClick);
         if (clickedObj.name == "UI_BuySucRightBtn")
         {
             if (UI_SelFit.PayFlag == 2)

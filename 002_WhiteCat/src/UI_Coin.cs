@@ -17,7 +17,7 @@ public class UI_Coin : UIBase {
     public override void OnClickEventEntry(GameObject clickedObj)
     {
         base.OnClickEventEntry(clickedObj);
-        AudioController.Instance.Play(GameCommon.SoundID.GTX_UIButton);
+        AudioController.Instance.Play(GameCommon.SoundID.UI_ButtonClick);
         UIManager.UIEventNotify(UIEventType.UIChangeRotate, 0);
         if (clickedObj.name == "UI_Menu_CoinBtn+" || clickedObj.name == "UI_Menu_DiamondBtn+")
         {

@@ -9,7 +9,7 @@ public class UI_DailyLogIn : UIBase {
     public override void OnClickEventEntry(GameObject clickedObj)
     {
         base.OnClickEventEntry(clickedObj);
-        AudioController.Instance.Play(GameCommon.SoundID.GTX_UIButton);
+        AudioController.Instance.Play(GameCommon.SoundID.UI_ButtonClick);
         if (clickedObj.name == "UI_EveryDayLogin_RewardBtn")
         {
             Curdays[SaveDataManager.RewarDays - 1].active = false;
@@ -25,7 +25,7 @@ public class UI_DailyLogIn : UIBase {
                 }
                 else if (SaveDataManager.RewarDays == 2)
                 {
-                    GlobalEvent.NotifySpecial(GameCommon.TaskData.eTaskConditionType.PowerUp,2);
+                    GlobalEvent.NotifySpecial(GameCommon.TaskData.eTaskConditionType.ContinuousLogin,2);
                     SaveDataManager.CoinCount += 3000;
                     UIManager.Instance.ShowUI("UI_BuySuccess", "UI_BuyScu_Coin,3000");
                 }

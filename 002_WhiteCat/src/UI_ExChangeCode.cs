@@ -47,7 +47,7 @@ public class UI_ExChangeCode : UIBase
     {
         if (clickedObj.name == "CloseButton")
         {
-            AudioController.Instance.Play(SoundID.XUCE01_133);
+            AudioController.Instance.Play(SoundID.UI_ButtonClick);
             UIManager.UIEventNotify(UIEventType.AudioRolePauseBtn, 1);
             UIManager.UIEventNotify(UIEventType.UIChangeRotate, 1);
             this.Hide();
@@ -64,7 +64,7 @@ public class UI_ExChangeCode : UIBase
         }
         if (clickedObj.name == "ExchangeButton")
         {
-            AudioController.Instance.Play(SoundID.XUCE01_133);
+            AudioController.Instance.Play(SoundID.UI_ButtonClick);
             exAlertLabel.text = string.Empty; 
             if (!exInputAlertLabel.enabled)
             {

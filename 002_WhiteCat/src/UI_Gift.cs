@@ -156,7 +156,7 @@ public class UI_Gift : UIBase
 
     public override void OnClickEventEntry(GameObject clickedObj)
     {
-        AudioController.Instance.Play(SoundID.Button_UI);
+        AudioController.Instance.Play(SoundID.UI_ButtonClick);
 
         //购买
         if (clickedObj.name == "UI_Gift_BuyBtn")

@@ -209,7 +209,7 @@ public class UI_Main : UIBase
                 if (SaveDataManager.FirsGuide == 0)
                 {
                     PlayerBehaviour tPlayer = GameFlow.Instance.LocalPlayerObj.GetComponent<PlayerBehaviour>();
-                    tPlayer.SetState((long)StateType.Jump);
+                    tPlayer.SetState((long)PlayerState.eJump_1);
                     SaveDataManager.FirsGuide = 1;
                 }
                 
@@ -217,7 +217,7 @@ public class UI_Main : UIBase
         }
         else if (clickedObj.name == "Protection")
         {
-            if (int.Parse(_ProtectCount.text) > 0 && !((GameFlow.Instance.GetState((long)StateType.EndlessMode)) as G_EndlessMode).invincible)
+            if (int.Parse(_ProtectCount.text) > 0 && !((GameFlow.Instance.GetState((long)GameState.EndlessMode)) as G_EndlessMode).invincible)
             {
                 GameFlow.Instance.LocalPlayerObj.AddComponent<ShieldControl>().ControlType = InteractItemType.UedingBoWeiTuDun;
                 SaveDataManager.ProtectionProCount -= 1;
@@ -253,7 +253,7 @@ public class UI_Main : UIBase
                         if (localPlayerID < 100)
                         {
                             AudioController.Instance.Stop();
-                            AudioController.Instance.Play(SoundID.TRANSFORM_ACTIVE_SKILL1, localPlayerID);
+                            AudioController.Instance.Play(SoundID.UI_RoleTransform, localPlayerID);
                         }
                         //埋点
                         JavaCommunication.Instance.OnTDEvent("主动按键", "主动按键", "使用主动变身的次数");

@@ -102,14 +102,14 @@ public class UI_Menu : UIBase
 
     public override void OnClickEventEntry(GameObject clickedObj)
     {
-        AudioController.Instance.Play(GameCommon.SoundID.audio_dianji_normal);
+        AudioController.Instance.Play(GameCommon.SoundID.UI_ButtonClick);
         if (clickedObj.name == "UI_Menu_StartButton")
         {
             if (SaveDataManager.FingerGuide_Task == 101 || SaveDataManager.FingerGuide_Task == 102)//判断是否开启引导
             {
                 UIManager.Instance.CloseUI("UI_Guide_Finger", false);//关闭引导UI
 
-                GameFlow.Instance.SetState((long)GameStateType.eGs_Loding);//进入loading
+                GameFlow.Instance.SetState((long)GameState.RunReady);//进入loading
 
                 UIManager.Instance.CloseUI("UI_Coin", false);
             }

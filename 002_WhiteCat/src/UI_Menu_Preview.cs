@@ -105,7 +105,7 @@ public class UI_Menu_Preview : MonoBehaviour
                                         if (SaveDataManager.CurrentRoleID < 100 && audioPlay)
                                         {
                                             AudioController.Instance.Stop(false);
-                                            AudioController.Instance.Play(SoundID.ROLE_STAND_BY_2_INTERFACE, SaveDataManager.CurrentRoleID, false);
+                                            AudioController.Instance.Play(SoundID.UI_TouchRole, SaveDataManager.CurrentRoleID, false);
                                         }
                                     }
                                 }

@@ -19,7 +19,7 @@ public class UI_PauseMenu : UIBase
         else if (clickedObj.name == "UI_PauseMenu_AgainGamebg")
         {
             Time.timeScale = 1;
-            GameFlow.Instance.SetState((long)GameState.GS_SceneExit);
+            GameFlow.Instance.SetState((long)GameState.RunEnd);
             UIManager.Instance.CloseUI("UI_PauseMenu", false);
             UIManager.Instance.CloseUI("UI_Main", false);
             UIManager.Instance.ShowUI("UI_Ready", null);
@@ -29,11 +29,11 @@ public class UI_PauseMenu : UIBase
         {
             Time.timeScale = 1;
 
-            GameFlow.Instance.SetState((long)GameState.GS_SceneExit);
+            GameFlow.Instance.SetState((long)GameState.RunEnd);
             UIManager.Instance.CloseUI("UI_PauseMenu", false);
             UIManager.Instance.CloseUI("UI_Main", false);
             UIManager.Instance.ShowUI("UI_Menu", null);
-            GameFlow.Instance.SetState((long)GameState.GS_SceneEntry);
+            GameFlow.Instance.SetState((long)GameState.Wait);
         }
     }
 

@@ -30,7 +30,7 @@ public class UI_Quality : UIBase
 
     public override void OnClickEventEntry(GameObject clickedObj)
     {
-        AudioController.Instance.Play(GameCommon.SoundID.UI_Button);
+        AudioController.Instance.Play(GameCommon.SoundID.UI_ButtonClick);
         if ("CloseButton" == clickedObj.name)
         {
             UIManager.UIEventNotify(UIEventType.UIChangeRotate, 1);
@@ -58,7 +58,7 @@ public class UI_Quality : UIBase
             if (clickedObj.GetComponent<UIToggle>().isChecked)
             {
                 AudioController.Instance.IsPlayBackAudio = true;
-                AudioController.Instance.Play(GameCommon.SoundID.Game_Background, true);
+                AudioController.Instance.Play(GameCommon.SoundID.Background_UI, true);
 				Debuger.Log("开音乐了么？");
             }
             else

@@ -101,7 +101,7 @@ public class UI_Rank : UIBase
 
         if (clickedObj.name.Equals("ReturnButton"))
         {
-            AudioController.Instance.Play(GameCommon.SoundID.UI_Button);
+            AudioController.Instance.Play(GameCommon.SoundID.UI_ButtonClick);
             UIManager.Instance.CloseUI(typeof(UI_Rank).Name);
         }
         else if (clickedObj.name.Equals("ButtonMe"))

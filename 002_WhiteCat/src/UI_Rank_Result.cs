@@ -95,7 +95,7 @@ public class UI_Rank_Result : UIBase
             UIManager.Instance.CloseUI(typeof(UI_Rank_Result).Name, true);
             UIManager.Instance.ShowUI("UI_Menu", null);
             UIManager.Instance.CloseUI("UI_Balance", true);
-            GameFlow.Instance.SetState((long)G_EndlessMode.States.Entry);
+            GameFlow.Instance.SetState((long)GameState.Wait);
         }
         //点击了分享按钮
         else if (clickedObj.name.Equals("0_Button_Share"))

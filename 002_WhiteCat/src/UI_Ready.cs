@@ -26,13 +26,13 @@ public class UI_Ready : UIBase
         base.OnClickEventEntry(clickedObj);
 
         //播放按钮声音
-        AudioController.Instance.Play(SoundID.Sound_UI_Button, false);
+        AudioController.Instance.Play(SoundID.UI_ButtonClick, false);
         if (clickedObj.name == "UI_Ready_Go")
         {
             UIManager.UIEventNotify(UIEventType.AudioRolePauseBtn, 1);
             SaveDataManager.FitRobotRivive = 0;
-            (GameFlow.Instance.GetState((long)TopState.EndlessMode) as G_EndlessMode).invincible = false;
-            GameFlow.Instance.SetState((long)TopState.Game);
+            (GameFlow.Instance.GetState((long)GameState.EndlessMode) as G_EndlessMode).invincible = false;
+            GameFlow.Instance.SetState((long)GameState.RunReady);
             SaveDataManager.GameArenaTag = 0;
             //关闭通货显示界面
             UIManager.Instance.CloseUI("UI_Coin");

@@ -52,7 +52,7 @@ public class UI_ReadyItems : UIBase
             int RandomWeight = UnityEngine.Random.Range(1, 100);
             SaveDataManager.RandomProp += 1;
             TmpSaveData.buyRandomProp++;
-            GlobalEvent.NotifySpecial(TaskData.eTaskConditionType.TCT_BuyPropRandomSpecial, 0);
+            GlobalEvent.NotifySpecial(TaskData.eTaskConditionType.BuyRandomItem, 0);
             RandomPros(RandomWeight);
             RandomIntegral(RandomWeight);
         }
@@ -85,7 +85,7 @@ public class UI_ReadyItems : UIBase
         base.OnClickEventEntry(clickedObj);
 
         //播放按钮声音
-        AudioController.Instance.Play(SoundID.Sound_UI_Button, false);
+        AudioController.Instance.Play(SoundID.UI_ButtonClick, false);
         if (clickedObj.name == "UI_Ready_Buy")
         {
 
@@ -102,7 +102,7 @@ public class UI_ReadyItems : UIBase
                         int RandomWeight = UnityEngine.Random.Range(1, 100);
                         SaveDataManager.RandomProp += 1;
                         TmpSaveData.buyRandomProp++;
-                        GlobalEvent.NotifySpecial(TaskData.eTaskConditionType.TCT_BuyPropRandomSpecial, 1);
+                        GlobalEvent.NotifySpecial(TaskData.eTaskConditionType.BuyRandomItem, 1);
                         RandomPros(RandomWeight);
                         RandomIntegral(RandomWeight);
 

@@ -204,10 +204,10 @@ public class UI_Rides : UIBase
         RideSkillTwo.text = string.Empty;
         switch (MountAssetManager.Instance.GetMountSkill(id)[0])
         {
-            case MountData.eMountSkillType.None:
+            case MountData.eMountSkillType.All:
                 RideSkillOne.text = "暂无";
                 break;
-            case MountData.eMountSkillType.AbsorbCoin:
+            case MountData.eMountSkillType.FlyTakeCoin:
                 RideSkillOne.text = "飞行时吸取金币";
                 break;
             default:
@@ -215,10 +215,10 @@ public class UI_Rides : UIBase
         }
         switch (MountAssetManager.Instance.GetMountSkill(id)[1])
         {
-            case MountData.eMountSkillType.None:
+            case MountData.eMountSkillType.All:
                 RideSkillTwo.text = "暂无";
                 break;
-            case MountData.eMountSkillType.AbsorbCoin:
+            case MountData.eMountSkillType.FlyTakeCoin:
                 RideSkillTwo.text = "飞行时吸取金币";
                 break;
             default:

@@ -92,11 +92,11 @@ public class UI_SelFit : UIBase
 
     public override void OnClickEventEntry(GameObject clickedObj)
     {
-        AudioController.Instance.Play(SoundID.Audio2DTouch);
+        AudioController.Instance.Play(SoundID.UI_ButtonClick);
         Linshi = 0;
         if (clickedObj.name == "UI_SelRole_Fit")
         {
-            GlobalEvent.NotifySpecial(TaskData.eTaskConditionType.TaskTap, 1);      // 推送机器人界面的点击推送按钮
+            GlobalEvent.NotifySpecial(TaskData.eTaskConditionType.GetCombineRobot, 1);      // 推送机器人界面的点击推送按钮
 
             JavaCommunication.Instance.OnTDEvent("合体礼包接受度", "点合体推送", "推送数");
 
@@ -138,7 +138,7 @@ public class UI_SelFit : UIBase
             SaveDataManager.RoleClothers = 0;
             UI_Menu_PreShow.Instance.RoleShow(SaveDataManager.CurrentRoleID);
             Debuger.Log("Return UI_Menu");
-            RoleData rd = DataFileManager.Instance.GetData<RoleData>("Role");
+            var rd = DataFileManager.Instance.GetData<RoleData>("Role");
             UIManager.Instance.CloseUI("UI_SelFit");
             UIManager.Instance.ShowUI("UI_Menu", null);
 
@@ -279,7 +279,7 @@ public class UI_SelFit : UIBase
 
         FitProssFlag = 1;
         UI_Menu_Preview.isScale = true;
-        AudioController.Instance.Play(SoundID.Audio2DHeTi, 101);
+        AudioController.Instance.Play(SoundID.UI_Fit, 101);
         UI_Menu_PreShow.Instance.RoleFitMove();
         StartCoroutine("OnFitStart");
     }

@@ -213,7 +213,7 @@ public class UI_SelPet : UIBase {
 
 	public override void OnClickEventEntry(GameObject clickedObj)
 	{
-        AudioController.Instance.Play(SoundID.Button, false);
+        AudioController.Instance.Play(SoundID.UI_ButtonClick, false);
         if (clickedObj.name == "UI_SelPet_Button_Return")
         {
             UIManager.UIEventNotify(UIEventType.AudioRolePauseBtn, 1);
@@ -407,9 +407,9 @@ public class UI_SelPet : UIBase {
                 isLvUp = true;
                 var type = GetLevelUpType(level);
                 var num = GetLevelUpNumber(CurrentChosenPetID, level);
-                if (type == LevelUpType.coin) {
+                if (type == LevelUpType.Coin) {
                     if (SaveDataManager.CoinCount >= num) {
-                        GlobalEvent.NotifySpecial(TaskData.eTaskConditionType.TENSE_GET_RESOURCE_OWN, CurrentChosenPetID);
+                        GlobalEvent.NotifySpecial(TaskData.eTaskConditionType.LevelUp, CurrentChosenPetID);
                         SaveDataManager.CoinCount -= num;
                         UIManager.UIEventNotify(UIEventType.UpdataCoinData, true);
                         SaveDataManager.setPetLevel(CurrentChosenPetID, level + 1);
@@ -426,7 +426,7 @@ public class UI_SelPet : UIBase {
                     }
                 } else {
                     if (SaveDataManager.DiamondCount >= num) {
-                        GlobalEvent.NotifySpecial(TaskData.eTaskConditionType.TENSE_GET_RESOURCE_OWN, CurrentChosenPetID);
+                        GlobalEvent.NotifySpecial(TaskData.eTaskConditionType.LevelUp, CurrentChosenPetID);
                         SaveDataManager.DiamondCount -= num;
                         UIManager.UIEventNotify(UIEventType.UpdataCoinData, true);
                         SaveDataManager.setPetLevel(CurrentChosenPetID, level + 1);
@@ -519,7 +519,7 @@ PetLvUpMax.gameObject.SetActive(true);
             PetLvUpTpye.gameObject.SetActive(true);
             PetLvUpBtnLabel.gameObject.SetActive(true);
             PetLvUpBtnLabel.text = GetLevelUpNumber(PetID, currentPetLevel).ToString();
-            PetLvUpTpye.spriteName = GetLevelUpType(currentPetLevel) == LevelUpType.coin ? "UI_Menu_coin" : "UI_Menu_Diamond";
+            PetLvUpTpye.spriteName = GetLevelUpType(currentPetLevel) == LevelUpType.Coin ? "UI_Menu_coin" : "UI_Menu_Diamond";
 
         }
 
@@ -793,33 +793,33 @@ PetLvUpMax.gameObject.SetActive(true);
 		float skill = GetSkillData(petID, type, petLevel, skillBaseData);
 		switch (type)
 		{
-			case	PetSkillType.COIN:
+			case	PetSkillType.CoinAddtion:
 				skillData = "结算金币增加" + string.Format("{0:f2}", skill * 100) + "%";
 				break;
-			case	PetSkillType.SCORE:
+			case	PetSkillType.ScoreAddtion:
 				skillData = "结算积分增加" + string.Format("{0:f2}", skill * 100) + "%";
 				break;
-			case	PetSkillType.BOWL:
-			case	PetSkillType.REDUCE_MINE:
-			case	PetSkillType.REDUCE_HURT:
-			case	PetSkillType.ADD_SHIELD_ITEM:
-			case	PetSkillType.ADD_BOOST_ITEM:
-			case	PetSkillType.ADD_TOGHY_ITEM:
-			case	PetSkillType.REDUCE_DRAGON_SPEED:
-			case	PetSkillType.ADD_BONUS_ITEM:
+			case	PetSkillType.GoldConverter:
+			case	PetSkillType.FullScreenClearMonster:
+			case	PetSkillType.ProduceCopperCoin:
+			case	PetSkillType.ProduceShield:
+			case	PetSkillType.ProduceMagnet:
+			case	PetSkillType.ProduceDiamon:
+			case	PetSkillType.ProduceSilverCoin:
+			case	PetSkillType.ProduceGoldCoin:
 				skillData = "每隔" + skill + "秒一次";
 				break;
-			case	PetSkillType.UNLOCK_HIDE_ITEM:
+			case	PetSkillType.ProduceRandom:
 				skillData = "一定几率产生";
 				break;
-			case	PetSkillType.BOOST_START:
+			case	PetSkillType.StartSprint:
 				skillData = "开局" + skill * 100 + "%机率加速";
 				break;
 			
-			case	PetSkillType.REVIVE:
+			case	PetSkillType.MakeMasterRevive:
 				skillData = "死亡" + skill * 100 + "%机率复活";
 				break;
-			case	PetSkillType.WING:
+			case	PetSkillType.MakeMasterGlide:
 				skillData = "为猫女提供滑翔";
 				break;
 			default:
@@ -853,28 +853,28 @@ PetLvUpMax.gameObject.SetActive(true);
 		float lvUpWeight = PetLvUpWeight[petID - 1] ;
 		switch (type)
 		{
-		case	PetSkillType.COIN:
+		case	PetSkillType.CoinAddtion:
 				skillData = skillBaseData + lvUpWeight * petLevel * 0.01f;
 				break;
-		case	PetSkillType.SCORE:
+		case	PetSkillType.ScoreAddtion:
 				skillData = skillBaseData + lvUpWeight * petLevel * 0.01f;
 				break;
-		case	PetSkillType.BOWL:
-		case	PetSkillType.REDUCE_MINE:
-		case	PetSkillType.REDUCE_HURT:
-		case	PetSkillType.ADD_SHIELD_ITEM:
-		case	PetSkillType.ADD_BOOST_ITEM:
-		case	PetSkillType.ADD_TOGHY_ITEM:
-		case	PetSkillType.REDUCE_DRAGON_SPEED:
-		case	PetSkillType.ADD_BONUS_ITEM:
+		case	PetSkillType.GoldConverter:
+		case	PetSkillType.FullScreenClearMonster:
+		case	PetSkillType.ProduceCopperCoin:
+		case	PetSkillType.ProduceShield:
+		case	PetSkillType.ProduceMagnet:
+		case	PetSkillType.ProduceDiamon:
+		case	PetSkillType.ProduceSilverCoin:
+		case	PetSkillType.ProduceGoldCoin:
 				skillData = skillBaseData - lvUpWeight * petLevel * 1;
 				break;
-		case	PetSkillType.BOOST_START:
-		case	PetSkillType.REVIVE:
-		case	PetSkillType.UNLOCK_HIDE_ITEM:
+		case	PetSkillType.StartSprint:
+		case	PetSkillType.MakeMasterRevive:
+		case	PetSkillType.ProduceRandom:
 				skillData = skillBaseData + lvUpWeight * petLevel * 0.01f;
 				break;
-		case	PetSkillType.WING:
+		case	PetSkillType.MakeMasterGlide:
 				skillData = -1;
 				break;
 		default:
@@ -891,9 +891,9 @@ PetLvUpMax.gameObject.SetActive(true);
 	public static LevelUpType GetLevelUpType(int level)
 	{
 		if(level >= 1 && level <= 14)
-			return LevelUpType.coin;
+			return LevelUpType.Coin;
 		else
-			return LevelUpType.diamond;
+			return LevelUpType.Diamond;
 	}
 
 	///<summary>

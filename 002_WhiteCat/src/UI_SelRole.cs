@@ -398,7 +398,7 @@ public class UI_SelRole : UIBase
 
     public override void OnClickEventEntry(GameObject clickedObj)
     {
-        AudioController.Instance.Play(SoundID.Click);
+        AudioController.Instance.Play(SoundID.UI_ButtonClick);
 
        
         if (Linshi == 0)
@@ -496,7 +496,7 @@ public class UI_SelRole : UIBase
             ChangeFlag = 0;
 
             AudioController.Instance.Stop();
-            AudioController.Instance.Play(SoundID.ShowCard,Linshi);
+            AudioController.Instance.Play(SoundID.UI_SwithRole,Linshi);
         }
         else if (clickedObj.name == "UI_SelRole_Role2")  //智智龟
         {
@@ -518,7 +518,7 @@ public class UI_SelRole : UIBase
             Linshi = 2;
             ChangeFlag = 0;
             AudioController.Instance.Stop();
-            AudioController.Instance.Play(SoundID.ShowCard,Linshi);
+            AudioController.Instance.Play(SoundID.UI_SwithRole,Linshi);
             
 
             if (SaveDataManager.getRoleLevel(2) <= 0)
@@ -551,7 +551,7 @@ public class UI_SelRole : UIBase
             Linshi = 3;
             ChangeFlag = 0;
             AudioController.Instance.Stop();
-            AudioController.Instance.Play(SoundID.ShowCard,Linshi);
+            AudioController.Instance.Play(SoundID.UI_SwithRole,Linshi);
             if (SaveDataManager.getRoleLevel(3) <= 0)
             {
                 BtnUnlock.gameObject.active = true;
@@ -577,7 +577,7 @@ public class UI_SelRole : UIBase
 
 
             Debuger.Log("Return UI_Menu");
-            RoleData data = DataFileManager.Instance.GetData<RoleData>("Role");
+            var data = DataFileManager.Instance.GetData<RoleData>("Role");
 
             UIManager.Instance.CloseUI("UI_SelRole");
             UIManager.Instance.ShowUI("UI_Menu", null);
@@ -861,7 +861,7 @@ public class UI_SelRole : UIBase
             if (ChangeFlag == 0)
             {
                 UI_Menu_PreShow.Instance.ShowRoleID = Linshi;
-                AudioController.Instance.Play(SoundID.PullBall,Linshi);
+                AudioController.Instance.Play(SoundID.UI_RoleTransform,Linshi);
                 UI_Menu_PreShow.Instance.RoleTransform(Linshi);
                 ChangeFlag = 1;
             }

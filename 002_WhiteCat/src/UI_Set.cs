@@ -33,7 +33,7 @@ public class UI_Set : UIBase
     public override void OnClickEventEntry(GameObject clickedObj)
     {
         base.OnClickEventEntry(clickedObj);        
-        AudioController.Instance.Play((GameCommon.SoundID)SoundPlayID.Button_UI_click);
+        AudioController.Instance.Play(GameCommon.SoundID.UI_ButtonClick);
         UIManager.UIEventNotify(UIEventType.UIChangeRotate, 0);
         if (clickedObj.name == "UI_Menu_Set")
         {

@@ -31,7 +31,7 @@ public class UI_Shop : UIBase {
 
     public override void OnClickEventEntry(GameObject clickedObj) {
         base.OnClickEventEntry(clickedObj);
-        AudioController.Instance.Play((GameCommon.SoundID)SoundPlayID.Button_UI_click);
+        AudioController.Instance.Play(GameCommon.SoundID.UI_ButtonClick);
         if (clickedObj.name == "UI_Shop_Return") {
             UIManager.UIEventNotify(UIEventType.UIChangeRotate, 1);
             UIManager.UIEventNotify(UIEventType.AudioRolePauseBtn, 1);

@@ -42,7 +42,7 @@ public class UI_TaskAndAchieve : UIBase
 
     public override void OnClickEventEntry(GameObject clickedObj)
     {
-        AudioController.Instance.Play((GameCommon.SoundID)SoundPlayID.Button_UI_click);
+        AudioController.Instance.Play(GameCommon.SoundID.UI_ButtonClick);
         if (clickedObj.name == "CloseButton")
         {
             UIManager.UIEventNotify(UIEventType.AudioRolePauseBtn, 1);
@@ -84,7 +84,7 @@ public class UI_TaskAndAchieve : UIBase
         tmp2.RewardItem.text = TaskAssetManager.Instance.GetRewardMsg(int.Parse(mainItem.name), mainItem.tag);
         
         //进度条
-        if (tmp.Condition.ContainsKey(TaskData.eTaskConditionType.EqualItem))
+        if (tmp.Condition.ContainsKey(TaskData.eTaskConditionType.IntoScene))
         {
             tmp2.DoitButton.gameObject.SetActive(true);
             tmp2.RewardButton.gameObject.SetActive(false);

@@ -29,7 +29,7 @@ public class UI_TipFrame_Alone : UIBase
 
     public override void OnClickEventEntry(GameObject clickedObj)
     {
-        AudioController.Instance.Play((GameCommon.SoundID)SoundPlayID.Button_UI_click);
+        AudioController.Instance.Play(GameCommon.SoundID.UI_ButtonClick);
         if (clickedObj.name == "UI_TipFrame_BtnYes")
         {
             if (_callback != null)

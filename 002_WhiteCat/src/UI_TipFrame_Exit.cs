@@ -25,7 +25,7 @@ public class UI_TipFrame_Exit : UIBase {
     }
 
     public override void OnClickEventEntry(GameObject clickedObj) {
-        AudioController.Instance.Play((GameCommon.SoundID)SoundPlayID.Button_UI_click);
+        AudioController.Instance.Play(GameCommon.SoundID.UI_ButtonClick);
         if (clickedObj.name == "UI_TipFrame_Exit_BtnYes") {
             if (_callback != null) {
                 _callback(true);

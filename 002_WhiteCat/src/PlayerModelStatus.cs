@@ -1,0 +1,7 @@
+/*
+ * GameFlow.LocalPlayerStatus: which model the player wears.
+ */
+public enum PlayerModelStatus
+{
+    Normal = 0
+}

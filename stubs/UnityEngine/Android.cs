@@ -1,0 +1,64 @@
+// Stand-in for Unity's AndroidJavaClass/AndroidJavaObject on a device without Android: there are no
+// Java classes, so the objects can be made and every call gives nothing.
+using System;
+
+namespace UnityEngine
+{
+    public class AndroidJavaObject : IDisposable
+    {
+        public AndroidJavaObject(string className, params object[] args)
+        {
+        }
+
+        internal AndroidJavaObject()
+        {
+        }
+
+        public void Call(string methodName, params object[] args)
+        {
+        }
+
+        public T Call<T>(string methodName, params object[] args)
+        {
+            return default(T);
+        }
+
+        public void CallStatic(string methodName, params object[] args)
+        {
+        }
+
+        public T CallStatic<T>(string methodName, params object[] args)
+        {
+            return default(T);
+        }
+
+        public T Get<T>(string fieldName)
+        {
+            return default(T);
+        }
+
+        public void Set<T>(string fieldName, T val)
+        {
+        }
+
+        public T GetStatic<T>(string fieldName)
+        {
+            return default(T);
+        }
+
+        public void SetStatic<T>(string fieldName, T val)
+        {
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className)
+        {
+        }
+    }
+}
