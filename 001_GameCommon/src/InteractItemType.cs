@@ -10,11 +10,11 @@ using System.ComponentModel;
 namespace GameCommon
 {
    /// <summary>
-   /// Members run contiguously from None = 0 to StupidDuck = 53, so default(InteractItemType) is
+   /// Members run contiguously from None = 0 to Basket = 74, so default(InteractItemType) is
    /// None. Each Description repeats its summary text. Spike (23) and Acanthosphere (52) carry the
    /// same description, so mapping text back to a member cannot rely on the text being unique.
    /// Every number is set explicitly, so adding a member never shifts existing ones, and the next
-   /// free number is 54.
+   /// free number is 75.
    /// </summary>
    public enum InteractItemType
     {
@@ -287,7 +287,112 @@ namespace GameCommon
        /// 蠢鸭
        /// </summary>
        [Description("蠢鸭")]
-    StupidDuck = 53
+    StupidDuck = 53,
+       /// <summary>
+       /// 铜币组
+       /// </summary>
+       [Description("铜币组")]
+    CoppersGroup = 54,
+       /// <summary>
+       /// 银币组
+       /// </summary>
+       [Description("银币组")]
+    SilversGroup = 55,
+       /// <summary>
+       /// 金币组
+       /// </summary>
+       [Description("金币组")]
+    CoinsGroup = 56,
+       /// <summary>
+       /// 双倍金币组
+       /// </summary>
+       [Description("双倍金币组")]
+    CoinsDoubleGroup = 57,
+       /// <summary>
+       /// 接力点
+       /// </summary>
+       [Description("接力点")]
+    RelayRace = 58,
+       /// <summary>
+       /// 车厢
+       /// </summary>
+       [Description("车厢")]
+    Carriage = 59,
+       /// <summary>
+       /// 替身影儿
+       /// </summary>
+       [Description("替身影儿")]
+    TISHEN_YINGER = 60,
+       /// <summary>
+       /// 替身米朱
+       /// </summary>
+       [Description("替身米朱")]
+    TISHEN_MIZHU = 61,
+       /// <summary>
+       /// 替身童子
+       /// </summary>
+       [Description("替身童子")]
+    TISHEN_TONGZI = 62,
+       /// <summary>
+       /// 骷髅兵
+       /// </summary>
+       [Description("骷髅兵")]
+    SKELETON_SOLIDER = 63,
+       /// <summary>
+       /// 飞行史莱姆
+       /// </summary>
+       [Description("飞行史莱姆")]
+    SLIMEFLY = 64,
+       /// <summary>
+       /// 僵尸恶霸
+       /// </summary>
+       [Description("僵尸恶霸")]
+    ZOMBIE_BULLY = 65,
+       /// <summary>
+       /// 黄蜂
+       /// </summary>
+       [Description("黄蜂")]
+    HORNET = 66,
+       /// <summary>
+       /// 僵尸
+       /// </summary>
+       [Description("僵尸")]
+    ZOMBIE = 67,
+       /// <summary>
+       /// 炸弹(死亡)
+       /// </summary>
+       [Description("炸弹(死亡)")]
+    BOMB_DEAD = 68,
+       /// <summary>
+       /// 炸弹(待机)
+       /// </summary>
+       [Description("炸弹(待机)")]
+    BOMB_IDLE = 69,
+       /// <summary>
+       /// 雪人
+       /// </summary>
+       [Description("雪人")]
+    XUEREN = 70,
+       /// <summary>
+       /// 技能开启
+       /// </summary>
+       [Description("技能开启")]
+    OPEN_SKILL = 71,
+       /// <summary>
+       /// 等待剧情
+       /// </summary>
+       [Description("等待剧情")]
+    WaitForPlot = 72,
+       /// <summary>
+       /// 怪物边界
+       /// </summary>
+       [Description("怪物边界")]
+    MonsterBound = 73,
+       /// <summary>
+       /// 篮子
+       /// </summary>
+       [Description("篮子")]
+    Basket = 74
     }
 }
 

@@ -50,6 +50,7 @@ public static class Program
         manager.AddComponent<UIManager>().UIRoot = uiRoot.transform;
 
         GameObject mainCamera = new GameObject("Main Camera");
+        mainCamera.tag = "MainCamera";
         mainCamera.AddComponent<Camera>();
         mainCamera.AddComponent<TweenPosition>().enabled = false;
         new GameObject("_MainLight").AddComponent<Light>();

@@ -38,7 +38,7 @@ public class EnergyDetectControl : MonoBehaviour {
 			foreach(Collider collider in colliders){
 				ScenceInteractItem si = collider.GetComponent<ScenceInteractItem>();
 				if(si != null && collider.GetComponent<EnergyShowControl>() == null ){
-					if(si.InnerData.type == GameCommon.InteractItemType.TYPE_MOVESCENCECUBE 
+					if(si.InnerData.type == GameCommon.InteractItemType.Block 
 					&& si.InnerData.simpleData == "I") //"I"类型能量体
 					{
 						si.gameObject.AddComponent<EnergyShowControl>();

@@ -31,8 +31,8 @@ public class EnergyUpControl : MonoBehaviour {
 		foreach(Collider collider in colliders){
 			ScenceInteractItem si = collider.GetComponent<ScenceInteractItem>();
 			if(si != null && collider.GetComponent<FlyObjControl>() == null ){
-				if(si.InnerData.type == GameCommon.InteractItemType.TYPE_MOVESCENCECUBE ){
-					si.ChangeItemType(GameCommon.InteractItemType.TYPE_DISPEARITEM);
+				if(si.InnerData.type == GameCommon.InteractItemType.Block ){
+					si.ChangeItemType(GameCommon.InteractItemType.None);
 				}
 			}
 		}

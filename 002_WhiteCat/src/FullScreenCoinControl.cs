@@ -32,20 +32,20 @@ public class FullScreenCoinControl : MonoBehaviour
 			foreach(Collider collider in colliders){
 				ScenceInteractItem si = collider.GetComponent<ScenceInteractItem>();
 				if(si != null && collider.GetComponent<FlyObjControl>() == null ){
-					if(si.InnerData.type == GameCommon.InteractItemType.SCORE_ITEM || 
-						si.InnerData.type == GameCommon.InteractItemType.TYPE_COIN_YELLOW ||
-						si.InnerData.type == GameCommon.InteractItemType.TYPE_COIN_RED||
-						si.InnerData.type == GameCommon.InteractItemType.TYPE_COINSNAIL||
-						si.InnerData.type == GameCommon.InteractItemType.TYPE_COINENERGYBED||
-						si.InnerData.type == GameCommon.InteractItemType.TYPE_COINENERGYHEN||
-						si.InnerData.type == GameCommon.InteractItemType.TYPE_ENERGY||
-						si.InnerData.type == GameCommon.InteractItemType.TYPE_COINMEGA||
-						si.InnerData.type == GameCommon.InteractItemType.TYPE_COINPERSONALITY||
-						si.InnerData.type == GameCommon.InteractItemType.TYPE_GETALLCOIN)
+					if(si.InnerData.type == GameCommon.InteractItemType.SilverCoin || 
+						si.InnerData.type == GameCommon.InteractItemType.Coin ||
+						si.InnerData.type == GameCommon.InteractItemType.CopperCoin||
+						si.InnerData.type == GameCommon.InteractItemType.CoppersGroup||
+						si.InnerData.type == GameCommon.InteractItemType.SeniorEnergy||
+						si.InnerData.type == GameCommon.InteractItemType.SuperEnergy||
+						si.InnerData.type == GameCommon.InteractItemType.Energy||
+						si.InnerData.type == GameCommon.InteractItemType.CoinsDoubleGroup||
+						si.InnerData.type == GameCommon.InteractItemType.CoinsGroup||
+						si.InnerData.type == GameCommon.InteractItemType.Coin)
 					{
-						if(si.InnerData.type != GameCommon.InteractItemType.TYPE_GETALLCOIN)
+						if(si.InnerData.type != GameCommon.InteractItemType.Coin)
 						{
-							si.ChangeItemType(GameCommon.InteractItemType.TYPE_GETALLCOIN);
+							si.ChangeItemType(GameCommon.InteractItemType.Coin);
 						}
 						DoFly(si);
 					}

@@ -109,7 +109,7 @@ public class G_BaseMode : FSMState<GameFlow>
                 GameFlow.Instance.OneTurnData.AddCoin(2);
                 AudioController.Instance.PlayByKeyName("EatCoin");
                 break;
-            case GameCommon.InteractItemType.EnergyBox:
+            case GameCommon.InteractItemType.TreasureBox:
                 {
                     if (item.InnerData.modelId == 0)
                     {
@@ -139,7 +139,7 @@ public class G_BaseMode : FSMState<GameFlow>
                 AudioController.Instance.Play(GameCommon.SoundID.EatItem);
                 break;
         }
-        if (item.InnerData.type == GameCommon.InteractItemType.EnergyBox)
+        if (item.InnerData.type == GameCommon.InteractItemType.TreasureBox)
         {
             if (item.InnerData.modelId == 0)
             {
@@ -203,7 +203,7 @@ public class G_BaseMode : FSMState<GameFlow>
         }
         if (invincible)
         {
-            if (item.InnerData.type == GameCommon.InteractItemType.DeadlyTrap)
+            if (item.InnerData.type == GameCommon.InteractItemType.Abyss)
             {
                 pb.Dead(); 
             }
@@ -211,7 +211,7 @@ public class G_BaseMode : FSMState<GameFlow>
             { 
                 PathMoveControl.FlyOff(item.gameObject, false); 
             }
-            else if (item.InnerData.type == GameCommon.InteractItemType.GhostCommon||item.InnerData.type == GameCommon.InteractItemType.Durian)
+            else if (item.InnerData.type == GameCommon.InteractItemType.SmallMonster||item.InnerData.type == GameCommon.InteractItemType.BigMonster)
             {
                 if (item.touchSide == ScenceInteractItem.TouchSide.Up)
                 {
@@ -222,7 +222,7 @@ public class G_BaseMode : FSMState<GameFlow>
                     PathMoveControl.FlyOff(item.gameObject, true);
                 }
             }
-            else if (item.InnerData.type == GameCommon.InteractItemType.TanHuangObstacle)
+            else if (item.InnerData.type == GameCommon.InteractItemType.JumpMushroom)
             {
                 EffectAssetManager.CreateEffect("organ_03_tanhuang_effect", pb.transform.position, (o) =>
                 {
@@ -239,7 +239,7 @@ public class G_BaseMode : FSMState<GameFlow>
         }
         else
         {
-            if (item.InnerData.type == GameCommon.InteractItemType.GhostCommon|| item.InnerData.type == GameCommon.InteractItemType.Durian)
+            if (item.InnerData.type == GameCommon.InteractItemType.SmallMonster|| item.InnerData.type == GameCommon.InteractItemType.BigMonster)
             {
                 if (item.touchSide == ScenceInteractItem.TouchSide.Up)
                 {
@@ -250,15 +250,15 @@ public class G_BaseMode : FSMState<GameFlow>
                     pb.Dead();
                 }
             }
-            else if (item.InnerData.type == GameCommon.InteractItemType.TrapZikzak ||
-                item.InnerData.type == GameCommon.InteractItemType.TrapAmbush ||
-                item.InnerData.type == GameCommon.InteractItemType.IronSpine ||
-                item.InnerData.type == GameCommon.InteractItemType.BloodStone)
+            else if (item.InnerData.type == GameCommon.InteractItemType.PendulumBob ||
+                item.InnerData.type == GameCommon.InteractItemType.BigFlower ||
+                item.InnerData.type == GameCommon.InteractItemType.Spike ||
+                item.InnerData.type == GameCommon.InteractItemType.Meteorolite)
             {
                 GlobalEvent.NotifyTaskChanged(GameCommon.TaskData.eTaskConditionType.KillByMonsterTrap);
                 pb.Dead();
             }
-            else if (item.InnerData.type == GameCommon.InteractItemType.TanHuangObstacle)
+            else if (item.InnerData.type == GameCommon.InteractItemType.JumpMushroom)
             {
 
                 if (item.touchSide != ScenceInteractItem.TouchSide.Down)
@@ -281,7 +281,7 @@ public class G_BaseMode : FSMState<GameFlow>
                 }
                 PathMoveControl.FlyOff(item.gameObject, true);
             }
-            else if (item.InnerData.type == GameCommon.InteractItemType.EvilTotemA)
+            else if (item.InnerData.type == GameCommon.InteractItemType.RandomTotem)
             {
               ScenceInteractItem itme =  ScenceInteractObjectManager.Instance.CreateRandomItem(item.gameObject.transform.position);
                 itme.gameObject.AddComponent<RandomBlockControl>();
@@ -313,7 +313,7 @@ public class G_BaseMode : FSMState<GameFlow>
         {
             return;
         }
-        if (item.InnerData.type == GameCommon.InteractItemType.Catapult)
+        if (item.InnerData.type == GameCommon.InteractItemType.Cannon)
         {
             EffectAssetManager.CreateEffect("organ_03_tanhuang_effect", pb.transform.position, (o) =>
             {
@@ -349,7 +349,7 @@ public class G_BaseMode : FSMState<GameFlow>
 
             AudioController.Instance.Play(GameCommon.SoundID.JumpHigh);
         }
-        else if (item.InnerData.type == GameCommon.InteractItemType.TrapWeb)
+        else if (item.InnerData.type == GameCommon.InteractItemType.Rope)
         {
             invincible = true;
             GameCommon.IIParam_Move param = item.InnerData.GetParam<GameCommon.IIParam_Move>();
@@ -367,7 +367,7 @@ public class G_BaseMode : FSMState<GameFlow>
         {
             pb.gameObject.AddComponent<ClimbingWallControl>().Begin(item);
         }
-        else if (item.InnerData.type == GameCommon.InteractItemType.ChainBox)
+        else if (item.InnerData.type == GameCommon.InteractItemType.Chain)
         {
             GameCommon.IIParam_Move param = item.InnerData.GetParam<GameCommon.IIParam_Move>();
             if (param != null)
@@ -399,7 +399,7 @@ public class G_BaseMode : FSMState<GameFlow>
             GlobalEvent.NotifyTaskChanged(GameCommon.TaskData.eTaskConditionType.PassRelayRace);
             AudioController.Instance.Play(GameCommon.SoundID.RunningMan);
         }
-        else if (item.InnerData.type == GameCommon.InteractItemType.OtherWorld)
+        else if (item.InnerData.type == GameCommon.InteractItemType.SceneStartPoint)
         {
             if (RuntimeGlobalValue.FollowCameraObj != null)
             {
@@ -417,7 +417,7 @@ public class G_BaseMode : FSMState<GameFlow>
             SceneAssetManager.Instance.SceneRootNow = item.sRoot;
             GlobalEvent.Instance.Notify("Enter_New_Scene", item.sRoot.ResName);
         }
-        else if (item.InnerData.type == GameCommon.InteractItemType.CameraControl)
+        else if (item.InnerData.type == GameCommon.InteractItemType.CameraAnimation)
         {
             RuntimeGlobalValue.FollowCameraObj.AddComponent<CameraControl>().Begin(item);
         }
@@ -442,7 +442,7 @@ public class G_BaseMode : FSMState<GameFlow>
             GlobalEvent.NotifyTaskChanged(GameCommon.TaskData.eTaskConditionType.CollectMagneticProps);
         }
 
-        if (item.InnerData.type == GameCommon.InteractItemType.EnergyDetect)
+        if (item.InnerData.type == GameCommon.InteractItemType.EnergyFind)
         {
             pb.gameObject.AddComponent<EnergyDetectControl>();
             InteractAssetManager.Instance.RecycleItem(item);
@@ -468,7 +468,7 @@ public class G_BaseMode : FSMState<GameFlow>
             GlobalEvent.NotifyTaskChanged(GameCommon.TaskData.eTaskConditionType.CollectUnbeatableProps);
             InteractAssetManager.Instance.RecycleItem(item);
         }
-        else if (item.InnerData.type == GameCommon.InteractItemType.SpeedupForward || item.InnerData.type == GameCommon.InteractItemType.TrackRush)
+        else if (item.InnerData.type == GameCommon.InteractItemType.SpeedUp || item.InnerData.type == GameCommon.InteractItemType.SpeedAdvance)
         {
             InteractAssetManager.Instance.RecycleItem(item);
             if (pb.CurrentState == PlayerBehaviour.StateHighSpeedMove)

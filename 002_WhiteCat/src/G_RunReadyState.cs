@@ -34,7 +34,7 @@ public class G_RunReadyState : FSMState< GameFlow >
 
 		if ( SaveDataManager.CurrentRoleID == 2  &&
 		     followPetID == 3 ){
-			owner.LocalPlayerObj.AddComponent<ShieldControl>().ControlType = GameCommon.InteractItemType.DRAGON_SPACE_SHIELD;
+			owner.LocalPlayerObj.AddComponent<ShieldControl>().ControlType = GameCommon.InteractItemType.Shield;
 		}
 
 		RuntimeGlobalValue.FollowCameraObj = Object.Instantiate(AssetLoader.Instance.LoadAsset("Main3DCamera", "Prefabs/"))as GameObject;

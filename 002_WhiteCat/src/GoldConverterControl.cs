@@ -44,11 +44,11 @@ public class GoldConverterControl : MonoBehaviour
 			ScenceInteractItem si = col.GetComponent<ScenceInteractItem>();
 			if (si != null && col.GetComponent<FlyObjControl>() == null)
 			{
-				if (si.InnerData.type == GameCommon.InteractItemType.COIN2 || si.InnerData.type == GameCommon.InteractItemType.COIN_LINE)
+				if (si.InnerData.type == GameCommon.InteractItemType.SilverCoin || si.InnerData.type == GameCommon.InteractItemType.CoinsGroup)
 				{
-					if (si.InnerData.type != GameCommon.InteractItemType.COIN)
+					if (si.InnerData.type != GameCommon.InteractItemType.Coin)
 					{
-						si.ChangeItemType(GameCommon.InteractItemType.COIN);
+						si.ChangeItemType(GameCommon.InteractItemType.Coin);
 					}
 				}
 			}

@@ -54,15 +54,15 @@ public class MagnetControl : MonoBehaviour
 			ScenceInteractItem si = col.GetComponent<ScenceInteractItem>();
 			if (si != null && col.GetComponent<FlyObjControl>() == null)
 			{
-				if (si.InnerData.type == GameCommon.InteractItemType.COIN ||
-					si.InnerData.type == GameCommon.InteractItemType.COIN2 ||
-					si.InnerData.type == GameCommon.InteractItemType.COIN_LINE ||
-					si.InnerData.type == GameCommon.InteractItemType.COIN3 ||
+				if (si.InnerData.type == GameCommon.InteractItemType.Coin ||
+					si.InnerData.type == GameCommon.InteractItemType.SilverCoin ||
+					si.InnerData.type == GameCommon.InteractItemType.CoinsGroup ||
+					si.InnerData.type == GameCommon.InteractItemType.CopperCoin ||
 					//1.4版本中加入
-					si.InnerData.type == GameCommon.InteractItemType.GEM ||
-					si.InnerData.type == GameCommon.InteractItemType.BOMB ||
-					si.InnerData.type == GameCommon.InteractItemType.EQ ||
-					si.InnerData.type == GameCommon.InteractItemType.GA_C)
+					si.InnerData.type == GameCommon.InteractItemType.TreasureBox ||
+					si.InnerData.type == GameCommon.InteractItemType.CoppersGroup ||
+					si.InnerData.type == GameCommon.InteractItemType.SilversGroup ||
+					si.InnerData.type == GameCommon.InteractItemType.CoinsDoubleGroup)
 				{
 					DoFly(si);
 				}	

@@ -36,7 +36,7 @@ public class ScenceInteractItem : MonoBehaviour
 	private void CalcSide(Transform other){
 		Vector3 contactPos = transform.InverseTransformPoint (other.position + Vector3.up * 0.3f).normalized;
 		float topVsForward = Mathf.Cos (Mathf.Atan (colliderSize.z / colliderSize.y));
-		topVsForward = (InnerData.type == GameCommon.InteractItemType.Carriage || InnerData.type == GameCommon.InteractItemType.Box) && topVsForward > 0.08f
+		topVsForward = (InnerData.type == GameCommon.InteractItemType.Carriage || InnerData.type == GameCommon.InteractItemType.Block) && topVsForward > 0.08f
 			? topVsForward - 0.08f
 				: topVsForward;
 		float frontVsUp = Mathf.Cos (Mathf.Atan (colliderSize.y / colliderSize.z));
@@ -76,7 +76,7 @@ public class ScenceInteractItem : MonoBehaviour
 			GameCommon.InteractConfig cfg = ScenceInteractObjectManager.Instance.GetObjectConfig (_data.type);
 
 			string resName = cfg != null ? _data.modelId < cfg.resList.Count ? cfg.resList [_data.modelId] : string.Empty : string.Empty;
-			if (!string.IsNullOrEmpty (resName) && _data.type != GameCommon.InteractItemType.Stone) {	
+			if (!string.IsNullOrEmpty (resName) && _data.type != GameCommon.InteractItemType.SecretStone) {	
 				modelObj = InteractAssetManager.Instance.CreateItem(resName,worldPos);
 				if (modelObj) {
 					AssetLoader.AttachObject_Obj (modelObj, gameObject, false);

@@ -153,7 +153,7 @@ public class ScenceInteractObjectManager : MonoBehaviour
         item_obj.id = ++_Guid;
         item_obj.sRoot = sRoot;
         // for edit 
-        if (ii.type == InteractItemType.Drum || GameFlow.Instance.CurrentState != (long)GameState.EndlessMode)
+        if (ii.type == InteractItemType.JumpMushroom || GameFlow.Instance.CurrentState != (long)GameState.EndlessMode)
         {
             iio.transform.parent = sRoot.transform;
             item_obj.worldPos = sRoot.transform.TransformPoint(ii.position.ToUnityVector3());
@@ -189,22 +189,22 @@ public class ScenceInteractObjectManager : MonoBehaviour
         InteractItemType type = item.InnerData.type;
         switch (type)
         {
-            case InteractItemType.DangerMissile:
+            case InteractItemType.Missile:
                 item.gameObject.AddComponent<MissileControl>();
                 break;
-            case InteractItemType.DrumHenshin:
+            case InteractItemType.ArmourMonster:
                 item.gameObject.AddComponent<ArmourMonsterControl>();
                 break;
-            case InteractItemType.MoveMonsterB:
-            case InteractItemType.MoveMonsterC:
-            case InteractItemType.Arrow:
-            case InteractItemType.DelayedArrow:
+            case InteractItemType.SmallMonster:
+            case InteractItemType.BigMonster:
+            case InteractItemType.MagicMissile:
+            case InteractItemType.Meteorolite:
                 item.gameObject.AddComponent<MonsterControl>();
                 break;
-            case InteractItemType.DestroyMonster:
+            case InteractItemType.Acanthosphere:
                 item.gameObject.AddComponent<AcanthosphereControl>();
                 break;
-            case InteractItemType.FlyCoin:
+            case InteractItemType.TreasureBox:
                 Hashtable param = new Hashtable(); 
                 param.Add("x", 50);
                 param.Add("time", 1f);
@@ -212,14 +212,14 @@ public class ScenceInteractObjectManager : MonoBehaviour
                 param.Add("easeType", iTween.EaseType.linear);
                 iTween.ShakeRotation(item.gameObject, param);
                 break;
-            case InteractItemType.UnityCoinNormal:
-            case InteractItemType.UnityCoinDestruct:
-            case InteractItemType.UnityCoinRandom:
+            case InteractItemType.CoinsGroup:
+            case InteractItemType.CoppersGroup:
+            case InteractItemType.SilversGroup:
                 break;
             case InteractItemType.Transport:
                 item.gameObject.AddComponent<TransportControl>();
                 break;
-            case InteractItemType.FlyCoinY:
+            case InteractItemType.SilverCoin:
                 string timeStr = item.InnerData.simpleData;
                 break;
             default:
@@ -261,14 +261,14 @@ public class ScenceInteractObjectManager : MonoBehaviour
         switch (r)
         {
             case 0:
-                si = CreatItem(InteractItemType.SignShield, startPos - new Vector3(0, 0.8f, 0));
+                si = CreatItem(InteractItemType.Shield, startPos - new Vector3(0, 0.8f, 0));
                 break;
             case 1:
                 break;
             case 2:
                 break;
             case 3:
-                si = CreatItem(InteractItemType.SignDoubleCoin, startPos - new Vector3(0, 0.8f, 0));
+                si = CreatItem(InteractItemType.EnergyFind, startPos - new Vector3(0, 0.8f, 0));
                 break;
             case 4:
                 break;

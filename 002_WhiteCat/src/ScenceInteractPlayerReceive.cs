@@ -54,46 +54,46 @@ public class ScenceInteractPlayerReceive : MonoBehaviour
         switch (type)
         {
             case GameCommon.InteractItemType.Coin:
-            case GameCommon.InteractItemType.FlyCoin:
-            case GameCommon.InteractItemType.FlyCoinY:
-            case GameCommon.InteractItemType.FlyCoinZhua:
-            case GameCommon.InteractItemType.UnityCoinDestruct:
-            case GameCommon.InteractItemType.TreeCoin:
-            case GameCommon.InteractItemType.UnityCoinNormal:
-            case GameCommon.InteractItemType.UnityCoinRandom:
+            case GameCommon.InteractItemType.TreasureBox:
+            case GameCommon.InteractItemType.SilverCoin:
+            case GameCommon.InteractItemType.CopperCoin:
+            case GameCommon.InteractItemType.CoppersGroup:
+            case GameCommon.InteractItemType.CoinsDoubleGroup:
+            case GameCommon.InteractItemType.CoinsGroup:
+            case GameCommon.InteractItemType.SilversGroup:
                 mode.OnGetPoint(scenceInteractItem);
                 break;
-            case GameCommon.InteractItemType.SignMagnet:
-            case GameCommon.InteractItemType.TimeSign:
-            case GameCommon.InteractItemType.SignDoubleCoin:
-            case GameCommon.InteractItemType.SignStartSprint:
-            case GameCommon.InteractItemType.SignTotalCoinSprint:
-            case GameCommon.InteractItemType.SignFlySprint:
-            case GameCommon.InteractItemType.SignShield:
-            case GameCommon.InteractItemType.Bomb:
+            case GameCommon.InteractItemType.Magnet:
+            case GameCommon.InteractItemType.Invincible:
+            case GameCommon.InteractItemType.EnergyFind:
+            case GameCommon.InteractItemType.SpeedUp:
+            case GameCommon.InteractItemType.EnergyCollect:
+            case GameCommon.InteractItemType.SpeedAdvance:
+            case GameCommon.InteractItemType.Shield:
+            case GameCommon.InteractItemType.EnergyUp:
                 mode.OnGetItem(scenceInteractItem);
                 break;
-            case GameCommon.InteractItemType.Drum:
-            case GameCommon.InteractItemType.Arrow:
-            case GameCommon.InteractItemType.IceBlock:
-            case GameCommon.InteractItemType.ObstacleBig:
-            case GameCommon.InteractItemType.ObstacleFoot:
-            case GameCommon.InteractItemType.MoveMonsterB:
-            case GameCommon.InteractItemType.DelayedArrow:
-            case GameCommon.InteractItemType.DrumHenshin:
-            case GameCommon.InteractItemType.DangerMissile:
-            case GameCommon.InteractItemType.DestroyMonster:
-            case GameCommon.InteractItemType.MoveMonsterC:
+            case GameCommon.InteractItemType.JumpMushroom:
+            case GameCommon.InteractItemType.MagicMissile:
+            case GameCommon.InteractItemType.RandomTotem:
+            case GameCommon.InteractItemType.Abyss:
+            case GameCommon.InteractItemType.Spike:
+            case GameCommon.InteractItemType.SmallMonster:
+            case GameCommon.InteractItemType.Meteorolite:
+            case GameCommon.InteractItemType.ArmourMonster:
+            case GameCommon.InteractItemType.Missile:
+            case GameCommon.InteractItemType.Acanthosphere:
+            case GameCommon.InteractItemType.BigMonster:
                 mode.OnMeetTrap(scenceInteractItem);
                 break;
-            case GameCommon.InteractItemType.RestPoint:
+            case GameCommon.InteractItemType.SceneStartPoint:
             case GameCommon.InteractItemType.Transport:
-            case GameCommon.InteractItemType.TriggerPoint:
+            case GameCommon.InteractItemType.CameraAnimation:
             case GameCommon.InteractItemType.FullScreenCoin:
-            case GameCommon.InteractItemType.RedLint:
-            case GameCommon.InteractItemType.GreenLint:
-            case GameCommon.InteractItemType.Distinguish:
-            case GameCommon.InteractItemType.XunLuo:
+            case GameCommon.InteractItemType.Chain:
+            case GameCommon.InteractItemType.Rope:
+            case GameCommon.InteractItemType.ClimbingWall:
+            case GameCommon.InteractItemType.Cannon:
                 mode.OnTriggerSomething(scenceInteractItem);
                 break;
             default:

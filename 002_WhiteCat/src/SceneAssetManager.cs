@@ -621,7 +621,7 @@ public class SceneAssetManager : MonoBehaviour
 
     void ConfigScene(SceneRoot root)
     {
-        ScenceInteractItem item = ScenceInteractObjectManager.Instance.CreatItem(GameCommon.InteractItemType.Progress, root.transform.position, -1);
+        ScenceInteractItem item = ScenceInteractObjectManager.Instance.CreatItem(GameCommon.InteractItemType.SceneStartPoint, root.transform.position, -1);
         item.sRoot = root;
         item.transform.parent = root.transform;
         item.transform.localPosition = Vector3.zero;

@@ -10,7 +10,7 @@ public class ShieldControl : MonoBehaviour
     {
         if (GameFlow.Instance.LocalPlayerObj)
         {
-            if (ControlType == GameCommon.InteractItemType.SignShield)
+            if (ControlType == GameCommon.InteractItemType.Shield)
             {
                 ((G_EndlessMode)GameFlow.Instance.GetState((long)GameState.EndlessMode)).invincible = true;
                 EffectAssetManager.CreateEffect("effect_hudun_all", GameFlow.Instance.LocalPlayerObj.transform, (GameObject o) =>
@@ -18,7 +18,7 @@ public class ShieldControl : MonoBehaviour
                     effectObj = o;
                 });
             }
-            else if (ControlType == GameCommon.InteractItemType.SignStartSprint)
+            else if (ControlType == GameCommon.InteractItemType.SpeedUp)
             {
                 existTime = 6.0f;
             }

@@ -54,10 +54,10 @@ public class TransformCarrotControl : MonoBehaviour
                 ScenceInteractItem item = c.GetComponent<ScenceInteractItem>();
                 if (item != null && c.GetComponent<FlyObjControl>() == null)
                 {
-                    if (item.InnerData.type == GameCommon.InteractItemType.MoveMonsterB || item.InnerData.type == GameCommon.InteractItemType.MoveMonsterC ||
-                        item.InnerData.type == GameCommon.InteractItemType.Arrow || item.InnerData.type == GameCommon.InteractItemType.DestroyMonster ||
-                        item.InnerData.type == GameCommon.InteractItemType.DangerMissile || item.InnerData.type == GameCommon.InteractItemType.DrumHenshin || 
-                        item.InnerData.type == GameCommon.InteractItemType.DelayedArrow)
+                    if (item.InnerData.type == GameCommon.InteractItemType.SmallMonster || item.InnerData.type == GameCommon.InteractItemType.BigMonster ||
+                        item.InnerData.type == GameCommon.InteractItemType.MagicMissile || item.InnerData.type == GameCommon.InteractItemType.Acanthosphere ||
+                        item.InnerData.type == GameCommon.InteractItemType.Missile || item.InnerData.type == GameCommon.InteractItemType.ArmourMonster || 
+                        item.InnerData.type == GameCommon.InteractItemType.Meteorolite)
                     {
                         if (isStart)
                         {
@@ -68,7 +68,7 @@ public class TransformCarrotControl : MonoBehaviour
                         {
                             Vector3 newPos = item.transform.position;
                             newPos.x = pb.transform.position.x;
-                            if (item.InnerData.type == GameCommon.InteractItemType.Arrow || item.InnerData.type == GameCommon.InteractItemType.DelayedArrow)
+                            if (item.InnerData.type == GameCommon.InteractItemType.MagicMissile || item.InnerData.type == GameCommon.InteractItemType.Meteorolite)
                             {
                                 newPos.y = item.transform.position.y + 0.15f;
                             }

@@ -71,7 +71,7 @@ public class TransformMissileControl : MonoBehaviour {
                                    startPos = new Vector3(petObj.transform.position.x, petObj.transform.position.y, petObj.transform.position.z +0.7f);
                                }
                                 ScenceInteractItem sl = ScenceInteractObjectManager.Instance.CreatItem(
-                                    GameCommon.InteractItemType.MUFANG,startPos, -1);
+                                    GameCommon.InteractItemType.TransformMissile,startPos, -1);
                                 sl.gameObject.AddComponent<MissileFlyControl>().FollowMove(sx,0.0025f);
                                 missleProduceNum++;
                                 monsterNum++;

@@ -219,7 +219,7 @@ public class UI_Main : UIBase
         {
             if (int.Parse(_ProtectCount.text) > 0 && !((GameFlow.Instance.GetState((long)GameState.EndlessMode)) as G_EndlessMode).invincible)
             {
-                GameFlow.Instance.LocalPlayerObj.AddComponent<ShieldControl>().ControlType = InteractItemType.UedingBoWeiTuDun;
+                GameFlow.Instance.LocalPlayerObj.AddComponent<ShieldControl>().ControlType = InteractItemType.Shield;
                 SaveDataManager.ProtectionProCount -= 1;
                 JavaCommunication.Instance.OnTDEvent("道具购买与使用", "道具购买与使用", "护盾使用次数");
                 _ProtectCount.text = SaveDataManager.ProtectionProCount.ToString();

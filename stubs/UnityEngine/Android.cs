@@ -1,5 +1,6 @@
 // Stand-in for Unity's AndroidJavaClass/AndroidJavaObject on a device without Android: there are no
-// Java classes, so the objects can be made and every call gives nothing.
+// Java classes, so the objects can be made and every call gives nothing: a blank object, an empty array,
+// or the type's default.
 using System;
 
 namespace UnityEngine
@@ -20,7 +21,7 @@ namespace UnityEngine
 
         public T Call<T>(string methodName, params object[] args)
         {
-            return default(T);
+            return Nothing<T>();
         }
 
         public void CallStatic(string methodName, params object[] args)
@@ -29,12 +30,12 @@ namespace UnityEngine
 
         public T CallStatic<T>(string methodName, params object[] args)
         {
-            return default(T);
+            return Nothing<T>();
         }
 
         public T Get<T>(string fieldName)
         {
-            return default(T);
+            return Nothing<T>();
         }
 
         public void Set<T>(string fieldName, T val)
@@ -43,7 +44,7 @@ namespace UnityEngine
 
         public T GetStatic<T>(string fieldName)
         {
-            return default(T);
+            return Nothing<T>();
         }
 
         public void SetStatic<T>(string fieldName, T val)
@@ -52,6 +53,15 @@ namespace UnityEngine
 
         public void Dispose()
         {
+        }
+
+        static T Nothing<T>()
+        {
+            if (typeof(T) == typeof(AndroidJavaObject))
+                return (T)(object)new AndroidJavaObject();
+            if (typeof(T).IsArray)
+                return (T)(object)Array.CreateInstance(typeof(T).GetElementType(), 0);
+            return default(T);
         }
     }
 

@@ -31,9 +31,10 @@ namespace UnityEngine
             get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); }
         }
 
+        // The game runs here as in the editor's play mode, with its debug output shown.
         public static bool isEditor
         {
-            get { return false; }
+            get { return true; }
         }
 
         public static RuntimePlatform platform
