@@ -17,7 +17,8 @@ public class DownloadHelper : MonoBehaviour
     [HideInInspector]
     public string url = string.Empty;
 
-    public string urlRoot = "http://192.168.0.164:6061/";
+    //远程资源根地址，编辑器里设置（默认本机）
+    public string urlRoot = "http://localhost:6061/";
     [HideInInspector]
     public string extName = ".assetbundle";
     public bool localLoad = true;

@@ -483,7 +483,7 @@ public class G_BaseMode : FSMState<GameFlow>
                 });
                 return;
             }
-            float addSpeed = float.Parse(item.InnerData.simpleData.ToString());
+            float addSpeed = string.IsNullOrEmpty(item.InnerData.simpleData) ? 0.0f : float.Parse(item.InnerData.simpleData);
             addSpeed = addSpeed == 0.0f ? 4.0f : addSpeed;
             pb.PawnContorl.MoveDefault(addSpeed);
             UIManager.UIEventNotify(UIEventType.ShowLogoEffect, "加速前进");

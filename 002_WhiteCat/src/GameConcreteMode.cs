@@ -34,6 +34,7 @@ public class G_GuideMode : G_BaseMode
             pb = owner.LocalPlayerObj.GetComponent<PlayerBehaviour>();
         }
         UIManager.UIEventNotify(UIEventType.ShowPauseBtn, 0);
+        checking = true;
         Debug.Log("SaveDataManager.GuideProgress == :" + SaveDataManager.GuideProgress);
         if (SaveDataManager.GuideProgress == 1)
         {
@@ -191,6 +192,7 @@ public class G_GuideMode : G_BaseMode
             yield return null;
         }
         Vector3 keyStartPos = pb.transform.position + Vector3.up * 0.5f;
+        key = ScenceInteractObjectManager.Instance.CreatItem(InteractItemType.None, keyStartPos);
         key.gameObject.AddComponent<KeyMoveControl>();
         while (SaveDataManager.KeyMoveFinish == 0)
         {
@@ -513,6 +515,23 @@ public class G_GuideMode : G_BaseMode
         SaveDataManager.FingerGuide_Task = 102;
         UIManager.Instance.ShowUI("UI_Guide_Finger");
         yield return null;
+    }
+
+    //引导中继续加载场景，距离沿用无尽模式的
+    public override void Run(GameFlow owner)
+    {
+        base.Run(owner);
+        G_BaseMode endless = owner.GetState((long)GameState.EndlessMode) as G_BaseMode;
+        if (checking && Mathf.Abs(endless.overrunDistance - endless.totalDistance) < 60)
+        {
+            checking = false;
+            SceneAssetManager.Instance.OnSceneReady = (root) =>
+            {
+                endless.totalDistance += root.Length;
+                checking = true;
+            };
+            SceneAssetManager.Instance.LoadSceneNext(31 + id++ % 10);
+        }
     }
 
     public override void Exit(GameFlow owner)

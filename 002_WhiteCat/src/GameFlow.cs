@@ -140,6 +140,7 @@ public class GameFlow : FSMOwner<GameFlow>
             TaskAssetManager.Instance.RestartCondition();
             TaskAssetManager.Instance.TalkingDataInfo();
             SaveDataManager.LastLoginDate = DateTime.Now.Date.ToString();
+            SaveDataManager.EverydayLogBtn = "UI_EveryDayLogin_RewardBtn";
             UIManager.Instance.ShowUI("UI_DailyLogIn",null);
         }
     }

@@ -13,6 +13,7 @@ public class InvincibleControl : MonoBehaviour
 
 	private void Start()
 	{
+		(GameFlow.Instance.GetState((long)GameState.EndlessMode) as G_EndlessMode).invincible = true;
 
 	}
 

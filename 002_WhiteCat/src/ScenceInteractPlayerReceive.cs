@@ -71,6 +71,7 @@ public class ScenceInteractPlayerReceive : MonoBehaviour
             case GameCommon.InteractItemType.SpeedAdvance:
             case GameCommon.InteractItemType.Shield:
             case GameCommon.InteractItemType.EnergyUp:
+            case GameCommon.InteractItemType.FullScreenCoin:
                 mode.OnGetItem(scenceInteractItem);
                 break;
             case GameCommon.InteractItemType.JumpMushroom:
@@ -84,12 +85,14 @@ public class ScenceInteractPlayerReceive : MonoBehaviour
             case GameCommon.InteractItemType.Missile:
             case GameCommon.InteractItemType.Acanthosphere:
             case GameCommon.InteractItemType.BigMonster:
+            case GameCommon.InteractItemType.PendulumBob:
+            case GameCommon.InteractItemType.BigFlower:
                 mode.OnMeetTrap(scenceInteractItem);
                 break;
             case GameCommon.InteractItemType.SceneStartPoint:
             case GameCommon.InteractItemType.Transport:
             case GameCommon.InteractItemType.CameraAnimation:
-            case GameCommon.InteractItemType.FullScreenCoin:
+            case GameCommon.InteractItemType.RelayRace:
             case GameCommon.InteractItemType.Chain:
             case GameCommon.InteractItemType.Rope:
             case GameCommon.InteractItemType.ClimbingWall:

@@ -155,6 +155,7 @@ public class TaskAssetManager : MonoBehaviour
     // 连接到Main界面, 提取全部主线任务
     public void TakeMainTask()
     {
+        todayMaintask.Clear();
         foreach (TaskData maintask in _MainTaskList)
         {
             todayMaintask.Add(maintask);
@@ -164,6 +165,7 @@ public class TaskAssetManager : MonoBehaviour
     // 连接到Main界面, 将任务列表随机抽取4个
     public void TakeDailyTask()
     {
+        todayDailytask.Clear();
         for (int i = 0; i < 4; i++)
         {
             todayDailytask.Add(_DailyTaskList[GetDailyNo(i)]);
@@ -910,7 +912,7 @@ public class TaskAssetManager : MonoBehaviour
             else if (onecondition.Key == TaskData.eTaskConditionType.GetDiamond)
             { 
                 TmpSaveData.getDiamond = TmpSaveData.getDiamond + onecondition.Value;
-                SaveDataManager.DiamondCount = SaveDataManager.DiamondCount + onecondition.Value;
+                SaveDataManager.HadDiamondCount = SaveDataManager.HadDiamondCount + onecondition.Value;
                 // 临时值（只计入进行中的任务）
                 if (todayMaintask.Count > SaveDataManager.GlobalMain)
                 {

@@ -34,7 +34,7 @@ public class UI_ArenaResult : UIBase
             {
                 ShowMenu();
             }
-            Hide();
+            UIManager.Instance.CloseUI(typeof(UI_ArenaResult).Name, true);
         }
     }
     protected override void OnShow()

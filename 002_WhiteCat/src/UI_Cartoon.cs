@@ -68,7 +68,7 @@ public class UI_Cartoon : UIBase
                 ShowCratoon();
             }
             playType = ReturnType();
-            if (clickCount == 1)
+            if (clickCount == 1 || currentCartoon == Cartoons.Length)
             {
                 StartCoroutine("PlayTween");
             }

@@ -66,7 +66,11 @@ public class UI_ExChangeCode : UIBase
         {
             AudioController.Instance.Play(SoundID.UI_ButtonClick);
             exAlertLabel.text = string.Empty; 
-            if (!exInputAlertLabel.enabled)
+            if (SaveDataManager.IsExchanged == 1)
+            {
+                exAlertLabel.text = "您已使用过兑换码!";
+            }
+            else if (!exInputAlertLabel.enabled)
             {
                 string str = exInput.value.ToUpper();
                 if (str.Length == 16)

@@ -187,7 +187,7 @@ public class UI_Main : UIBase
             {
                 PlayGameTip("UI_Main_Magnet");
             }
-            else if (parma.ToString() == "UI_Main_Sheild")
+            else if (parma.ToString() == "Shield")
             {
                 PlayGameTip("UI_Main_Sheild");
             }

@@ -24,8 +24,8 @@ public class UI_Quality : UIBase
         {
             toggles[index].value = true; 
         }
-        MusicToggle.GetComponent<UIToggle>().isChecked = !AudioController.Instance.IsPlayBackAudio;
-        MusicEffectToggle.GetComponent<UIToggle>().isChecked = !AudioController.Instance.IsPlayPlayerAudio;
+        MusicToggle.GetComponent<UIToggle>().isChecked = AudioController.Instance.IsPlayBackAudio;
+        MusicEffectToggle.GetComponent<UIToggle>().isChecked = AudioController.Instance.IsPlayPlayerAudio;
     }
 
     public override void OnClickEventEntry(GameObject clickedObj)

@@ -100,7 +100,7 @@ public class UI_Rank_LocalLoader : MonoBehaviour
                 SaveDataManager.DeleteKey(lastKey);
             }
             string save = this.CreateSaveCacheData(data.id, data.rank, data.name, data.score);
-            SaveDataManager.SaveData(WWW.EscapeURL((KEY_RANK_LIST + j).ToString()), save);
+            SaveDataManager.SaveData((KEY_RANK_LIST + j).ToString(), WWW.EscapeURL(save));
             j++;
         }
         if (SaveDataManager.IsExistKey(KEY_RANK_LIST_COUNT))
@@ -227,7 +227,7 @@ public class UI_Rank_LocalLoader : MonoBehaviour
     private bool IsDateChange()
     {
         DateTime currentTime = DateTime.Now;
-        float currentDay = currentTime.Day;
+        float currentDay = currentTime.Year * 1000 + currentTime.DayOfYear;
 
         if (SaveDataManager.IsExistKey("Key_Date"))
         {

@@ -43,6 +43,7 @@ public class UI_ReadyItems : UIBase
 
     private void OnEvent(UIEventType eventType, object parma)
     {
+        UIManager.UnregisterUIEventHander(UIEventType.BuyResult, OnEvent);
         //随机道具购买
 
         if (iPay == 0)
@@ -88,11 +89,15 @@ public class UI_ReadyItems : UIBase
         AudioController.Instance.Play(SoundID.UI_ButtonClick, false);
         if (clickedObj.name == "UI_Ready_Buy")
         {
+            //充值后的购买结果只给本次点击的道具
+            foreach (UI_ReadyItems item in transform.parent.GetComponentsInChildren<UI_ReadyItems>())
+                UIManager.UnregisterUIEventHander(UIEventType.BuyResult, item.OnEvent);
 
             if (Paytype.spriteName == "UI_Menu_coin")
             {
+                iPay = thisProtype == "RadomPro" ? 0 : 1;
                 //支付通过
-                if (GameFlow.Pay(1,int.Parse(ProPrice.text),1))
+                if (GameFlow.Pay(1,int.Parse(ProPrice.text),2))
                 {
                     //随机道具购买
                     if (thisProtype == "RadomPro")
@@ -116,11 +121,13 @@ public class UI_ReadyItems : UIBase
                     }
 
                 }
+                else UIManager.RegisterUIEventHander(UIEventType.BuyResult, OnEvent);
             }
             else if (Paytype.spriteName == "UI_Menu_Diamond")
             {
+                iPay = 2;
                 //支付通过
-                if (GameFlow.Pay(2,int.Parse(ProPrice.text),1))
+                if (GameFlow.Pay(2,int.Parse(ProPrice.text),2))
                 {
                     //开局加速道具购买
                     iPay = 2;
@@ -128,6 +135,7 @@ public class UI_ReadyItems : UIBase
                     ItemsAssetManageer.Instance.AddItemsCount(thisProtype);
 
                 }
+                else UIManager.RegisterUIEventHander(UIEventType.BuyResult, OnEvent);
             }
 
             //更新通货显示
