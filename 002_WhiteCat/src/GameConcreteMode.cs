@@ -778,6 +778,7 @@ public class G_RunEndState : FSMState<GameFlow>
         ScenceInteractObjectManager.Instance.Clear();
         SceneAssetManager.Instance.Clear(SceneData.SceneType.All);
         (owner.GetState((int)GameState.EndlessMode) as G_EndlessMode).Reset();
+        ItemsAssetManageer.Instance.Clearbonus();
         showReward = false;
     }
 

@@ -132,7 +132,7 @@ public class RoleAssetmanager : MonoBehaviour
         int roleLevel = GetRoleLevel(SaveDataManager.CurrentRoleID);
 
         float getRoleLevelPro = 0 ;
-        if (SaveDataManager.CurrentRoleID == 1 && SaveDataManager.CurrentRoleID == 3)        
+        if (SaveDataManager.CurrentRoleID == 1 || SaveDataManager.CurrentRoleID == 3)        
            getRoleLevelPro = roleLevel * 0.2f;
         
         else
@@ -158,7 +158,7 @@ public class RoleAssetmanager : MonoBehaviour
         int roleLevel = GetRoleLevel(SaveDataManager.CurrentRoleID);
 
         float getRoleLevelPro = 0;
-        if (SaveDataManager.CurrentRoleID == 3 && SaveDataManager.CurrentRoleID == 4)        
+        if (SaveDataManager.CurrentRoleID == 3 || SaveDataManager.CurrentRoleID == 4)        
              getRoleLevelPro = roleLevel * 0.2f;
         else
             getRoleLevelPro = roleLevel * 0.1f;

@@ -187,9 +187,9 @@ public class UI_PetBox : UIBase
                 UI_PetBox_Show mPetShow = PetShows[i].GetComponent<UI_PetBox_Show>();
                 if (i + 1 == petListIndex)
                 {
-                    if (isPetIDInUsing(i + 1) == true)//如果该Index是使用中的
+                    if (isPetIDInUsing(ChosenPetID) == true)//如果该Index是使用中的
                     {
-                        if (i + 1 == CurrentUsingPetID)//如果是当前装备的宠物，设置为放弃
+                        if (ChosenPetID == CurrentUsingPetID)//如果是当前装备的宠物，设置为放弃
                         {
                             EquipButton.active = true;
                             EquipButtonLabel.text = "放 弃";
@@ -218,7 +218,7 @@ public class UI_PetBox : UIBase
         }
         else if (clickedObj.name == "UI_PetBox_Button_Sel")
         {
-            UI_PetBox_Show mPetShow = PetShows[ChosenPetID - 1].GetComponent<UI_PetBox_Show>();
+            UI_PetBox_Show mPetShow = PetShows[PetDataList.FindIndex(p => p.ID == ChosenPetID)].GetComponent<UI_PetBox_Show>();
             int PetBoxEntranceID = SaveDataManager.PetBoxEntranceID;
 
             mPetShow.SelectTag.active = true;

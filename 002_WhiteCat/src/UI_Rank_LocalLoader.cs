@@ -164,7 +164,7 @@ public class UI_Rank_LocalLoader : MonoBehaviour
         if (mResult != null && mResult.Count > 0)
         {
             UI_Rank_ListItem.UI_Rank_ListItemData target = mResult.Where(x => x != null && IsMe(x.id)).ToArray().First();
-            return target.index;
+            return mResult.IndexOf(target);
         }
         return -1;
     }
@@ -211,7 +211,7 @@ public class UI_Rank_LocalLoader : MonoBehaviour
 
     private bool IsNeedResetRank()
     {
-        return !IsExistCacheData() || IsDateChange();
+        return IsDateChange() || !IsExistCacheData();
     }
 
     private bool IsRankChange()

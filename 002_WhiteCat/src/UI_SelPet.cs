@@ -99,7 +99,7 @@ public class UI_SelPet : UIBase {
 							}
 							else if (sp.name == "UI_SelPet_Button_PetName")
 							{
-								sp.spriteName = PetID == 0?string.Empty:("UI_PetName_" + PetID);
+								sp.spriteName = "UI_PetName_" + PetID;
 							}
 							else if (sp.name == "UI_SelPet_Button_Empty")
 							{

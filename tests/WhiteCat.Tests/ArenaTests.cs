@@ -1,6 +1,7 @@
 // The arena (issue 21): the entry fee or the top-up prompt, the match screen that starts the run, and the
 // result screen that pays the prize of a won entry.
 using System.Collections.Generic;
+using UnityEngine;
 using Xunit;
 
 namespace WhiteCat.Tests
@@ -35,6 +36,7 @@ namespace WhiteCat.Tests
             Assert.Equal("1600萌萌贝", Game.Screen<UI_ArenaVS>()._PrizeContentLabel.text);
             Assert.Contains(GameCommon.DataFileManager.Instance.GetData<GameCommon.ArenaPlayer>("ArenaPlayerList"), p => p.PlayerName == SaveDataManager.ArenaPlayerName);
             Assert.Equal(SaveDataManager.ArenaPlayerName, Game.Screen<UI_ArenaVS>()._RightUserLabel.text);
+            // every command runs half a second more: 2.5 s after the click, then 3.5 s
             Game.Do("wait 1.5");
             Assert.Equal((long)GameState.Wait, GameFlow.Instance.CurrentState);
             Game.Do("wait 0.5");
@@ -75,24 +77,51 @@ namespace WhiteCat.Tests
         }
 
         [Fact]
-        public void WonEntryTwoPaysItsPrizeOnceAndGoesBackToTheMenu()
+        public void WonEntryTwoPaysItsPrizeOnceAtTheRunsEndAndGoesBackToTheMenu()
         {
             OpenArena();
-            SaveDataManager.ArenaType = "Coin";
-            SaveDataManager.ArenaEntranceID = 2;
+            SaveDataManager.CoinCount = 1000;
+            Game.Do("click UI_Arena_Entrance_Coin2");
             SaveDataManager.ArenaResult = 1;
-            int coins = SaveDataManager.CoinCount;
-            UIManager.Instance.ShowUI("UI_ArenaResult", Balance(300));
+            Game.Do("wait 3");
+            // the run ends as a death without revive ends it
+            ((G_RunEndState)GameFlow.Instance.GetState((long)GameState.RunEnd)).showReward = true;
+            GameFlow.Instance.SetState((long)GameState.RunEnd);
             Game.Do("wait 0.5");
+            Assert.True(Game.Showing("UI_ArenaResult"));
             UI_ArenaResult result = Game.Screen<UI_ArenaResult>();
             Assert.True(result._WinResult.gameObject.activeSelf);
             Assert.False(result._LoseResult.gameObject.activeSelf);
             Assert.Equal("1600", result._PrizeNum.text);
-            Assert.Equal(coins + 1600, SaveDataManager.CoinCount);
+            Assert.Equal(1600, SaveDataManager.CoinCount);
             Game.Do("click UI_ArenaResult_YesBtn");
             Assert.False(Game.Showing("UI_ArenaResult"));
             Assert.True(Game.Showing("UI_Menu"));
-            Assert.Equal(coins + 1600, SaveDataManager.CoinCount);
+            Assert.Equal((long)GameState.Wait, GameFlow.Instance.CurrentState);
+            Assert.Equal(1600, SaveDataManager.CoinCount);
+        }
+
+        [Fact]
+        public void ArenaRevivesCostTwentyThenFortyDiamonds()
+        {
+            OpenArena();
+            SaveDataManager.FirstDead = 1;
+            SaveDataManager.CoinCount = 100;
+            SaveDataManager.DiamondCount = 70;
+            Game.Do("click UI_Arena_Entrance_Coin1");
+            Game.Do("wait 3");
+            PlayerBehaviour pb = GameFlow.Instance.LocalPlayerObj.GetComponent<PlayerBehaviour>();
+            foreach (int price in new[] { 20, 40 })
+            {
+                pb.Dead();
+                EngineHost.Run(2f);
+                Assert.Contains(price + "凤凰石", Game.Screen<UI_TipFrame>().Content.text);
+                Assert.True(UICamera.Click(Game.Screen<UI_TipFrame>().transform.Find("UI_TipFrame_BtnYes").gameObject));
+                EngineHost.Run(3f);
+                Assert.Equal((long)PlayerState.eRun, pb.CurrentState);
+            }
+            Assert.Equal(10, SaveDataManager.DiamondCount);
+            Assert.Equal(2, SaveDataManager.ArenaReviveTimes);
         }
 
         [Fact]

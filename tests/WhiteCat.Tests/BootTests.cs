@@ -37,12 +37,28 @@ namespace WhiteCat.Tests
         }
 
         [Fact]
+        public void SlowTapsAlsoFinishTheCartoon()
+        {
+            Game.Boot();
+            EngineHost.Run(1f);
+            for (int i = 0; i < 30 && Game.Showing("UI_Cartoon"); i++)
+            {
+                Game.Do("tap");
+                EngineHost.Run(5f);
+            }
+            Assert.False(Game.Showing("UI_Cartoon"));
+            Assert.True(Game.Showing("UI_LoadingStart"));
+        }
+
+        [Fact]
         public void BehindTheGateTheMenuShowsWithRoleOneAndTheDailyLogin()
         {
             Game.BeginBehindGate();
             Assert.True(Game.Showing("UI_Menu"));
             Assert.Equal(1, SaveDataManager.getRoleLevel(1));
             Assert.True(Game.Showing("UI_DailyLogIn"));
+            Assert.True(Game.Showing("UI_Set"));
+            Assert.Equal(SaveDataManager.CoinCount.ToString(), Game.Screen<UI_Coin>().CoinCount.text);
         }
 
         [Fact]

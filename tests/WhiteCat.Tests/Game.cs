@@ -14,6 +14,7 @@ namespace WhiteCat.Tests
         public static void Boot()
         {
             EngineHost.Reset(Path.Combine(Path.GetTempPath(), "whitecat-tests", Guid.NewGuid().ToString("N")));
+            UI_SelFit.PayFlag = 0; // a static: a new process starts without a pending fit purchase
             Program.BuildScene();
         }
 
@@ -24,9 +25,11 @@ namespace WhiteCat.Tests
         public static void BeginBehindGate()
         {
             EngineHost.Reset(Path.Combine(Path.GetTempPath(), "whitecat-tests", Guid.NewGuid().ToString("N")));
+            UI_SelFit.PayFlag = 0;
             SaveDataManager.IsFirstGame = 1;
             Program.BuildScene();
-            EngineHost.Run(3f);
+            for (int i = 0; i < 60 && !(Screen<UI_LoadingStart>() != null && Screen<UI_LoadingStart>().TouchStart.activeSelf); i++)
+                EngineHost.Run(0.5f);
             Do("tap");
             if (SaveDataManager.FirstEnterGame == 0)
             {

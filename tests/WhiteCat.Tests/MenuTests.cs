@@ -19,9 +19,10 @@ namespace WhiteCat.Tests
             Assert.Equal("20", Game.Screen<UI_BuySuccess>().ThingNum.text);
             Assert.Equal(SaveDataManager.DiamondCount.ToString(), Game.Screen<UI_Coin>().DiamondCount.text);
 
-            // a later start the same day offers no reward
+            // a later start the same day offers no reward but pushes a pack
             GameFlow.Instance.GetLogDate();
             Assert.Null(Game.Screen<UI_DailyLogIn>());
+            Assert.True(Game.Screen<UI_Gift>().GiftContent_SuperValue.gameObject.activeSelf);
             Assert.Equal(diamonds + 20, SaveDataManager.DiamondCount);
 
             // the next day offers day 2
@@ -51,7 +52,7 @@ namespace WhiteCat.Tests
             Game.Do("click UI_EveryDayLogin_RewardBtn");
             Game.Do("click UI_BuySucRightBtn");
             Assert.True(Game.Showing("UI_Gift"));
-            Assert.False(GameObject.Find("UI_Gift_ReturnBtn").activeInHierarchy);
+            Assert.False(Game.Screen<UI_Gift>().GiftBtn_Return.gameObject.activeSelf);
             int coins = SaveDataManager.CoinCount, shields = SaveDataManager.ProtectionProCount;
             Game.Do("click UI_Gift_BuyBtn");
             Assert.Equal(coins + 2000, SaveDataManager.CoinCount);
@@ -99,6 +100,28 @@ namespace WhiteCat.Tests
             Assert.Equal(1, SaveDataManager.Gift_Experience_Status);
             Assert.False(Game.Showing("UI_Gift"));
             Assert.Equal("购买成功 !", Game.Screen<UI_TipFrame_Alone>().Content.text);
+        }
+
+        [Theory]
+        [InlineData("UI_Menu_SelRole", "UI_SelRole")]
+        [InlineData("UI_Menu_Fit", "UI_SelFit")]
+        [InlineData("UI_Menu_Zuoji", "UI_Rides")]
+        [InlineData("UI_Menu_Pets", "UI_SelPet")]
+        [InlineData("UI_Menu_Arena", "UI_Arena")]
+        [InlineData("UI_Menu_Rank", "UI_Rank")]
+        [InlineData("UI_Menu_Task", "UI_TaskAndAchieve")]
+        [InlineData("UI_Menu_ChengJiu", "UI_TaskAndAchieve")]
+        [InlineData("UI_Menu_StartButton", "UI_Ready")]
+        public void MenuButtonOpensItsScreen(string button, string screen)
+        {
+            Game.BeginBehindGate();
+            Game.Do("click UI_EveryDayLogin_RewardBtn");
+            Game.Do("click UI_BuySucRightBtn");
+            Game.Do("click UI_Gift_BuyBtn");
+            EngineHost.Run(8f);
+            Assert.False(Game.Showing("UI_Loading"));
+            Game.Do("click " + button);
+            Assert.True(Game.Showing(screen));
         }
     }
 }

@@ -259,9 +259,9 @@ namespace WhiteCat.Tests
             Assert.InRange(camera.transform.position.z, 7f, 8.5f);
             EngineHost.Run(1f);
             Assert.Equal(new Vector3(0, 2, 9), camera.transform.position);
-            EngineHost.Run(1f);
+            EngineHost.Run(0.4f);
             Assert.Equal(new Vector3(0, 2, 9), camera.transform.position);
-            EngineHost.Run(1.2f);
+            EngineHost.Run(1.3f);
             Assert.Equal(new Vector3(0, 2, 6), camera.transform.position);
             Assert.Equal(15f, camera.transform.eulerAngles.x, 3);
             EngineHost.Run(0.2f);
