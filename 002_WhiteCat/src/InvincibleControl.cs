@@ -1,6 +1,6 @@
 /*
- * Counts existTime seconds (6 by default), then removes the effect and clears endless-mode
- * invincibility. If the player also has a ShieldControl, invincibility is left on.
+ * Makes endless mode invincible for existTime seconds (6 by default), then removes the effect
+ * and clears the invincibility. If the player also has a ShieldControl, invincibility is left on.
  */
 using UnityEngine;
 

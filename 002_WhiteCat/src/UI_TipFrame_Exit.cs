@@ -25,7 +25,9 @@ public class UI_TipFrame_Exit : UIBase {
     }
 
     public override void OnClickEventEntry(GameObject clickedObj) {
-        AudioController.Instance.Play(GameCommon.SoundID.UI_ButtonClick);
+        //开场动画和加载时音效还没有启用
+        if (AudioController.Instance != null)
+            AudioController.Instance.Play(GameCommon.SoundID.UI_ButtonClick);
         if (clickedObj.name == "UI_TipFrame_Exit_BtnYes") {
             if (_callback != null) {
                 _callback(true);

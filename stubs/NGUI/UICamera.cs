@@ -39,15 +39,23 @@ public class UICamera : MonoBehaviour
         UIImageButton imageButton = go.GetComponent<UIImageButton>();
         if (imageButton != null && !imageButton.isEnabled) return false;
 
-        UIToggle toggle = go.GetComponent<UIToggle>();
-        if (toggle != null && toggle.enabled) toggle.OnClickFlip();
+        // As in Unity, an exception in a click handler is logged and the game goes on.
+        try
+        {
+            UIToggle toggle = go.GetComponent<UIToggle>();
+            if (toggle != null && toggle.enabled) toggle.OnClickFlip();
 
-        UIEventListener listener = go.GetComponent<UIEventListener>();
-        if (listener != null && listener.onClick != null) listener.onClick(go);
+            UIEventListener listener = go.GetComponent<UIEventListener>();
+            if (listener != null && listener.onClick != null) listener.onClick(go);
 
-        if (button != null) EventDelegate.Execute(button.onClick);
+            if (button != null) EventDelegate.Execute(button.onClick);
 
-        if (go != null) go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            if (go != null) go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        }
+        catch (System.Exception e)
+        {
+            Debug.LogException(e);
+        }
 
         EasyTouch.Tap(new Vector2(Screen.width * 0.5f, Screen.height * 0.5f));
         return true;

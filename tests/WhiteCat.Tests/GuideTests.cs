@@ -106,6 +106,26 @@ namespace WhiteCat.Tests
             Assert.Equal(200f, endless.totalDistance);
         }
 
+        [Fact]
+        public void StoryFourTigerComesIsPurifiedAndGoes()
+        {
+            EnterGuide(4);
+            EngineHost.Run(4.5f);
+            Assert.Equal(1, SaveDataManager.TigerMoveForwardFinish);
+            Assert.True(Game.Showing("UI_Guide_Conversation"));
+            Taps(7);
+            Assert.Equal(1, SaveDataManager.ConversationFinished);
+            Assert.Equal(0, SaveDataManager.TigerPurifyFinish);
+            EngineHost.Run(10.5f);
+            Assert.Equal(1, SaveDataManager.TigerPurifyFinish);
+            Taps(2);
+            EngineHost.Run(2.5f);
+            Assert.Equal(1, SaveDataManager.TigerMoveBackFinish);
+            Taps(1);
+            EngineHost.Run(10.5f);
+            Assert.Equal((long)GameState.EndlessMode, GameFlow.Instance.CurrentState);
+        }
+
         static void Taps(int count)
         {
             for (int i = 0; i < count; i++)

@@ -123,6 +123,18 @@ namespace WhiteCat.Tests
             Assert.Equal(before, LogList().Count);
         }
 
+        [Fact]
+        public void FramesPerSecondShowsOnUiMainEverySecond()
+        {
+            Game.BeginBehindGate();
+            Assert.NotEqual(RuntimeGlobalValue.QualityLevel.Low, RuntimeGlobalValue.QALevel);
+            UIManager.Instance.ShowUI("UI_Main");
+            EngineHost.Run(1.1f);
+            string fps = Game.Screen<UI_Main>()._fpsLabel.text;
+            Assert.StartsWith("FPS:", fps);
+            Assert.InRange(int.Parse(fps.Substring(4)), 29, 30);
+        }
+
         static InteractItem Record(InteractItemType type, Vector3 position)
         {
             InteractItem ii = new InteractItem();
@@ -148,7 +160,12 @@ namespace WhiteCat.Tests
             maker.OnSceneLoaded();
 
             maker.AddInteract().InnerData = Record(InteractItemType.Coin, new Vector3(0, 1, 5));
-            maker.AddInteract().transform.localPosition = new Vector3(1, 0, 10);
+            InteractItem path = Record(InteractItemType.Chain, new Vector3(1, 0, 10));
+            IIParam_Move move = new IIParam_Move();
+            path.parameters.Add(move);
+            move.moveMode = IIParam_Move.MoveModel.WhiteCat;
+            move.whiteCatKey = "path_1";
+            maker.AddInteract().InnerData = path;
             EngineHost.Step();
             List<InteractItem> records = maker.InnerList;
             Assert.Equal(2, records.Count);
@@ -172,6 +189,7 @@ namespace WhiteCat.Tests
             Assert.Equal(new Vector3(0, 1, 5), fresh.transform.GetChild(0).localPosition);
             Assert.Equal(new Vector3(1, 0, 10), fresh.transform.GetChild(1).localPosition);
             Assert.Equal(InteractItemType.Coin, maker.InnerList[0].type);
+            Assert.Equal("path_1", maker.InnerList[1].GetParam<IIParam_Move>().whiteCatKey);
 
             maker.RemoveInteract(0);
             EngineHost.Step();
