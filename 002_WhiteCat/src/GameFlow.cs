@@ -461,6 +461,8 @@ public class GameFlow : FSMOwner<GameFlow>
                 });
             }
         }
+        else if (PayType == 3)//宠物碎片: 收集够数即可
+            IsCucces = SaveDataManager.CollectPetchip >= PayNum;
         return IsCucces;
     }
     public static void UpdateAfterPrompt(int result)

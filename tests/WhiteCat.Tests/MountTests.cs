@@ -62,5 +62,26 @@ namespace WhiteCat.Tests
             Assert.Equal(99, SaveDataManager.DiamondCount);
             Assert.False(MountAssetManager.Instance.IsUnlocked(2));
         }
+
+        [Fact]
+        public void PetChipUnlockNeedsTheChipsCollected()
+        {
+            OpenRides();
+            GameCommon.MountData dragon = GameCommon.DataFileManager.Instance.GetData<GameCommon.MountData>("MountList")[1];
+            dragon.MountUnlock = GameCommon.MountData.eMountUnlockType.Petchip;
+            try
+            {
+                SaveDataManager.CollectPetchip = 99;
+                MountAssetManager.Instance.UnlockEntry(2);
+                Assert.False(MountAssetManager.Instance.IsUnlocked(2));
+                SaveDataManager.CollectPetchip = 100;
+                MountAssetManager.Instance.UnlockEntry(2);
+                Assert.True(MountAssetManager.Instance.IsUnlocked(2));
+            }
+            finally
+            {
+                dragon.MountUnlock = GameCommon.MountData.eMountUnlockType.Diamond;
+            }
+        }
     }
 }
