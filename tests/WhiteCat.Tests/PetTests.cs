@@ -82,11 +82,13 @@ namespace WhiteCat.Tests
         public void PetBoxEquipsAnOwnedPetInTheSlotAndUnequipsIt()
         {
             Game.BeginBehindGate();
-            SaveDataManager.setPetLevel(1, 1);
+            SaveDataManager.setPetLevel(1, 30);
             SaveDataManager.setPetLevel(5, 3);
             Game.Do("click UI_Menu_Pets");
             Game.Do("click UI_SelPet_Button_ChangePet1");
             Assert.True(Game.Showing("UI_PetBox"));
+            Game.Do("click UI_PetBox_Show1");
+            Assert.Equal("每隔20秒一次", Game.Screen<UI_PetBox>().SkillDataLabel.text);
             Assert.Null(GameObject.Find("UI_SelPet_Button_Pet1"));
             Assert.Null(GameObject.Find("UI_PetBox_Show3"));
             Game.Do("click UI_PetBox_Show2");

@@ -230,7 +230,8 @@ namespace WhiteCat.Tests
         public void SampleJumpWithEqualGravityIsSymmetric()
         {
             Game.Boot();
-            MeasuringTool tool = new GameObject("MeasuringTool").AddComponent<MeasuringTool>();
+            MeasuringTool tool = MeasuringTool.InstanceObj;
+            Assert.Equal("MeasuringTool_ForPath", tool.gameObject.name);
             float g = tool.g_up;
             Vector3 peak = tool.SampleJump(3f, 8f, 8f / g, g, g, 0f);
             Assert.Equal(8f / g, tool.upTime, 4);
