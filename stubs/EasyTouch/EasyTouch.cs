@@ -73,8 +73,6 @@ public class EasyTouch : MonoBehaviour
 
         Gesture gesture = new Gesture();
         gesture.fingerIndex = 0;
-        gesture.touchCount = 1;
-        gesture.startPosition = position;
         gesture.position = position;
         gesture.swipe = SwipeType.None;
 
@@ -103,20 +101,14 @@ public class EasyTouch : MonoBehaviour
 
         Gesture gesture = new Gesture();
         gesture.fingerIndex = 0;
-        gesture.touchCount = 1;
-        gesture.startPosition = start;
         gesture.position = start;
         gesture.swipe = type;
         if (On_SwipeStart != null) On_SwipeStart(gesture);
 
         gesture.position = centre;
-        gesture.swipeVector = centre - start;
-        gesture.swipeLength = gesture.swipeVector.magnitude;
         if (On_Swipe != null) On_Swipe(gesture);
 
         gesture.position = end;
-        gesture.swipeVector = end - start;
-        gesture.swipeLength = gesture.swipeVector.magnitude;
         if (On_SwipeEnd != null) On_SwipeEnd(gesture);
     }
 }

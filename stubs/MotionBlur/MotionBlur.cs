@@ -1,11 +1,9 @@
 /*
- * Stand-in for Unity's standard-asset MotionBlur image effect: a camera component holding its
- * settings; nothing is rendered.
+ * Stand-in for Unity's standard-asset MotionBlur image effect: a camera component that the game
+ * turns on and off; nothing is rendered.
  */
 using UnityEngine;
 
 public class MotionBlur : MonoBehaviour
 {
-    public float blurAmount = 0.8f;
-    public bool extraBlur = false;
 }

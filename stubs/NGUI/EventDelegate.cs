@@ -64,7 +64,9 @@ public class EventDelegate
 
     public EventDelegate(MonoBehaviour target, string methodName)
     {
-        Set(target, methodName);
+        mTarget = target;
+        mMethodName = methodName;
+        Cache();
     }
 
     /// <summary>
@@ -77,16 +79,6 @@ public class EventDelegate
             if (mParameters == null) Cache();
             return mParameters;
         }
-    }
-
-    void Set(MonoBehaviour target, string methodName)
-    {
-        mTarget = target;
-        mMethodName = methodName;
-        mCachedCallback = null;
-        mMethod = null;
-        mParameters = null;
-        Cache();
     }
 
     void Cache()
@@ -158,28 +150,5 @@ public class EventDelegate
             EventDelegate del = list[i];
             if (del != null) del.Execute();
         }
-    }
-
-    public static EventDelegate Set(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null) return null;
-        EventDelegate del = new EventDelegate(callback);
-        list.Clear();
-        list.Add(del);
-        return del;
-    }
-
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null) return null;
-        EventDelegate del = new EventDelegate(callback);
-        list.Add(del);
-        return del;
-    }
-
-    public static void Add(List<EventDelegate> list, EventDelegate del)
-    {
-        if (list == null || del == null) return;
-        list.Add(del);
     }
 }

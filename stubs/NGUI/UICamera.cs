@@ -35,9 +35,7 @@ public class UICamera : MonoBehaviour
         if (go == null || !go.activeInHierarchy) return false;
 
         UIButton button = go.GetComponent<UIButton>();
-        if (button != null && !button.isEnabled) return false;
-        UIImageButton imageButton = go.GetComponent<UIImageButton>();
-        if (imageButton != null && !imageButton.isEnabled) return false;
+        if (!ButtonsEnabled(button, go.GetComponent<UIImageButton>())) return false;
 
         // As in Unity, an exception in a click handler is logged and the game goes on.
         try
@@ -87,6 +85,12 @@ public class UICamera : MonoBehaviour
         return sb.ToString();
     }
 
+    // A click gets through unless the object's button or image button is disabled.
+    static bool ButtonsEnabled(UIButton button, UIImageButton imageButton)
+    {
+        return (button == null || button.isEnabled) && (imageButton == null || imageButton.isEnabled);
+    }
+
     static void LookAt(Transform t, StringBuilder sb)
     {
         if (!t.gameObject.activeInHierarchy) return;
@@ -103,8 +107,7 @@ public class UICamera : MonoBehaviour
         UIImageButton imageButton = t.GetComponent<UIImageButton>();
         if (button != null || imageButton != null)
         {
-            bool on = (button == null || button.isEnabled) && (imageButton == null || imageButton.isEnabled);
-            sb.Append("  button ").Append(t.name).Append(on ? "" : " (disabled)").Append('\n');
+            sb.Append("  button ").Append(t.name).Append(ButtonsEnabled(button, imageButton) ? "" : " (disabled)").Append('\n');
         }
 
         UIToggle toggle = t.GetComponent<UIToggle>();

@@ -87,24 +87,16 @@ namespace cn.sharesdk.unity3d
 
             System.Reflection.ParameterInfo[] ps = handler.Method.GetParameters();
             object[] args = new object[ps.Length];
-            int tables = 0;
+            int errorAt = Array.FindLastIndex(ps, p => p.ParameterType == typeof(Hashtable));
             for (int i = 0; i < ps.Length; ++i)
             {
                 Type pt = ps[i].ParameterType;
                 if (pt.IsEnum && pt != typeof(PlatformType)) args[i] = Enum.Parse(pt, "Fail");
                 else if (pt == typeof(PlatformType)) args[i] = type;
                 else if (pt == typeof(bool)) args[i] = true;
-                else if (pt == typeof(Hashtable)) args[i] = (++tables == CountTables(ps)) ? error : null;
+                else if (pt == typeof(Hashtable)) args[i] = i == errorAt ? error : null;
             }
             handler.DynamicInvoke(args);
-        }
-
-        static int CountTables(System.Reflection.ParameterInfo[] ps)
-        {
-            int count = 0;
-            foreach (System.Reflection.ParameterInfo p in ps)
-                if (p.ParameterType == typeof(Hashtable)) ++count;
-            return count;
         }
     }
 }

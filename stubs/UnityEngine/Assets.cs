@@ -84,12 +84,6 @@ namespace UnityEngine
         public int[] triangles = new int[0];
         public Bounds bounds;
 
-        public void Clear()
-        {
-            vertices = new Vector3[0];
-            triangles = new int[0];
-        }
-
         public void RecalculateBounds()
         {
             if (vertices.Length == 0)
@@ -117,7 +111,6 @@ namespace UnityEngine
                 foreach (int t in c.mesh.triangles)
                     tris.Add(t + offset);
             }
-            Clear();
             vertices = verts.ToArray();
             triangles = tris.ToArray();
             RecalculateBounds();
@@ -127,7 +120,6 @@ namespace UnityEngine
     public struct CombineInstance
     {
         public Mesh mesh;
-        public int subMeshIndex;
         public Matrix4x4 transform;
     }
 

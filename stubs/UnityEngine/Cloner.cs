@@ -10,11 +10,9 @@ namespace UnityEngine
 {
     internal static class Cloner
     {
-        internal static Dictionary<Object, Object> LastMap;
-
-        internal static GameObject CloneTree(GameObject original, bool place, Vector3 position, Quaternion rotation)
+        internal static GameObject CloneTree(GameObject original, bool place, Vector3 position, Quaternion rotation, out Dictionary<Object, Object> map)
         {
-            Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
+            map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             List<Component> sources = new List<Component>();
             GameObject clone = CopyObjects(original, null, map, sources);
             clone.name = original.name + "(Clone)";
@@ -31,11 +29,9 @@ namespace UnityEngine
             Dictionary<object, object> seen = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             foreach (Component src in sources)
                 CopyFields(src, map[src], src.GetType(), map, seen);
-            LastMap = map;
             // the copy joins the scene: Awake and OnEnable where active, Start before the first Update
             Join(clone);
-            if (clone.activeInHierarchy)
-                EngineHost.ActiveChanged(clone, true);
+            EngineHost.ActiveChanged(clone, true);
             return clone;
         }
 
@@ -112,9 +108,7 @@ namespace UnityEngine
                 return map.TryGetValue(uo, out mapped) ? mapped : uo;
             }
             Type type = v.GetType();
-            if (type.IsPrimitive || type.IsEnum || v is string || v is decimal)
-                return v;
-            if (type.IsValueType)
+            if (type.IsValueType || v is string)
                 return v;
             if (v is Delegate)
             {

@@ -50,29 +50,28 @@ namespace UnityEngine
             RunStarts();
             while (Time.NextFixedStep())
             {
-                foreach (MonoBehaviour mb in behaviours.ToArray())
-                    if (Updatable(mb))
-                        CallMessage(mb, "FixedUpdate");
+                CallAll("FixedUpdate");
                 ResumeCoroutines(c => c.waitFor is WaitForFixedUpdate);
             }
-            foreach (MonoBehaviour mb in behaviours.ToArray())
-                if (Updatable(mb))
-                    CallMessage(mb, "Update");
+            CallAll("Update");
             ResumeCoroutines(Ready);
             RunInvokes();
             RunStarts();
-            foreach (MonoBehaviour mb in behaviours.ToArray())
-                if (Updatable(mb))
-                    CallMessage(mb, "LateUpdate");
-            foreach (MonoBehaviour mb in behaviours.ToArray())
-                if (Updatable(mb))
-                    CallMessage(mb, "OnGUI");
+            CallAll("LateUpdate");
+            CallAll("OnGUI");
             ResumeCoroutines(c => c.waitFor is WaitForEndOfFrame && c.waitFrame <= Time.frameCount);
 
             RunDestroys();
             if (levelLoadPending)
                 UnloadLevel();
             Input.EndFrame();
+        }
+
+        static void CallAll(string message)
+        {
+            foreach (MonoBehaviour mb in behaviours.ToArray())
+                if (Updatable(mb))
+                    CallMessage(mb, message);
         }
 
         public static void Run(float seconds)
@@ -154,12 +153,9 @@ namespace UnityEngine
         // A component of a scene object joins the loop: Awake and OnEnable when its object is active.
         internal static void Attach(Component c)
         {
+            AttachQuiet(c);
             MonoBehaviour mb = c as MonoBehaviour;
-            if (mb == null)
-                return;
-            behaviours.Add(mb);
-            startQueue.Add(mb);
-            if (mb.gameObject.activeInHierarchy)
+            if (mb != null && mb.gameObject.activeInHierarchy)
                 Wake(mb);
         }
 
@@ -240,7 +236,7 @@ namespace UnityEngine
                 if (mb == null)
                     continue;
                 Sleep(mb);
-                coroutines.RemoveAll(co => (object)co.owner == mb && Finish(co));
+                StopCoroutines(mb, co => true);
             }
             foreach (Transform child in go.transform)
                 SleepTree(child.gameObject, false);
@@ -346,8 +342,8 @@ namespace UnityEngine
                     CallMessage(mb, "OnDestroy");
                 RemoveRef(behaviours, mb);
                 RemoveRef(startQueue, mb);
-                coroutines.RemoveAll(co => (object)co.owner == mb && Finish(co));
-                invokes.RemoveAll(i => (object)i.owner == mb);
+                StopCoroutines(mb, co => true);
+                CancelInvoke(mb, null);
             }
             c.destroyed = true;
         }

@@ -197,13 +197,10 @@ namespace UnityEngine
         internal static Component[] ToTyped(List<Component> found, Type type)
         {
             Type element = typeof(Component).IsAssignableFrom(type) ? type : typeof(Component);
-            Array typed = Array.CreateInstance(element, found.Count);
-            for (int i = 0; i < found.Count; i++)
-                typed.SetValue(found[i], i);
-            return (Component[])typed;
+            return (Component[])TypedArray(found, element);
         }
 
-        internal static T[] Cast<T>(Component[] found)
+        internal static T[] Cast<T>(Object[] found)
         {
             T[] typed = new T[found.Length];
             for (int i = 0; i < found.Length; i++)
@@ -250,10 +247,7 @@ namespace UnityEngine
             if (!go.activeInHierarchy)
                 return false;
             bool received = EngineHost.SendMessage(go, methodName, parameter);
-            Transform[] children = new Transform[go.m_Transform.childCount];
-            for (int i = 0; i < children.Length; i++)
-                children[i] = go.m_Transform.GetChild(i);
-            foreach (Transform child in children)
+            foreach (Transform child in go.m_Transform)
                 received |= Broadcast(child.gameObject, methodName, parameter);
             return received;
         }

@@ -6,7 +6,6 @@ namespace UnityEngine
 {
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public Vector2 deltaPosition;
         public float deltaTime;
@@ -64,11 +63,6 @@ namespace UnityEngine
         // ---- what the game reads ----
 
         public static bool GetKeyDown(KeyCode key)
-        {
-            return s_Keys.Contains(key);
-        }
-
-        public static bool GetKey(KeyCode key)
         {
             return s_Keys.Contains(key);
         }

@@ -11,7 +11,7 @@ namespace UnityEngine
     {
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
-        static readonly Dictionary<string, MethodInfo[]> methodCache = new Dictionary<string, MethodInfo[]>();
+        static readonly Dictionary<(Type, string), MethodInfo[]> methodCache = new Dictionary<(Type, string), MethodInfo[]>();
 
         class InvokeEntry
         {
@@ -25,7 +25,7 @@ namespace UnityEngine
 
         static MethodInfo[] Methods(Type type, string name)
         {
-            string key = type.AssemblyQualifiedName + ":" + name;
+            (Type, string) key = (type, name);
             MethodInfo[] found;
             if (methodCache.TryGetValue(key, out found))
                 return found;
@@ -52,7 +52,7 @@ namespace UnityEngine
         }
 
         // Calls a method of the behaviour by name (private ones too) and gives back what it returned.
-        internal static object CallMethod(MonoBehaviour mb, string name, object value, bool hasValue)
+        internal static object CallMethod(MonoBehaviour mb, string name, object value)
         {
             MethodInfo[] ms = Methods(mb.GetType(), name);
             if (ms.Length == 0)
@@ -151,7 +151,7 @@ namespace UnityEngine
                     invokes.Remove(i);
                 else
                     i.time += Math.Max(i.repeat, 1e-4f);
-                CallMethod(i.owner, i.method, null, false);
+                CallMethod(i.owner, i.method, null);
             }
         }
 

@@ -62,7 +62,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName, object value)
         {
-            object result = EngineHost.CallMethod(this, methodName, value, true);
+            object result = EngineHost.CallMethod(this, methodName, value);
             IEnumerator routine = result as IEnumerator;
             if (routine == null)
             {
@@ -151,6 +151,5 @@ namespace UnityEngine
         }
 
         public int priority;
-        public bool allowSceneActivation = true;
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for Unity's UnityEngine.Object: names, the "destroyed equals null" rule, Instantiate, Destroy, Find.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -87,9 +88,10 @@ namespace UnityEngine
                 copy.m_Name = original.name + "(Clone)";
                 return copy;
             }
-            GameObject clone = Cloner.CloneTree(go, place, position, rotation);
+            Dictionary<Object, Object> map;
+            GameObject clone = Cloner.CloneTree(go, place, position, rotation, out map);
             if (comp != null)
-                return Cloner.LastMap[comp];
+                return map[comp];
             return clone;
         }
 
@@ -148,10 +150,16 @@ namespace UnityEngine
                     if (type.IsInstanceOfType(c))
                         found.Add(c);
             }
-            Array typed = Array.CreateInstance(type, found.Count);
+            return TypedArray(found, type) as Object[] ?? found.ToArray();
+        }
+
+        // What a lookup found, as an array of the asked element type.
+        internal static Array TypedArray(IList found, Type element)
+        {
+            Array typed = Array.CreateInstance(element, found.Count);
             for (int i = 0; i < found.Count; i++)
                 typed.SetValue(found[i], i);
-            return typed as Object[] ?? found.ToArray();
+            return typed;
         }
     }
 }

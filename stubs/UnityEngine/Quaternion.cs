@@ -74,14 +74,6 @@ namespace UnityEngine
             return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(half));
         }
 
-        public void ToAngleAxis(out float angle, out Vector3 axis)
-        {
-            Quaternion q = Normalized(this);
-            angle = 2f * (float)Math.Acos(Mathf.Clamp(q.w, -1f, 1f)) * Mathf.Rad2Deg;
-            float s = (float)Math.Sqrt(Math.Max(0f, 1f - q.w * q.w));
-            axis = s < 1e-5f ? Vector3.right : new Vector3(q.x / s, q.y / s, q.z / s);
-        }
-
         public static Quaternion LookRotation(Vector3 forward)
         {
             return LookRotation(forward, Vector3.up);
@@ -151,12 +143,6 @@ namespace UnityEngine
             return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
         }
 
-        public static float Angle(Quaternion a, Quaternion b)
-        {
-            float d = Math.Min(Math.Abs(Dot(a, b)), 1f);
-            return d > 0.999999f ? 0f : (float)Math.Acos(d) * 2f * Mathf.Rad2Deg;
-        }
-
         public static Quaternion Inverse(Quaternion q)
         {
             float n = Dot(q, q);
@@ -169,40 +155,6 @@ namespace UnityEngine
         {
             float n = (float)Math.Sqrt(Dot(q, q));
             return n < 1e-12f ? identity : new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
-        }
-
-        public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            if (Dot(a, b) < 0f)
-                b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-            return Normalized(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
-        }
-
-        public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            float d = Dot(a, b);
-            if (d < 0f)
-            {
-                b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-                d = -d;
-            }
-            if (d > 0.9995f)
-                return Lerp(a, b, t);
-            double theta = Math.Acos(d);
-            double sin = Math.Sin(theta);
-            float wa = (float)(Math.Sin((1 - t) * theta) / sin);
-            float wb = (float)(Math.Sin(t * theta) / sin);
-            return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
-        }
-
-        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-        {
-            float angle = Angle(from, to);
-            if (angle < 1e-5f)
-                return to;
-            return Slerp(from, to, Math.Min(1f, maxDegreesDelta / angle));
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b)
@@ -324,72 +276,6 @@ namespace UnityEngine
                 a[8] * v.x + a[9] * v.y + a[10] * v.z + a[11]);
             float w = a[12] * v.x + a[13] * v.y + a[14] * v.z + a[15];
             return w != 0f && w != 1f ? p / w : p;
-        }
-
-        public Vector3 MultiplyPoint3x4(Vector3 v)
-        {
-            float[] a = M;
-            return new Vector3(
-                a[0] * v.x + a[1] * v.y + a[2] * v.z + a[3],
-                a[4] * v.x + a[5] * v.y + a[6] * v.z + a[7],
-                a[8] * v.x + a[9] * v.y + a[10] * v.z + a[11]);
-        }
-
-        public Vector3 MultiplyVector(Vector3 v)
-        {
-            float[] a = M;
-            return new Vector3(
-                a[0] * v.x + a[1] * v.y + a[2] * v.z,
-                a[4] * v.x + a[5] * v.y + a[6] * v.z,
-                a[8] * v.x + a[9] * v.y + a[10] * v.z);
-        }
-
-        // Gauss-Jordan inverse; a singular matrix gives zero.
-        public Matrix4x4 inverse
-        {
-            get
-            {
-                double[,] a = new double[4, 8];
-                float[] src = M;
-                for (int i = 0; i < 4; i++)
-                {
-                    for (int j = 0; j < 4; j++)
-                        a[i, j] = src[i * 4 + j];
-                    a[i, 4 + i] = 1;
-                }
-                for (int c = 0; c < 4; c++)
-                {
-                    int p = c;
-                    for (int r = c + 1; r < 4; r++)
-                        if (Math.Abs(a[r, c]) > Math.Abs(a[p, c]))
-                            p = r;
-                    if (Math.Abs(a[p, c]) < 1e-12)
-                        return zero;
-                    for (int j = 0; j < 8; j++)
-                    {
-                        double t = a[c, j];
-                        a[c, j] = a[p, j];
-                        a[p, j] = t;
-                    }
-                    double d = a[c, c];
-                    for (int j = 0; j < 8; j++)
-                        a[c, j] /= d;
-                    for (int r = 0; r < 4; r++)
-                    {
-                        if (r == c)
-                            continue;
-                        double f = a[r, c];
-                        for (int j = 0; j < 8; j++)
-                            a[r, j] -= f * a[c, j];
-                    }
-                }
-                Matrix4x4 res = new Matrix4x4();
-                res.m = new float[16];
-                for (int i = 0; i < 4; i++)
-                    for (int j = 0; j < 4; j++)
-                        res.m[i * 4 + j] = (float)a[i, 4 + j];
-                return res;
-            }
         }
     }
 }

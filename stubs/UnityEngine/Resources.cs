@@ -44,11 +44,12 @@ namespace UnityEngine
             string full = Path.Combine(EngineHost.ResourcesPath, path);
             string assetName = path.Substring(path.LastIndexOf('/') + 1);
             bool any = type == typeof(Object);
+            bool hasPrefab = File.Exists(full + ".prefab");
             if (type == typeof(TextAsset) || any)
             {
                 foreach (string ext in TextExtensions)
                 {
-                    if (!File.Exists(full + ext) || any && File.Exists(full + ".prefab"))
+                    if (!File.Exists(full + ext) || any && hasPrefab)
                         continue;
                     TextAsset text = new TextAsset();
                     text.name = assetName;
@@ -60,7 +61,7 @@ namespace UnityEngine
             }
             if (any || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
-                GameObject go = File.Exists(full + ".prefab") ? PrefabLoader.Load(full + ".prefab", assetName) : null;
+                GameObject go = hasPrefab ? PrefabLoader.Load(full + ".prefab", assetName) : null;
                 if (go == null)
                 {
                     go = new GameObject(assetName, true);
@@ -81,11 +82,7 @@ namespace UnityEngine
 
         public static T[] LoadAll<T>(string path) where T : Object
         {
-            Object[] all = LoadAll(path, typeof(T));
-            T[] typed = new T[all.Length];
-            for (int i = 0; i < all.Length; i++)
-                typed[i] = (T)all[i];
-            return typed;
+            return GameObject.Cast<T>(LoadAll(path, typeof(T)));
         }
 
         public static Object[] LoadAll(string path, Type systemTypeInstance)
@@ -111,10 +108,7 @@ namespace UnityEngine
                         found.Add(o);
                 }
             }
-            Array typed = Array.CreateInstance(systemTypeInstance, found.Count);
-            for (int i = 0; i < found.Count; i++)
-                typed.SetValue(found[i], i);
-            return (Object[])typed;
+            return (Object[])Object.TypedArray(found, systemTypeInstance);
         }
 
         public static AsyncOperation UnloadUnusedAssets()
@@ -122,10 +116,6 @@ namespace UnityEngine
             AsyncOperation op = new AsyncOperation();
             op.m_Done = true;
             return op;
-        }
-
-        public static void UnloadAsset(Object assetToUnload)
-        {
         }
     }
 }

@@ -33,11 +33,9 @@ namespace UnityEngine
             Quaternion rot = rotation;
             Vector3 scale = lossyScale;
             bool was = gameObject.activeInHierarchy;
-            if ((object)m_Parent != null)
-                EngineHost.RemoveRef(m_Parent.children, this);
-            m_Parent = p;
+            DetachQuiet();
             if ((object)p != null)
-                p.children.Add(this);
+                AttachQuiet(p);
             if (worldPositionStays)
             {
                 position = pos;

@@ -185,7 +185,7 @@ public class iTween : MonoBehaviour
         switch (mKind)
         {
             case Kind.Move:
-                mFrom = mIsLocal ? transform.localPosition : transform.position;
+                mFrom = Position();
                 if (mArgs.Contains("path"))
                 {
                     Vector3[] points = ToPoints(mArgs["path"]);
