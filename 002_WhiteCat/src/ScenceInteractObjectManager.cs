@@ -85,7 +85,7 @@ public class ScenceInteractObjectManager : MonoBehaviour
             return;
         if (GameFlow.Instance.LocalPlayerObj == null)
             return;
-        if (GameFlow.Instance.CurrentState == (long)GameState.EndlessMode || GameFlow.Instance.CurrentState == (long)GameState.EndlessMode)
+        if (GameFlow.Instance.CurrentState == (long)GameState.EndlessMode)
         {
             if (readyQueue.Count != 0)
             {
