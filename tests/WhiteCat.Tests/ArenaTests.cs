@@ -11,13 +11,11 @@ namespace WhiteCat.Tests
         static void OpenArena()
         {
             Game.BeginBehindGate();
-            if (string.IsNullOrEmpty(SaveDataManager.EndLessModePlayerName))
-                SaveDataManager.EndLessModePlayerName = "me";
             Game.Do("click UI_Menu_Arena");
             Assert.True(Game.Showing("UI_Arena"));
         }
 
-        static Dictionary<string, int> Balance(int score)
+        internal static Dictionary<string, int> Balance(int score)
         {
             return new Dictionary<string, int> { { "finalScore", score }, { "finalMeter", 100 }, { "highScore", score }, { "goldCoin", 0 } };
         }
@@ -116,8 +114,8 @@ namespace WhiteCat.Tests
                 pb.Dead();
                 EngineHost.Run(2f);
                 Assert.Contains(price + "凤凰石", Game.Screen<UI_TipFrame>().Content.text);
-                Assert.True(UICamera.Click(Game.Screen<UI_TipFrame>().transform.Find("UI_TipFrame_BtnYes").gameObject));
-                EngineHost.Run(3f);
+                RunTests.ClickIn<UI_TipFrame>("UI_TipFrame_BtnYes");
+                EngineHost.Run(2.5f);
                 Assert.Equal((long)PlayerState.eRun, pb.CurrentState);
             }
             Assert.Equal(10, SaveDataManager.DiamondCount);

@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using Xunit;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -13,9 +14,14 @@ namespace WhiteCat.Tests
         /// <summary>An empty save in a new folder, and the first scene, as on a first start.</summary>
         public static void Boot()
         {
+            NewSave();
+            Program.BuildScene();
+        }
+
+        static void NewSave()
+        {
             EngineHost.Reset(Path.Combine(Path.GetTempPath(), "whitecat-tests", Guid.NewGuid().ToString("N")));
             UI_SelFit.PayFlag = 0; // a static: a new process starts without a pending fit purchase
-            Program.BuildScene();
         }
 
         /// <summary>
@@ -24,8 +30,7 @@ namespace WhiteCat.Tests
         /// </summary>
         public static void BeginBehindGate()
         {
-            EngineHost.Reset(Path.Combine(Path.GetTempPath(), "whitecat-tests", Guid.NewGuid().ToString("N")));
-            UI_SelFit.PayFlag = 0;
+            NewSave();
             SaveDataManager.IsFirstGame = 1;
             Program.BuildScene();
             for (int i = 0; i < 60 && !(Screen<UI_LoadingStart>() != null && Screen<UI_LoadingStart>().TouchStart.activeSelf); i++)
@@ -69,9 +74,13 @@ namespace WhiteCat.Tests
             return UIManager.Instance.GetUI(typeof(T).Name) as T;
         }
 
-        /// <summary>Plays the pay SDK's Java side: answers the pending purchase as paid.</summary>
-        public static void AnswerPaid()
+        /// <summary>
+        /// A click whose purchase the test answers itself, before the stand-in's answer comes: plays the
+        /// pay SDK's Java side answering the pending purchase as paid.
+        /// </summary>
+        public static void ClickAnsweredPaid(string name)
         {
+            Assert.True(UICamera.Click(GameObject.Find(name)));
             GameObject.Find("JavaCommunication").SendMessage("OnPurchaseResult", "0");
             EngineHost.Run(0.5f);
         }

@@ -94,8 +94,7 @@ namespace WhiteCat.Tests
             Assert.False(Game.Showing("UI_Gift"));
 
             Game.Do("click UI_Set_Sale");
-            UICamera.Click(GameObject.Find("UI_Gift_BuyBtn"));
-            Game.AnswerPaid();
+            Game.ClickAnsweredPaid("UI_Gift_BuyBtn");
             Assert.Equal(coins + 5000, SaveDataManager.CoinCount);
             Assert.Equal(1, SaveDataManager.Gift_Experience_Status);
             Assert.False(Game.Showing("UI_Gift"));

@@ -124,7 +124,7 @@ namespace WhiteCat.Tests
             SaveDataManager.ArenaEntranceID = 1;
             SaveDataManager.ArenaResult = 1;
             int score = SaveDataManager.HighScore;
-            UIManager.Instance.ShowUI("UI_ArenaResult", new Dictionary<string, int> { { "finalScore", score }, { "finalMeter", 100 }, { "highScore", score }, { "goldCoin", 0 } });
+            UIManager.Instance.ShowUI("UI_ArenaResult", ArenaTests.Balance(score));
             Game.Do("wait 0.5");
             Game.Do("click UI_ArenaResult_YesBtn");
         }

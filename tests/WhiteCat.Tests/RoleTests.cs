@@ -37,8 +37,7 @@ namespace WhiteCat.Tests
             Assert.True(Game.Showing("UI_BuyPrompt"));
             Assert.Equal(100, SaveDataManager.DiamondCount);
             Assert.Equal(0, SaveDataManager.getRoleLevel(3));
-            Assert.True(UICamera.Click(GameObject.Find("UI_BuyPrompt_BuyBtn")));
-            Game.AnswerPaid();
+            Game.ClickAnsweredPaid("UI_BuyPrompt_BuyBtn");
             Assert.Equal(100 + 580 - 500, SaveDataManager.DiamondCount);
             Assert.Equal(1, SaveDataManager.getRoleLevel(3));
             Assert.Equal(1, SaveDataManager.Gift_SuperValue_Status);

@@ -36,7 +36,7 @@ namespace WhiteCat.Tests
             ScenceInteractObjectManager.Instance.CreatItem(type, pb.transform.position).InteractWith(pb.gameObject);
         }
 
-        static void ClickIn<T>(string button) where T : UIBase
+        internal static void ClickIn<T>(string button) where T : UIBase
         {
             Assert.True(UICamera.Click(Game.Screen<T>().transform.Find(button).gameObject));
             EngineHost.Run(0.5f);
@@ -88,8 +88,7 @@ namespace WhiteCat.Tests
             OpenReady();
             Buy("MagentPro");
             Buy("ProtectionPro");
-            Assert.True(UICamera.Click(GameObject.Find("UI_BuyPrompt_BuyBtn")));
-            Game.AnswerPaid();
+            Game.ClickAnsweredPaid("UI_BuyPrompt_BuyBtn");
             Assert.Equal(1, SaveDataManager.ProtectionProCount);
             Assert.Equal(0, SaveDataManager.MagentProoCount);
             Assert.Equal(120000 - 1000, SaveDataManager.CoinCount);

@@ -12,13 +12,6 @@ namespace WhiteCat.Tests
             return Game.Screen<UI_TipFrame_Alone>().Content.text;
         }
 
-        // A click whose purchase the test answers itself, before the stand-in's answer comes.
-        static void ClickAnsweredPaid(string name)
-        {
-            Assert.True(UICamera.Click(GameObject.Find(name)));
-            Game.AnswerPaid();
-        }
-
         [Fact]
         public void ShopPackAnsweredNotPaidGrantsNothingAndShowsFailureTip()
         {
@@ -41,7 +34,7 @@ namespace WhiteCat.Tests
             Game.Do("click UI_Menu_CoinBtn+");
             Game.Do("click UI_Shop_Diamond_UnSelect");
             Assert.Null(GameObject.Find("UI_Shop_CoinBtn4"));
-            ClickAnsweredPaid("UI_Shop_DiamondBtn4");
+            Game.ClickAnsweredPaid("UI_Shop_DiamondBtn4");
             Assert.Equal(diamonds + 580, SaveDataManager.DiamondCount);
             Assert.Equal(coins, SaveDataManager.CoinCount);
             Assert.Equal(29, SaveDataManager.Recharge);
@@ -82,7 +75,7 @@ namespace WhiteCat.Tests
             Assert.True(Game.Showing("UI_BuyPrompt"));
             Assert.Equal(0, bought);
 
-            ClickAnsweredPaid("UI_BuyPrompt_BuyBtn");
+            Game.ClickAnsweredPaid("UI_BuyPrompt_BuyBtn");
             Assert.Equal(100 + 120000 - 300, SaveDataManager.CoinCount);
             Assert.Equal(1, bought);
             Assert.False(Game.Showing("UI_BuyPrompt"));
