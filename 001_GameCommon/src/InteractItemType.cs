@@ -547,8 +547,7 @@ namespace GameCommon
     public enum SelSex
     {
         /// <summary>
-        /// Boy is 1, not 0, so a blank Sex cell gives default(SelSex), which is 0 and neither
-        /// member.
+        /// Boy is 1, not 0; a blank Sex cell gives Boy.
         /// </summary>
         Boy = 1,
         /// <summary>

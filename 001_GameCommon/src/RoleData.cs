@@ -25,9 +25,8 @@ namespace GameCommon
             if (jsonEntity.ContainsKey("ID")) ID = Utility.StringToInt32(jsonEntity["ID"].ToString());
             if (jsonEntity.ContainsKey("Name")) Name = Utility.StringToString(jsonEntity["Name"].ToString());
             // StringToEnum ignores case and accepts a name or a number, so "girl" or "2" both give
-            // SelSex.Girl. An empty cell gives default(SelSex), which is 0 and matches no member,
-            // unlike the field initializer Boy.
-            if (jsonEntity.ContainsKey("Sex")) Sex = Utility.StringToEnum(jsonEntity["Sex"].ToString(), default(SelSex));
+            // SelSex.Girl. An empty cell gives Boy, like the field initializer.
+            if (jsonEntity.ContainsKey("Sex")) Sex = Utility.StringToEnum(jsonEntity["Sex"].ToString(), SelSex.Boy);
             if (jsonEntity.ContainsKey("Skill")) Skill = Utility.StringToString(jsonEntity["Skill"].ToString());
             if (jsonEntity.ContainsKey("Message")) Message = Utility.StringToString(jsonEntity["Message"].ToString());
             if (jsonEntity.ContainsKey("Model")) Model = Utility.StringToString(jsonEntity["Model"].ToString());

@@ -4,6 +4,7 @@
  * tolerated, while malformed text throws.
  */
 using System;
+using System.Globalization;
 
 namespace GameCommon
 {
@@ -30,13 +31,16 @@ namespace GameCommon
         }
 
         /// <summary>
-        /// Convert.ToSingle uses the current culture, so the decimal separator it expects depends
-        /// on the device locale.
+        /// Text with a decimal point reads the same on every device locale; other text, such as a
+        /// number cell written out in the device locale, goes to Convert.ToSingle.
         /// </summary>
         public static float StringToSingle(string val, float defaultVal = 0.0f)
         {
+            float result;
             if (string.IsNullOrEmpty(val))
                 return defaultVal;
+            else if (float.TryParse(val, NumberStyles.Float, CultureInfo.InvariantCulture, out result))
+                return result;
             else
                 return Convert.ToSingle(val);
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Runtime.CompilerServices;
 using GameCommon;
@@ -31,6 +32,7 @@ namespace WhiteCat.Tests
             Assert.Equal(new[] { 1, 2, 3, 4, 101 }, roles.ConvertAll(r => r.ID));
             Assert.Equal(SelSex.Girl, roles[1].Sex);
             Assert.False(string.IsNullOrEmpty(roles[4].Model));
+            Assert.Equal(SelSex.Boy, IDataCell.DeserializeList<RoleData>("[{\"ID\":\"1\",\"Sex\":\"\"}]")[0].Sex);
         }
 
         [Fact]
@@ -56,6 +58,22 @@ namespace WhiteCat.Tests
             {
                 Assert.Equal(petID, pets[petID - 1].ID);
                 Assert.True(pets[petID - 1].MaxLevel > 0);
+            }
+            // On a device whose locale writes decimals with a comma, text and number cells read alike.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            comma.NumberFormat.NumberDecimalSeparator = ",";
+            comma.NumberFormat.NumberGroupSeparator = ".";
+            CultureInfo.CurrentCulture = comma;
+            try
+            {
+                pets = IDataCell.DeserializeList<PetData>("[{\"PetID\":1,\"SkillBaseData\":\"0.5\"},{\"PetID\":2,\"SkillBaseData\":0.05}]");
+                Assert.Equal(0.5f, pets[0].SkillBaseData);
+                Assert.Equal(0.05f, pets[1].SkillBaseData);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
             }
         }
 
