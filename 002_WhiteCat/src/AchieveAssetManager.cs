@@ -361,12 +361,10 @@ public class AchieveAssetManager : MonoBehaviour
                     break;
                 case AchieveData.eAchieveConditionType.GetSuitCount:
                     allTotal += pair.Value;
-                    // Both stored flags are added to nowTotal. The check then uses nowTotal
-                    // itself, which also holds the values from any conditions handled earlier in
-                    // this loop.
+                    // Both stored flags are added to nowTotal, and the check counts the two flags.
                     nowTotal += SaveDataManager.IshasGraceClo;
                     nowTotal += SaveDataManager.IshasJoeClo;
-                    if (pair.Value <= nowTotal)
+                    if (pair.Value <= SaveDataManager.IshasGraceClo + SaveDataManager.IshasJoeClo)
                         completeCount++;
                     break;
                 case AchieveData.eAchieveConditionType.GetUnbeatableProp:
@@ -478,15 +476,16 @@ public class AchieveAssetManager : MonoBehaviour
                     break;
                 case AchieveData.eAchieveConditionType.UnLockRole:
                     allTotal += pair.Value;
-                    // Adds one to nowTotal for each of roles 1 to 4 with a level above zero. Like
-                    // the special-item case, it compares against the running nowTotal.
+                    // Counts each of roles 1 to 4 with a level above zero.
+                    int roles = 0;
                     for (int i = 1; i <= 4; i++)
                     {
                         if (SaveDataManager.getRoleLevel(i) > 0)
-                            nowTotal++;
+                            roles++;
                     }
+                    nowTotal += roles;
 
-                    if (pair.Value <= nowTotal)
+                    if (pair.Value <= roles)
                         completeCount++;
                     break;
                 case AchieveData.eAchieveConditionType.WipeBricks:

@@ -54,6 +54,7 @@ public abstract class AssetBufferBase{
                 }
                 if (_LoadedFromBuffer != null)
                 {
+                    _LoadedFromBuffer(_Asset);
                     _LoadedFromBuffer = null;
                 }
             }
@@ -226,8 +227,7 @@ public abstract class AssetBufferBase{
                 }
             }, insertTop);
         }
-
-        if (callback != null)
+        else if (callback != null)
         {
             if (_AssetMemoryData[key] != null && !_AssetMemoryData[key].isEmpty)
             {
@@ -258,7 +258,7 @@ public abstract class AssetBufferBase{
         {
             return null;
         }
-        GameObject go = Helper.Instantiate(data, parent as UnityEngine.Transform);
+        GameObject go = Helper.Instantiate(data, (parent as GameObject).transform);
         if (go != null && callback != null) 
         {
             callback(go);

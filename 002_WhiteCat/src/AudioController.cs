@@ -84,7 +84,7 @@ public class AudioController : MonoBehaviour
         {
             audio = PlayerAS;
         }
-        if (audio.Equals(BackgroundAS))
+        if (audio == BackgroundAS)
         {
             if (IsPlayBackAudio)
             {

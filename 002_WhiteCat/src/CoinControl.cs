@@ -5,7 +5,7 @@ public class CoinControl : MonoBehaviour
 {
 	public delegate void MeetScenceInteractItemHandler (ScenceInteractItem scenceInteractItem);
 	private static MeetScenceInteractItemHandler onMeetScenceInteractItem;
-	public static event MeetScenceInteractItemHandler OnMeetScenceInteractItem { add { onMeetScenceInteractItem = value; } remove { onMeetScenceInteractItem -= value; } }
+	public static event MeetScenceInteractItemHandler OnMeetScenceInteractItem { add { onMeetScenceInteractItem += value; } remove { onMeetScenceInteractItem -= value; } }
 	Transform mTrans;
 	public Transform cachedTransform{
 		get{

@@ -47,7 +47,7 @@ public class EnergyDetectControl : MonoBehaviour {
 			}
 		}
 
-		time+= Time.deltaTime;
+		time+= 0.5f;
 		if(time > existTime){
 			if(effectObj){
 				Destroy(effectObj);

@@ -37,7 +37,7 @@ public class EnergyUpControl : MonoBehaviour {
 			}
 		}
 
-		time+= Time.deltaTime;
+		time+= 0.05f;
 		if(time > existTime){
 			if(effectObj){
 				Destroy(effectObj);

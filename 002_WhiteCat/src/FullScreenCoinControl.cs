@@ -11,7 +11,7 @@ public class FullScreenCoinControl : MonoBehaviour
 	public delegate void MeetScenceInteractItemHandler (ScenceInteractItem scenceInteractItem);
 	
 	private static MeetScenceInteractItemHandler onMeetScenceInteractItem;
-	public static event MeetScenceInteractItemHandler OnMeetScenceInteractItem { add { onMeetScenceInteractItem = value; } remove { onMeetScenceInteractItem -= value; } }
+	public static event MeetScenceInteractItemHandler OnMeetScenceInteractItem { add { onMeetScenceInteractItem += value; } remove { onMeetScenceInteractItem -= value; } }
 	
 	// Use this for initialization
 	void Start () 

@@ -124,8 +124,8 @@ public class GhostControl : MonoBehaviour
 				{
 					if (playerSkin[i].sharedMaterials.Length > 1)//如果当前容器对象数组的长度是两位数
 					{
-						playerSkin[i].sharedMaterials = new Material[2] { playerMaterial[matNum], playerMaterial[matNum + 1] };
-						matNum = playerSkin[i].sharedMaterials.Length - 1;
+						playerSkin[i].sharedMaterials = new Material[2] { playerMaterial[i + matNum], playerMaterial[i + matNum + 1] };
+						matNum += playerSkin[i].sharedMaterials.Length - 1;
 					}
 					else
 					{
@@ -269,7 +269,8 @@ public class GhostControl : MonoBehaviour
 	private void OnDestroy()
 	{
 		//将人偶变回原形
-		ChangeMaterial(1);
+		if (reviveOK)
+			ChangeMaterial(1);
 
 		//操作状态变量
 		pb.RelayOrGhostState = false;

@@ -54,7 +54,7 @@ public class GoldConverterControl : MonoBehaviour
 			}
 		}
 
-		time += Time.deltaTime;
+		time += 0.05f;
 		if (time > existTime)
 		{
 			if (effectObj)

@@ -295,6 +295,7 @@ public class LevelItem : MonoBehaviour
                 center = ToUnityVector3(colliderp.center);
 
                 size = ToUnityVector3(colliderp.size);
+                radius = colliderp.radius;
 
                 // Any collider already on the object is removed when customSize is off or the type
                 // is None.

@@ -13,7 +13,7 @@ public class MagnetControl : MonoBehaviour
 	private static MeetScenceInteractItemHandler onMeetScenceInteractItem;
 	public static event MeetScenceInteractItemHandler OnMeetScenceInteractItem
 	{
-		add { onMeetScenceInteractItem = value; }
+		add { onMeetScenceInteractItem += value; }
 		remove { onMeetScenceInteractItem -= value; }
 	}
 	float existTime = 3;//磁铁道具存活时间
@@ -68,7 +68,7 @@ public class MagnetControl : MonoBehaviour
 				}	
 			}
 		}
-		time += 0.1f;
+		time += 0.05f;
 
 		if (globalGame)
 		{

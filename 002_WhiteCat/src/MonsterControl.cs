@@ -57,6 +57,8 @@ public class MonsterControl : MonoBehaviour
 	{
 		if (playerObj == null || GameFlow.Instance.LocalPlayerObj == null)
 		{
+			if (GameFlow.Instance.LocalPlayerObj == null)
+				return;
 			playerObj = GameFlow.Instance.LocalPlayerObj.transform;
 		}
 

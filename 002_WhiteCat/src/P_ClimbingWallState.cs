@@ -40,7 +40,8 @@ public class P_ClimbingWallState : P_BaseState{
         owner.PawnContorl.useGravity = true;
         owner.PawnContorl.movingDir = Vector3.forward;
         owner.PawnContorl.SetRotation(pitch);
-        (RuntimeGlobalValue.FollowCamera as FollowCamera_Normal).SwicthToOtherSide(pitch);
+        if (RuntimeGlobalValue.FollowCamera is FollowCamera_Normal)
+            (RuntimeGlobalValue.FollowCamera as FollowCamera_Normal).SwicthToOtherSide(pitch);
         ClimbingWallControl climbCollider = owner.GetComponent<ClimbingWallControl>();
         if (climbCollider)
         {

@@ -19,6 +19,7 @@ public class P_FlyState : P_BaseState
     {
         base.Enter(owner);
         owner.PawnContorl.enablePawnMove = false;
+        lastPos = owner.transform.position;
         owner.AnimStats.FlyingAnimation();
         if (RuntimeGlobalValue.FollowCamera is FollowCamera_Normal)
         {
@@ -36,7 +37,8 @@ public class P_FlyState : P_BaseState
         }
         Vector3 dir = cachedTransform.position - lastPos;
         lastPos = cachedTransform.position;
-        owner.AnimStats._animation.transform.rotation = Quaternion.LookRotation(new Vector3(dir.x, 0f, dir.z));
+        if (dir.x != 0f || dir.z != 0f)
+            owner.AnimStats._animation.transform.rotation = Quaternion.LookRotation(new Vector3(dir.x, 0f, dir.z));
     }
 
     public override void Exit(UnitBehaviour owner)

@@ -19,6 +19,7 @@ public class P_JumpFlyState : P_BaseState
     {
         base.Enter(owner);
         owner.PawnContorl.enablePawnMove = false;
+        lastPos = owner.transform.position;
         owner.PawnContorl.fallSpeed = 0f;
         owner.JumpingFlag = 0;
         owner.PawnContorl.EnableShadow(false);
@@ -34,7 +35,8 @@ public class P_JumpFlyState : P_BaseState
         if (owner.PawnContorl.pawnPitch != 0)
         {
             owner.PawnContorl.SetRotation(0);
-            (RuntimeGlobalValue.FollowCamera as FollowCamera_Normal).SwicthToOtherSide(0);
+            if (RuntimeGlobalValue.FollowCamera is FollowCamera_Normal)
+                (RuntimeGlobalValue.FollowCamera as FollowCamera_Normal).SwicthToOtherSide(0);
         }
     }
 
@@ -47,7 +49,8 @@ public class P_JumpFlyState : P_BaseState
         }
         Vector3 dir = cachedTransform.position - lastPos;
         lastPos = cachedTransform.position;
-        owner.AnimStats._animation.transform.rotation = Quaternion.LookRotation(new Vector3(dir.x, 0f, dir.z));
+        if (dir.x != 0f || dir.z != 0f)
+            owner.AnimStats._animation.transform.rotation = Quaternion.LookRotation(new Vector3(dir.x, 0f, dir.z));
     }
 
     public override void Exit(UnitBehaviour owner)

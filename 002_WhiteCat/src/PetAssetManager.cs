@@ -23,7 +23,7 @@ using System;
             
             PetDataList = DataFileManager.Instance.GetData<PetData>("Pet");
             Debuger.Log("PetDataList.Count = " + PetDataList.Count);
-            return PetDataList[PetID];
+            return PetDataList[PetID - 1];
         }
         public string GetPetModel(int PetID)
         {

@@ -41,7 +41,7 @@ public class ProduceCoinControl : MonoBehaviour {
 		if(effectObj){
 			Destroy(effectObj);
 		}
-		time += Time.deltaTime;
+		time += 0.05f;
 		if(time > existTime){
 			if(CoinList != null){
 				for(int i = 0; i < CoinList.Count; i++){

@@ -16,7 +16,7 @@ public class ScenceInteractItem : MonoBehaviour
 	public delegate void MeetScenceInteractItemHandler (ScenceInteractItem scenceInteractItem);
 
 	public static event MeetScenceInteractItemHandler OnMeetScenceInteractItem {
-		add { onMeetScenceInteractItem = value; }
+		add { onMeetScenceInteractItem += value; }
 		remove { onMeetScenceInteractItem -= value; }
 	}
 

@@ -46,7 +46,7 @@ public class SingleEvent<T>
 
     public void Notify(T eventId, object para)
 	{
-		if (_EventHandlers == null || !_EventHandlers.ContainsKey(eventId))
+		if (_EventHandlers == null || !_EventHandlers.ContainsKey(eventId) || _EventHandlers[eventId] == null)
 			return;
 		_EventHandlers[eventId](eventId, para);
 	}

@@ -141,6 +141,14 @@ public class TaskAssetManager : MonoBehaviour
             {
                 _DailyTaskList.Add(tmpData);
             }
+            else if (tmpData.TaskType == TaskData.eTaskType.Time)
+            {
+                _TimeTaskList.Add(tmpData);
+            }
+            else if (tmpData.TaskType == TaskData.eTaskType.Advance)
+            {
+                _AdvanceTaskList.Add(tmpData);
+            }
         }
     }
 
@@ -505,7 +513,7 @@ public class TaskAssetManager : MonoBehaviour
             {
                 if (normalCondition.Key == TaskData.eTaskConditionType.RunOverMeter)
                 {
-                    int newvalue = SaveDataManager.RunOverMeter + normalCondition.Value;
+                    int newvalue = SaveDataManager.TmpPara + normalCondition.Value;
                     globalAddUpCondition[normalCondition.Key] = newvalue;
                 }
                 else
@@ -785,7 +793,7 @@ public class TaskAssetManager : MonoBehaviour
         {
             if (tmpTimeTask.Condition.ContainsKey(TaskData.eTaskConditionType.TimeTaskTarget))
             {
-                if (tmpSpecialCondition[TaskData.eTaskConditionType.TimeTaskTarget] == tmpTimeTask.Condition[TaskData.eTaskConditionType.TimeTaskTarget])
+                if (tmpSpecialCondition.ContainsKey(TaskData.eTaskConditionType.TimeTaskTarget) && tmpSpecialCondition[TaskData.eTaskConditionType.TimeTaskTarget] == tmpTimeTask.Condition[TaskData.eTaskConditionType.TimeTaskTarget])
                 {
                     TmpSaveData.timeProgress = 1.0f;
                 }
@@ -1237,6 +1245,7 @@ public class TaskAssetManager : MonoBehaviour
         if (go.tag == "Time")
         {
             Destroy(go);
+            CancelInvoke("CountDown");
             TmpSaveData.currentTimeNum = TmpSaveData.currentTimeNum + 1;
             TmpSaveData.timeProgress = 0f;
             timeReceived = false;
@@ -1252,7 +1261,7 @@ public class TaskAssetManager : MonoBehaviour
 
     public void CheckTheTimeTask()
     {
-        if (UIManager.Instance.GetUI("UI_TaskAndAchieve"))
+        if (UIManager.Instance.GetUI("UI_TaskAndAchieve") && !timeReceived)
         {
             if ((TmpSaveData.runOverMeter >= 10000) && (TmpSaveData.currentTimeNum == 0))
             {

@@ -12,7 +12,7 @@ public class TransformPowerControl : MonoBehaviour {
     {
         add
         {
-            onMeetScenceInteractItem = value;
+            onMeetScenceInteractItem += value;
         }
         remove
         {

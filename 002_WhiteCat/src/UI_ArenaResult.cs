@@ -88,7 +88,7 @@ public class UI_ArenaResult : UIBase
         GameFlow.Instance.SetState((long)GameState.Wait);
         _parameterExtend = null;  
         // 用于任务系统
-        GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.AttainGrade, int.Parse(_LeftScoreLabel.text.Substring(_LeftScoreLabel.text.Length - 1, 1)));
+        GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.AttainGrade, int.Parse(_LeftScoreLabel.text));
         base.OnHide();
     }
 

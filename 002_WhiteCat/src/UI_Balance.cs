@@ -60,7 +60,7 @@ public class UI_Balance : UIBase
         GameFlow.Instance.SetState((long)GameState.Wait);
         _parameterExtend = null;
         // 用于任务系统
-        GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.AttainGrade, int.Parse(Score.text.Substring(Score.text.Length-1,1)));
+        GlobalEvent.NotifyTaskChanged(TaskData.eTaskConditionType.AttainGrade, int.Parse(Score.text));
         base.OnHide();
     }
 

@@ -139,6 +139,38 @@ namespace WhiteCat.Tests
             Assert.Equal(RewardAssetManager.Instance.CurrentScore().ToString(), Game.Screen<UI_Main>()._pointsLabel.text);
         }
 
+        // The magnet lasts 3 s (and a tenth for role 1 at level 1), the energy field 1 + 3 s, the giant 5 s.
+        [Fact]
+        public void PickupBuffsEndAfterTheirTime()
+        {
+            Game.BeginBehindGate();
+            PlayerBehaviour pb = StartRun();
+            Hand(GameCommon.InteractItemType.Magnet, pb);
+            Hand(GameCommon.InteractItemType.EnergyFind, pb);
+            Hand(GameCommon.InteractItemType.EnergyUp, pb);
+            EngineHost.Run(2.5f);
+            Assert.NotNull(pb.GetComponent<MagnetControl>());
+            EngineHost.Run(3f);
+            Assert.Null(pb.GetComponent<MagnetControl>());
+            Assert.Null(pb.GetComponent<EnergyDetectControl>());
+            Assert.Null(pb.GetComponent<EnergyUpControl>());
+        }
+
+        // Two requests while an effect loads both get it; a request for a parent gets an instance under it.
+        [Fact]
+        public void AnEffectStillLoadingReachesEveryRequestAndItsParent()
+        {
+            Game.BeginBehindGate();
+            int loaded = 0;
+            GameObject parent = new GameObject("EffectParent");
+            EffectAssetManager.Instance.GetAsset("effect_requested_twice", o => loaded++);
+            EffectAssetManager.Instance.GetAsset("effect_requested_twice", o => loaded++);
+            EffectAssetManager.Instance.GetAssetFor("effect_for_a_parent", parent);
+            EngineHost.Run(0.5f);
+            Assert.Equal(2, loaded);
+            Assert.Equal(1, parent.transform.childCount);
+        }
+
         [Fact]
         public void TheTransformSkillCoolsDownBeforeItCanBeUsedAgain()
         {
@@ -220,6 +252,13 @@ namespace WhiteCat.Tests
             Game.BeginBehindGate();
             SaveDataManager.GhostDrugProCount = 1;
             PlayerBehaviour pb = StartRun();
+            Material single = new Material((Shader)null), first = new Material((Shader)null), second = new Material((Shader)null);
+            SkinnedMeshRenderer skin = new GameObject("Skin").AddComponent<SkinnedMeshRenderer>();
+            SkinnedMeshRenderer twoSkins = new GameObject("TwoSkins").AddComponent<SkinnedMeshRenderer>();
+            skin.transform.parent = pb.transform;
+            twoSkins.transform.parent = pb.transform;
+            skin.sharedMaterial = single;
+            twoSkins.sharedMaterials = new[] { first, second };
             pb.Dead();
             EngineHost.Run(2f);
             Assert.True(Game.Showing("UI_ActionPro"));
@@ -229,6 +268,13 @@ namespace WhiteCat.Tests
             Assert.True(pb.RelayOrGhostState);
             Assert.Equal((long)PlayerState.eRun, pb.CurrentState);
             Assert.False(Game.Showing("UI_TipFrame"));
+            Assert.NotSame(first, twoSkins.sharedMaterials[0]);
+            // the ghost time over, the player dies again in its own materials
+            EngineHost.Run(10.5f);
+            Assert.Equal((long)PlayerState.eDead, pb.CurrentState);
+            Assert.False(pb.RelayOrGhostState);
+            Assert.Same(single, skin.sharedMaterial);
+            Assert.Equal(new[] { first, second }, twoSkins.sharedMaterials);
         }
 
         [Fact]

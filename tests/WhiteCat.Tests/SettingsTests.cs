@@ -48,6 +48,7 @@ namespace WhiteCat.Tests
 
             Game.Do("click UI_Quality_MusicEffect");
             Assert.False(AudioController.Instance.IsPlayPlayerAudio);
+            AudioController.Instance.Play(GameCommon.SoundID.EatCoin); // no player yet: no player source
             Game.Do("click CloseButton");
             Game.Do("click UI_Menu_Set");
             Assert.True(ToggleOn("UI_Quality_Music"));

@@ -174,5 +174,29 @@ namespace WhiteCat.Tests
             Assert.False(item.RewardButton.gameObject.activeSelf);
             Assert.Equal("2", AchieveAssetManager.Instance.GetAchieveProgress(2));
         }
+
+        // A condition counts its own statistic only, not the totals of the conditions before it.
+        [Fact]
+        public void AnAchievementConditionIsMetByItsOwnStatistic()
+        {
+            Game.BeginBehindGate();
+            SaveDataManager.JumpTimes = 120;
+            var condition = DataFileManager.Instance.GetData<AchieveData>("AchieveList")[6].Condition;
+            try
+            {
+                condition.Add(AchieveData.eAchieveConditionType.GetSuitCount, 1);
+                Assert.Equal("120/101", AchieveAssetManager.Instance.IsCompleteOrNot(2));
+                condition.Remove(AchieveData.eAchieveConditionType.GetSuitCount);
+                condition.Add(AchieveData.eAchieveConditionType.UnLockRole, 2);
+                Assert.Equal("121/102", AchieveAssetManager.Instance.IsCompleteOrNot(2));
+                SaveDataManager.setRoleLevel(2, 1);
+                Assert.Equal("", AchieveAssetManager.Instance.IsCompleteOrNot(2));
+            }
+            finally
+            {
+                condition.Remove(AchieveData.eAchieveConditionType.GetSuitCount);
+                condition.Remove(AchieveData.eAchieveConditionType.UnLockRole);
+            }
+        }
     }
 }

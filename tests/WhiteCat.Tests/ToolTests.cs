@@ -159,7 +159,13 @@ namespace WhiteCat.Tests
             maker._Configs.Add(coin);
             maker.OnSceneLoaded();
 
-            maker.AddInteract().InnerData = Record(InteractItemType.Coin, new Vector3(0, 1, 5));
+            InteractItem coinRecord = Record(InteractItemType.Coin, new Vector3(0, 1, 5));
+            IIParam_Collider sphere = new IIParam_Collider();
+            coinRecord.parameters.Add(sphere);
+            sphere.customSize = true;
+            sphere.colliderType = IIParam_Collider.ColliderType.Sphere;
+            sphere.radius = 0.7f;
+            maker.AddInteract().InnerData = coinRecord;
             InteractItem path = Record(InteractItemType.Chain, new Vector3(1, 0, 10));
             IIParam_Move move = new IIParam_Move();
             path.parameters.Add(move);
@@ -187,6 +193,8 @@ namespace WhiteCat.Tests
             Assert.Equal(2, fresh.transform.childCount);
             Assert.Equal("金币", fresh.transform.GetChild(0).name);
             Assert.Equal(new Vector3(0, 1, 5), fresh.transform.GetChild(0).localPosition);
+            Assert.Equal(0.7f, fresh.transform.GetChild(0).GetComponent<SphereCollider>().radius);
+            Assert.Equal(0.7f, maker.InnerList[0].GetParam<IIParam_Collider>().radius);
             Assert.Equal(new Vector3(1, 0, 10), fresh.transform.GetChild(1).localPosition);
             Assert.Equal(InteractItemType.Coin, maker.InnerList[0].type);
             Assert.Equal("path_1", maker.InnerList[1].GetParam<IIParam_Move>().whiteCatKey);
