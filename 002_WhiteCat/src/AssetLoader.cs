@@ -114,6 +114,10 @@ public class AssetLoader : MonoBehaviour
                 {
                     o = Resources.Load<GameObject>(path + name);
                 }
+                else if (path == PetPath)
+                {
+                    o = Resources.Load<GameObject>(path + name);
+                }
                 else if (path == PrefabPath)
                 {
                     o = Resources.Load<GameObject>(path + name);
@@ -215,7 +219,11 @@ public class AssetLoader : MonoBehaviour
 
         if (prefab != null)
         {
-            Instantiate(prefab);
+            GameObject go = Instantiate(prefab) as GameObject;
+            if (callBack != null)
+            {
+                callBack(go);
+            }
         }
         //unload (false)，意思是释放掉TextAsset文件镜像的内存，但是保留已经加载出来的Assets。
 

@@ -1,6 +1,7 @@
 /*
  * Makes endless mode invincible for existTime seconds (6 by default), then removes the effect
- * and clears the invincibility. If the player also has a ShieldControl, invincibility is left on.
+ * and clears the invincibility. If the player also has a ShieldControl or is in a transformation
+ * (TransformFlyControl, HenshinControl), invincibility is left on.
  */
 using UnityEngine;
 
@@ -26,7 +27,9 @@ public class InvincibleControl : MonoBehaviour
 			{
 				Destroy(effectObj);
 			}
-			if (GameFlow.Instance.LocalPlayerObj.GetComponent<ShieldControl>() == null)
+			if (GameFlow.Instance.LocalPlayerObj.GetComponent<ShieldControl>() == null &&
+				GameFlow.Instance.LocalPlayerObj.GetComponent<TransformFlyControl>() == null &&
+				GameFlow.Instance.LocalPlayerObj.GetComponent<HenshinControl>() == null)
 			{
 				(GameFlow.Instance.GetState((long)GameState.EndlessMode) as G_EndlessMode).invincible = false;
 			}

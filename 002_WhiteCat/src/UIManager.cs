@@ -87,6 +87,7 @@ public class UIManager : MonoBehaviour
         if (ui != null)
         {
             Destroy(ui);
+            _ViewList.Remove(name);
         }
     }
 

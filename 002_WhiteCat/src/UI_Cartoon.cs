@@ -130,6 +130,7 @@ public class UI_Cartoon : UIBase
             }
         }
         currentPic++;
+        clickCount = 0;
     }
 
     void EndTween()

@@ -40,7 +40,9 @@ public class UI_Coin : UIBase {
 
     public void GetCoinData()
     {
-        (UIManager.Instance.GetUI("UI_Menu") as UI_Menu).setShowTip();
+        UI_Menu menu = UIManager.Instance.GetUI("UI_Menu") as UI_Menu;
+        if (menu != null)
+            menu.setShowTip();
         CoinCount.text = SaveDataManager.CoinCount.ToString();
         DiamondCount.text = SaveDataManager.DiamondCount.ToString();
     }

@@ -67,7 +67,7 @@ public class UI_Menu_Preview : MonoBehaviour
         if (RotateEnable && Input.GetMouseButton(0))//按下左键并且能够旋转 用以旋转预览物体 					如果处于非拖动松手状态 则无操作
         {
 
-            float deltax = Input.GetTouch(0).deltaPosition.x;//取得手指当前屏幕坐标增量的X值
+            float deltax = Input.touchCount > 0 ? Input.GetTouch(0).deltaPosition.x : 0f;//取得手指当前屏幕坐标增量的X值
 
             if (deltax > 0 || deltax < 0)
             {

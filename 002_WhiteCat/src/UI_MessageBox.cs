@@ -117,6 +117,7 @@ public class UI_MessageBox : UIBase
     private UIImageButton CloneButton(ref GameObject clone, Vector3 localPosition, string spriteName)
     {
         clone = UnityEngine.Object.Instantiate(_buttonTemplate) as GameObject;
+        NGUITools.SetActive(clone, true);
         clone.name = spriteName;
         clone.transform.parent = _buttonTemplate.transform.parent;
         clone.transform.localPosition = localPosition;

@@ -246,7 +246,7 @@ public class UI_PetBox : UIBase
             for (int i = 0; i < PetShows.Length; i++)
             {
                 UI_PetBox_Show mPetShowTemp = PetShows[i].GetComponent<UI_PetBox_Show>();
-                if (i+1 == ChosenPetID)
+                if (mPetShowTemp == mPetShow)
                 {
                     mPetShowTemp.SelectTag.GetComponent<TweenScale>().PlayForward();
 

@@ -99,7 +99,7 @@ public class UI_SelPet : UIBase {
 							}
 							else if (sp.name == "UI_SelPet_Button_PetName")
 							{
-								sp.spriteName = "UI_PetName_" + PetID;
+								sp.spriteName = PetID == 0?string.Empty:("UI_PetName_" + PetID);
 							}
 							else if (sp.name == "UI_SelPet_Button_Empty")
 							{
@@ -150,12 +150,12 @@ public class UI_SelPet : UIBase {
         PetChangeBtns[chosenButtonNum - 1].GetComponent<TweenScale>().PlayForward();
 
         string spriteName = PetSelectBtns[chosenButtonNum-1].transform.FindChild("UI_SelPet_Button_PetName").GetComponent<UISprite>().spriteName;
-        int currntIDFromSprite = int.Parse(spriteName.Remove(0, "UI_PetName_".Length));
+        int currntIDFromSprite = spriteName == string.Empty ? 0 : int.Parse(spriteName.Remove(0, "UI_PetName_".Length));
 
         CurrentChosenID = chosenButtonNum;
         CurrentChosenPetID = currntIDFromSprite;
 			//get pet level
-			if(SaveDataManager.getPetLevel(CurrentChosenID) == 0)
+			if(SaveDataManager.getPetLevel(CurrentChosenPetID) == 0)
 			{
 				BtnUnlock.gameObject.active = true;
 			}
@@ -234,7 +234,7 @@ public class UI_SelPet : UIBase {
 			string spriteName = clickedObj.transform.FindChild("UI_SelPet_Button_PetName").GetComponent<UISprite>().spriteName;
 
 
-			int currntIDFromSprite = int.Parse(spriteName.Remove(0, "UI_PetName_".Length));
+			int currntIDFromSprite = spriteName == string.Empty ? 0 : int.Parse(spriteName.Remove(0, "UI_PetName_".Length));
 
 
 			int currentIDFromName = int.Parse(clickedObj.name.Remove(0, "UI_SelPet_Button_Pet".Length));

@@ -41,6 +41,11 @@ namespace WhiteCat.Tests
         {
             Game.Boot();
             EngineHost.Run(1f);
+            Game.Do("tap");
+            EngineHost.Run(5f);
+            Game.Do("tap");
+            // the first picture played out, so this tap fades the second in rather than showing it at once
+            Assert.InRange(Game.Screen<UI_Cartoon>().Cartoons[0].transform.GetChild(1).GetComponent<UISprite>().alpha, 0.1f, 0.9f);
             for (int i = 0; i < 30 && Game.Showing("UI_Cartoon"); i++)
             {
                 Game.Do("tap");

@@ -104,6 +104,24 @@ namespace WhiteCat.Tests
             Assert.Equal("UI_PetName_5", Game.Screen<UI_SelPet>().PetName.spriteName);
         }
 
+        // Back on the pet screen, the slot chosen last shows its own pet's state: pet 5 is owned, so no unlock.
+        [Fact]
+        public void TheChosenSlotShowsItsOwnPetOnReturn()
+        {
+            Game.BeginBehindGate();
+            SaveDataManager.setPetLevel(5, 3);
+            Game.Do("click UI_Menu_Pets");
+            Game.Do("click UI_SelPet_Button_Pet2");
+            Game.Do("click UI_SelPet_Button_ChangePet2");
+            Game.Do("click UI_PetBox_Show1");
+            Game.Do("click UI_PetBox_Button_Sel");
+            Game.Do("click UI_PetBox_Button_Return");
+            Game.Do("click UI_SelPet_Button_Return");
+            Game.Do("click UI_Menu_Pets");
+            Assert.Equal(5, SaveDataManager.getPetIDInPos(2));
+            Assert.False(Game.Screen<UI_SelPet>().BtnUnlock.gameObject.activeSelf);
+        }
+
         [Fact]
         public void ASlotLeftEmptyInThePetBoxCanStillBeSelected()
         {

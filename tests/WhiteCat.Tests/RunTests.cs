@@ -217,6 +217,31 @@ namespace WhiteCat.Tests
             Assert.IsType<P_DeadState>(pb.GetState(pb.CurrentState));
         }
 
+        // An invincibility pickup running out during a rope flight leaves the flight invincible to its end.
+        [Fact]
+        public void InvincibilityLastsAsLongAsARopeFlight()
+        {
+            Game.BeginBehindGate();
+            PlayerBehaviour pb = StartRun();
+            G_EndlessMode endless = (G_EndlessMode)GameFlow.Instance.GetState((long)GameState.EndlessMode);
+            Hand(GameCommon.InteractItemType.Invincible, pb);
+            EngineHost.Run(1f);
+            ScenceInteractItem rope = ScenceInteractObjectManager.Instance.CreatItem(GameCommon.InteractItemType.Rope, pb.transform.position);
+            GameCommon.IIParam_Move flight = new GameCommon.IIParam_Move();
+            flight.costTime = 10f;
+            flight.points.Add(new GameCommon.InteractVector3<float>(0, 0, 0));
+            flight.points.Add(new GameCommon.InteractVector3<float>(0, 2, 100));
+            rope.InnerData.parameters.Add(flight);
+            rope.InteractWith(pb.gameObject);
+            EngineHost.Run(6f);
+            Assert.Null(pb.GetComponent<InvincibleControl>());
+            Assert.NotNull(pb.GetComponent<TransformFlyControl>());
+            Assert.True(endless.invincible);
+            EngineHost.Run(5f);
+            Assert.Null(pb.GetComponent<TransformFlyControl>());
+            Assert.False(endless.invincible);
+        }
+
         [Fact]
         public void APaidReviveTakesTwentyDiamondsFortyForTheSecondInTheArena()
         {
