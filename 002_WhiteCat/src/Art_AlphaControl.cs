@@ -1,7 +1,7 @@
 /*
  * Swings the material float "_AlphaSpeed" between MaxAlphaSpeed and MixAlphaSpeed: each frame
- * m_AlphaSpeed eases toward one end, and within 0.1 of it the MaxAlpha/MixAlpha flags turn it
- * back.
+ * m_AlphaSpeed eases toward one end, starting toward MaxAlphaSpeed, and within 0.1 of it the
+ * MaxAlpha/MixAlpha flags turn it back.
  */
 using UnityEngine;
 
@@ -15,15 +15,15 @@ public class Art_AlphaControl : MonoBehaviour {
 	private bool MixAlpha;
 	void Start ()
 	{
-		MaxAlpha=false ;
+		MaxAlpha=true ;
 		MixAlpha =false;
 	}
 	
 	
 	// Update is called once per frame
 	void AlphaControlupdate () {
-		// Nothing moves until m_AlphaSpeed is within 0.1 of an end; e.g. ends 5 and 0, step factor
-		// 0.02, 4.95 lerps to 4.851.
+		// Within 0.1 of an end the direction turns; e.g. ends 5 and 0, step factor 0.02, 4.95 lerps
+		// to 4.851.
 		if(Mathf.Abs(m_AlphaSpeed- MaxAlphaSpeed)<=0.1f)
 		{
 			m_AlphaSpeed=Mathf.Lerp(m_AlphaSpeed,MixAlphaSpeed,Time.smoothDeltaTime * AlphaTimeSpeed);	

@@ -34,7 +34,7 @@ public class Art_LightControl : MonoBehaviour {
 				light.intensity = cosTime;
 			}
             		
-			if ( Time.time - timer > newduration && light.intensity > 0)
+			if ( duration > 0 && Time.time - timer > newduration && light.intensity > 0)
             {
                 light.intensity -= FadeOut;
             }

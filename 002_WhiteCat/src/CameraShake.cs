@@ -41,6 +41,8 @@ public class CameraShake : MonoBehaviour
         shake_intensity -= shake_decay;
         if (shake_intensity < 0f)
         {
+            transform.position = originPosition;
+            transform.rotation = originRotation;
             Destroy(this);
         } 
     }

@@ -36,6 +36,10 @@ public class DownloadHelper : MonoBehaviour
             {
                 Debuger.LogError(www.error);
                 isLoading = false;
+                if (callback != null)
+                {
+                    callback();
+                }
                 yield break;
             }
             else
@@ -78,6 +82,10 @@ public class DownloadHelper : MonoBehaviour
         if (!localLoad)
         {
             url = urlRoot + "/Items/" + name + extName;
+            if (www != null)
+            {
+                www.Dispose();
+            }
             www = new WWW(url);
             yield return www;
             if (!string.IsNullOrEmpty(www.error))

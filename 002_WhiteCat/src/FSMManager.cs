@@ -98,7 +98,6 @@ public class FSMManager<T>
         if (state == null)
             return;
         
-        lastStateId = state.ID;
         SetCurrentState(state.ID);
     }
 

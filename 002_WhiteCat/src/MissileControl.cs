@@ -52,7 +52,7 @@ public class MissileControl : MonoBehaviour
 			transform.Translate(transform.forward * Time.deltaTime * speed, Space.World);
 		}
 
-		if (dis < -10f)
+		if (transform.position.z - cachedTransform.position.z < -10f)
 		{
 			Destroy(this);
 		}

@@ -201,8 +201,7 @@ public class MissileFlyControl : MonoBehaviour
 	{
 		while (move)
 		{
-			// If the target disappears, the loop keeps yielding frames without moving, because
-			// move turns false only on a hit.
+			// If the target disappears, the flight ends as on a hit.
 			if (targetItem)
 			{
 				Vector3 targetPos = targetItem.position;
@@ -225,6 +224,10 @@ public class MissileFlyControl : MonoBehaviour
 				// Each step is 10 units per second, but never longer than the current distance to
 				// the target.
 				transform.Translate(Vector3.forward * Mathf.Min(10f * Time.deltaTime, currentDist));
+			}
+			else
+			{
+				move = false;
 			}
 
 			yield return null;

@@ -69,7 +69,7 @@ using GameCommon;
             {
                 s = s + strlist[i] + ",";
             }
-            SaveDataManager.RideUnlock = s;
+            SaveDataManager.RideUnlock = s.TrimEnd(',');
             Debuger.Log(s);
         }
         public List<MountData.eMountSkillType> GetMountSkill(int id)//获取技能

@@ -68,7 +68,7 @@ public class P_DeadState : P_BaseState
         }
 
         //create dead effect
-        EffectAssetManager.CreateEffect("juese_sw_effect",deadPos,(o)=>{EffectAssetManager.DestroyEffect(o, 0.5f);});
+        EffectAssetManager.CreateEffect("juese_sw_effect",GameFlow.Instance.LocalPlayerObj.transform.position,(o)=>{EffectAssetManager.DestroyEffect(o, 0.5f);});
 
         RuntimeGlobalValue.FollowCamera.lookAtTarget = null;
         owner.PawnContorl.Stop();
@@ -582,10 +582,17 @@ public class P_DeadState : P_BaseState
                     {
                         continue;
                     }
+                    hasGroud = true;
                     revivePos = hit.point;
                     owner.StartCoroutine(SetPlayerPos(owner));
                     break;
                 }
+            }
+            // No ground found: revive above the death point and fall from there.
+            if (!hasGroud)
+            {
+                revivePos = deadPos;
+                owner.StartCoroutine(SetPlayerPos(owner));
             }
         }
     }

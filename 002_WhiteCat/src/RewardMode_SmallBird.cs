@@ -62,7 +62,7 @@ public class RewardMode_SmallBird : MonoBehaviour
 		else if(mycollider.name == "role_01_grace")
 		{
             RewardMode_Shot.Instance.ShotEnd();
-            StartCoroutine("WaitTime");
+            RewardMode_Shot.Instance.StartCoroutine(WaitTime());
 		}
 		Destroy(gameObject,4.5f);
 	}
@@ -70,6 +70,7 @@ public class RewardMode_SmallBird : MonoBehaviour
     IEnumerator WaitTime()
     {
         yield return new WaitForSeconds(5);
-        RewardMode_Shot.Instance.ShotStart();
+        if (GameFlow.Instance.CurrentState == (long)GameState.RewardMode)
+            RewardMode_Shot.Instance.ShotStart();
     }
 }

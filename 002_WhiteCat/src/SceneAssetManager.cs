@@ -61,7 +61,7 @@ public class SceneAssetManager : MonoBehaviour
         }
         else if (type == GameCommon.SceneData.SceneType.Background)
         {
-            return _SceneRootCache_Background.Count;
+            return _SceneRootCache_BG.Count;
         }
         return 0;
     }
@@ -87,7 +87,7 @@ public class SceneAssetManager : MonoBehaviour
         }
         else if (type == GameCommon.SceneData.SceneType.Background)
         {
-            return _SceneRootCache_Background.IndexOf(root);
+            return _SceneRootCache_BG.IndexOf(root);
         }
         return 0;
     }
@@ -337,7 +337,7 @@ public class SceneAssetManager : MonoBehaviour
 
     public void LoadBackgroundNext()
     {
-        SceneRoot next = _SceneRootCache_BG[0];
+        SceneRoot next = _SceneRootCache_BG.FirstOrDefault();
 
         if (next != null)
         {
@@ -356,7 +356,7 @@ public class SceneAssetManager : MonoBehaviour
         }
         else
         {
-            Debuger.LogError("Not Find SceneRoot!sceneName = " + next.ResName);
+            Debuger.LogError("Not Find SceneRoot!");
         }
     }
 
@@ -497,8 +497,8 @@ public class SceneAssetManager : MonoBehaviour
         }
         else if (type == GameCommon.SceneData.SceneType.Background)
         {
-            UnLoadScene(_SceneRootCache_Background[idx]);
-            _SceneRootCache_Background.RemoveAt(idx);
+            UnLoadScene(_SceneRootCache_BG[idx]);
+            _SceneRootCache_BG.RemoveAt(idx);
         }
     }
     void UnLoadScene(SceneRoot root)
@@ -551,7 +551,7 @@ public class SceneAssetManager : MonoBehaviour
         }
         else if (type == GameCommon.SceneData.SceneType.Background)
         {
-            return _SceneRootCache_Background.Find(o => o.ResName == name && o.type == (int)type);
+            return _SceneRootCache_BG.Find(o => o.ResName == name && o.type == (int)type);
         }
         return null;
     }

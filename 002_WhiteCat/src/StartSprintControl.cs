@@ -36,6 +36,8 @@ public class StartSprintControl : MonoBehaviour
 
     void OnDestroy()
     {
+        if (pb == null)
+            return;
         pb.PawnContorl.moveSpeed -= 3f;
         if (pb.PawnContorl.moveSpeed < 0.0f)
         {

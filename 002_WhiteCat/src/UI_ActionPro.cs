@@ -123,6 +123,7 @@ public class UI_ActionPro : UIBase
                 actionSprint.enabled = false;
                 UI_ActionPro.sprintCount = 1;
                 Hide();
+                break;
             }
         }
     }

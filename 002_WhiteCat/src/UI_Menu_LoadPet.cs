@@ -40,7 +40,7 @@ public class UI_Menu_LoadPet : MonoBehaviour
         else
         {
             Pet = PetAssetManager.CreatPet("chongwu02", 16);
-            PlayerPrefs.SetInt("Currentpet", 1);
+            PlayerPrefs.SetInt("Currentpet", PetID);
         }
         Debuger.Log("Pet  Ins");
         Pet.transform.eulerAngles = new Vector3(0, 180, 0);

@@ -280,8 +280,8 @@ public class UI_Menu_PreShow : MonoBehaviour
     public void RoleFitMove()
     {
 
-        var RolepathLeft = new Vector3[10];
-        var RolepathRight = new Vector3[10];
+        var RolepathLeft = new Vector3[11];
+        var RolepathRight = new Vector3[11];
 
         var GuangqiuPathLeft = new Vector3[2];
         var GuangqiuPathRight = new Vector3[2];
@@ -301,8 +301,8 @@ public class UI_Menu_PreShow : MonoBehaviour
         RolepathLeft[6] = new Vector3(-0.348f + xOffest * 2, -0.075f + yOffest * 6, 0 - zOffest * 2);
         RolepathLeft[7] = new Vector3(-0.348f + xOffest, -0.075f + yOffest * 7, 0 - zOffest);
         RolepathLeft[8] = new Vector3(-0.348f, -0.075f + yOffest * 8, 0);
-        RolepathLeft[8] = new Vector3(-0.348f + xOffest, -0.075f + yOffest * 9, 0 + zOffest);
-        RolepathLeft[9] = new Vector3(0, -0.075f + yOffest * 10, 0.3f);
+        RolepathLeft[9] = new Vector3(-0.348f + xOffest, -0.075f + yOffest * 9, 0 + zOffest);
+        RolepathLeft[10] = new Vector3(0, -0.075f + yOffest * 10, 0.3f);
 
         RolepathRight[0] = new Vector3(0.348f, -0.075f, 0);
         RolepathRight[1] = new Vector3(0.348f - xOffest, -0.075f + yOffest, 0 - zOffest);
@@ -313,8 +313,8 @@ public class UI_Menu_PreShow : MonoBehaviour
         RolepathRight[6] = new Vector3(0.348f - xOffest * 2, -0.075f + yOffest * 6, 0 + zOffest * 2);
         RolepathRight[7] = new Vector3(0.348f - xOffest, -0.075f + yOffest * 7, 0 + zOffest);
         RolepathRight[8] = new Vector3(0.348f, -0.075f + yOffest * 8, 0);
-        RolepathRight[8] = new Vector3(0.348f - xOffest, -0.075f + yOffest * 9, 0 - zOffest);
-        RolepathRight[9] = new Vector3(0, -0.075f + yOffest * 10, -0.3f);
+        RolepathRight[9] = new Vector3(0.348f - xOffest, -0.075f + yOffest * 9, 0 - zOffest);
+        RolepathRight[10] = new Vector3(0, -0.075f + yOffest * 10, -0.3f);
 
         GuangqiuPathLeft[0] = new Vector3(-0.348f, -0.075f, 0);
         GuangqiuPathLeft[1] = new Vector3(-0.348f, -0.055f, 0);

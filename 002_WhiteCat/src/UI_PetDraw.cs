@@ -94,7 +94,7 @@ public class UI_PetDraw : UIBase
             {
                 SaveDataManager.setPetLevel(PetID, 1);
             }
-            else
+            else if (currentPetLevel < DataFileManager.Instance.GetData<PetData>("Pet")[PetID - 1].MaxLevel)
             {
                 SaveDataManager.setPetLevel(PetID, currentPetLevel+1);
             }

@@ -159,6 +159,12 @@ public class UI_TaskAndAchieve : UIBase
                     tmp2.IsComplete.gameObject.SetActive(true);
                     tmp2.RewardButton.gameObject.SetActive(false);
                 }
+                else
+                {
+                    tmp2.CanRec.gameObject.SetActive(false);
+                    tmp2.IsComplete.gameObject.SetActive(false);
+                    tmp2.RewardButton.gameObject.SetActive(true);
+                }
             }
         }
     }

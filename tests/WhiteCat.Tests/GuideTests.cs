@@ -92,6 +92,8 @@ namespace WhiteCat.Tests
         public void GuideKeepsLoadingScenesNearTheEndOfTheLoadedOnes()
         {
             EnterGuide(1);
+            System.Collections.Generic.List<string> stacks = new System.Collections.Generic.List<string>();
+            Application.RegisterLogCallback((condition, stack, type) => stacks.Add(stack ?? ""));
             G_BaseMode endless = GameFlow.Instance.GetState((long)GameState.EndlessMode) as G_BaseMode;
             ModeTests.PlayScene(100f);
             EngineHost.Run(0.5f);
@@ -104,6 +106,8 @@ namespace WhiteCat.Tests
             endless.overrunDistance = 50f;
             EngineHost.Run(0.5f);
             Assert.Equal(200f, endless.totalDistance);
+            // no background is loaded yet, so there is none to move on
+            Assert.DoesNotContain(stacks, s => s.Contains("LoadBackgroundNext"));
         }
 
         [Fact]

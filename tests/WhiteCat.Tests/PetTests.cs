@@ -158,6 +158,13 @@ namespace WhiteCat.Tests
                 Game.Do("click UI_PetDraw_Button");
                 Assert.NotNull(GameObject.Find("UI_PetDraw_DrawButton1"));
             }
+            // a pet drawn at its top level stays there
+            var pets = GameCommon.DataFileManager.Instance.GetData<GameCommon.PetData>("Pet");
+            pets.ForEach(p => SaveDataManager.setPetLevel(p.ID, p.MaxLevel));
+            Game.Do("click UI_PetDraw_DrawButton1");
+            pets.ForEach(p => Assert.Equal(p.MaxLevel, SaveDataManager.getPetLevel(p.ID)));
+            Game.Do("wait 3");
+            Game.Do("click UI_PetDraw_Button");
             Game.Do("click UI_PetDraw_Button_Return");
             Assert.False(Game.Showing("UI_PetDraw"));
             Assert.NotNull(GameObject.Find("UI_SelPet_Button_Pet1"));

@@ -217,7 +217,7 @@ namespace WhiteCat.Tests
         }
 
         [Fact]
-        public void RemoteItemLoadThatFailsGivesNull()
+        public void RemoteLoadsThatFailStillAnswer()
         {
             Game.Boot();
             DownloadHelper helper = new GameObject("DownloadHelper").AddComponent<DownloadHelper>();
@@ -231,6 +231,13 @@ namespace WhiteCat.Tests
             Assert.True(called);
             Assert.Null(loaded);
             Assert.StartsWith("http://127.0.0.1:9/", helper.url);
+            Assert.False(helper.isLoading);
+
+            bool sceneCalled = false;
+            helper.LoadScene("Scene_Normal_31", () => sceneCalled = true);
+            for (int i = 0; i < 300 && !sceneCalled; i++)
+                EngineHost.Step();
+            Assert.True(sceneCalled);
             Assert.False(helper.isLoading);
         }
 
