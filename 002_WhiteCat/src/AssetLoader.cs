@@ -89,41 +89,7 @@ public class AssetLoader : MonoBehaviour
         {
             if (callback != null)
             {
-                UnityEngine.Object o = null;
-                if (path == ConfigPath)
-                {
-                    o = Resources.Load<TextAsset>(path + name);
-                }
-                else if (path == UIPath)
-                {
-                    o = Resources.Load<GameObject>(path + name);
-                }
-                else if (path == AudioPath)
-                {
-                    o = Resources.Load<AudioClip>(path + name);
-                }
-                else if (path == InteractPath)
-                {
-                    o = Resources.Load<GameObject>(path + name);
-                }
-                else if (path == PlayerPath)
-                {
-                    o = Resources.Load<GameObject>(path + name);
-                }
-                else if (path == EffectPath)
-                {
-                    o = Resources.Load<GameObject>(path + name);
-                }
-                else if (path == PetPath)
-                {
-                    o = Resources.Load<GameObject>(path + name);
-                }
-                else if (path == PrefabPath)
-                {
-                    o = Resources.Load<GameObject>(path + name);
-                }
-
-                callback(o);
+                callback(LoadAsset(name, path));
             }
         });
     }

@@ -36,8 +36,6 @@ public class SceneAssetManager : MonoBehaviour
 
     private List<SceneRoot> _SceneRootCache_Boss = new List<SceneRoot>();
 
-    private List<SceneRoot> _SceneRootCache_Background = new List<SceneRoot>();
-
     private List<SceneRoot> _SceneRootCache_BG = new List<SceneRoot>();
 
 
@@ -138,12 +136,6 @@ public class SceneAssetManager : MonoBehaviour
 
         if ((type & GameCommon.SceneData.SceneType.Background) > 0)
         {
-            for (int cnt = 0; cnt < _SceneRootCache_Background.Count; ++cnt)
-            {
-                UnLoadScene(_SceneRootCache_Background[cnt]);
-            }
-            _SceneRootCache_Background.Clear();
-
             for (int cnt = 0; cnt < _SceneRootCache_BG.Count; ++cnt)
             {
                 UnLoadScene(_SceneRootCache_BG[cnt]);
