@@ -16,7 +16,7 @@ namespace GameCommon
     {
         /// <summary>
         /// The condition kinds an achievement can track; Deserialize resolves each ConditionID item
-        /// into one of these and falls back to UnLockRole.
+        /// into one of these, and an empty item falls back to UnLockRole.
         /// </summary>
         public enum eAchieveConditionType
         {
@@ -98,23 +98,23 @@ namespace GameCommon
                 // which Substring(1, length - 2) strips; text shorter than two characters makes
                 // Substring throw.
                 int idLength = Utility.StringToString(jsonData["ConditionID"].ToString(), "").Length;
-                int condLength = Utility.StringToString(jsonData["ConditionParam"].ToString(), "").Length;
+                int paramLength = Utility.StringToString(jsonData["ConditionParam"].ToString(), "").Length;
                 // A comma in ConditionID selects the multi-condition branch; ConditionParam is
-                // split the same way and must have at least as many items, or indexing condStr
-                // throws.
+                // split the same way and must have at least as many items, or indexing
+                // conditionParams throws.
                 if (Utility.StringToString(jsonData["ConditionID"].ToString(), "").Contains(","))
                 {
                     // For ConditionID "[a,b]" (length 5) this takes Substring(1, 3) = "a,b" and
                     // splits it into "a" and "b"; ConditionParam "[10,20]" (length 7) gives
                     // "10,20", so the pairs become a→10 and b→20.
-                    string[] condidStr = Utility.StringToString(jsonData["ConditionID"].ToString(), "").Substring(1, idLength - 2).Split(',');
-                    string[] condStr = Utility.StringToString(jsonData["ConditionParam"].ToString(), "").Substring(1, condLength - 2).Split(',');
-                    for (int i = 0; i < condidStr.Length; ++i)
+                    string[] conditionIDs = Utility.StringToString(jsonData["ConditionID"].ToString(), "").Substring(1, idLength - 2).Split(',');
+                    string[] conditionParams = Utility.StringToString(jsonData["ConditionParam"].ToString(), "").Substring(1, paramLength - 2).Split(',');
+                    for (int i = 0; i < conditionIDs.Length; ++i)
                     {
-                        eAchieveConditionType conditionID = Utility.StringToEnum<eAchieveConditionType>(condidStr[i], eAchieveConditionType.UnLockRole);
+                        eAchieveConditionType conditionID = Utility.StringToEnum<eAchieveConditionType>(conditionIDs[i], eAchieveConditionType.UnLockRole);
                         // int.Parse has no fallback, so a non-integer item throws here, whereas
                         // the single-condition branch yields 0.
-                        int conditionParam = int.Parse(condStr[i]);
+                        int conditionParam = int.Parse(conditionParams[i]);
                         // Dictionary.Add throws ArgumentException when two items resolve to the
                         // same condition type, including two that both fall back to UnLockRole.
                         Condition.Add(conditionID, conditionParam);
@@ -122,10 +122,10 @@ namespace GameCommon
                 }
                 else
                 {
-                    // With no comma, the whole inner text is one condition; an unparsable type
-                    // becomes UnLockRole and an unparsable count becomes 0.
+                    // With no comma, the whole inner text is one condition; an empty type
+                    // becomes UnLockRole and an empty count becomes 0.
                     eAchieveConditionType conditionID = Utility.StringToEnum<eAchieveConditionType>(Utility.StringToString(jsonData["ConditionID"].ToString(), "").Substring(1, idLength - 2), eAchieveConditionType.UnLockRole);
-                    int conditionParam = Utility.StringToInt32(Utility.StringToString(jsonData["ConditionParam"].ToString(), "").Substring(1, condLength - 2), 0);
+                    int conditionParam = Utility.StringToInt32(Utility.StringToString(jsonData["ConditionParam"].ToString(), "").Substring(1, paramLength - 2), 0);
                     Condition.Add(conditionID, conditionParam);
                 }
 

@@ -39,13 +39,12 @@ namespace GameCommon
 
         public List<T> GetData<T>(string name) where T : IDataCell, new()
         {
-            string saveName = name;
-            if (dataCache.ContainsKey(saveName)) //有数据没
+            if (dataCache.ContainsKey(name)) //有数据没
             {
                 List<T> list = new List<T>();
                 // Each hit builds a new list, but the list holds the same item objects, so a
                 // change to an item is seen by every later caller.
-                dataCache[saveName].ForEach((o) => { list.Add(o as T); });
+                dataCache[name].ForEach((o) => { list.Add(o as T); });
                 return list;
             }
             else //有加载没
@@ -55,7 +54,7 @@ namespace GameCommon
                     List<T> list = IDataCell.DeserializeList<T>(LoadFileFunc(name));
                     List<IDataCell> saveList = new List<IDataCell>();
                     list.ForEach((o) => { saveList.Add(o); });
-                    dataCache[saveName] = saveList;
+                    dataCache[name] = saveList;
                     return list;
                 }
             }

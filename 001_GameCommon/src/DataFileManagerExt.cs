@@ -61,7 +61,7 @@ namespace GameCommon
         {
             base.DeserializeTable(data);
             // Every field is optional; a missing key keeps the initializer value, and an
-            // unparsable value falls back to that same default.
+            // empty value falls back to that same default.
             if (data.ContainsKey("cameraMode")) cameraMode = Utility.StringToEnum<CameraMode>(data["cameraMode"].ToString(), CameraMode.ZoomIn);
             if (data.ContainsKey("delay")) delay = Utility.StringToSingle(data["delay"].ToString(), 0f);
             if (data.ContainsKey("duration")) duration = Utility.StringToSingle(data["duration"].ToString(), 0f);
@@ -420,7 +420,7 @@ namespace GameCommon
         public virtual InteractVector<T> DeserializeTable(Hashtable data)
         {
             // The key is required: a missing x gives a null entry and ToString throws, while an
-            // unparsable value falls back to default(T), which is 0 for float.
+            // empty value falls back to default(T), which is 0 for float.
             x = Utility.StringToGeneral<T>(data["x"].ToString(), default(T));
             return this;
         }

@@ -12,7 +12,7 @@ namespace GameCommon
     {
        
         /// <summary>
-        /// Protype stays RadomPro when the key is absent or unparsable.
+        /// Protype stays RadomPro when the key is absent or empty.
         /// </summary>
         public ProType Protype = ProType.RadomPro;
         public string Name = string.Empty;
@@ -37,7 +37,7 @@ namespace GameCommon
             }
             if (jsonData.ContainsKey("PayType"))
             {
-                // The field starts at 1, but a present, unparsable PayType becomes 0, which is
+                // The field starts at 1, but a present, empty PayType becomes 0, which is
                 // none of the listed payment codes; only a missing key keeps 1.
                 PayType = Utility.StringToInt32(jsonData["PayType"].ToString(), 0);
             }

@@ -1,7 +1,7 @@
 /*
  * Reads one mount definition from JSON: ID, name, details, star count, two skill slots, an unlock
  * type with its count, and a model name. Each key is optional; a missing key keeps the field
- * initializer, while a present but unparsable value takes the fallback passed to the Utility
+ * initializer, while a present but empty value takes the fallback passed to the Utility
  * parser, which can differ from the initializer.
  */
 using System;
@@ -27,7 +27,7 @@ namespace GameCommon
             All = 255
         }
         /// <summary>
-        /// ID starts at 1 when the key is absent, but a present, unparsable ID becomes 0.
+        /// ID starts at 1 when the key is absent, but a present, empty ID becomes 0.
         /// </summary>
         public int ID = 1;
         public string Name = string.Empty;
@@ -35,13 +35,13 @@ namespace GameCommon
         public int StarCount = 0;
         /// <summary>
         /// The two skill slots start with different defaults, All and FlyTakeCoin, yet both fall
-        /// back to FlyTakeCoin when a present value cannot be parsed, so a bad MountSkillOne does
+        /// back to FlyTakeCoin when a present value is empty, so an empty MountSkillOne does
         /// not keep All.
         /// </summary>
         public eMountSkillType MountSkillOne = eMountSkillType.All;
         public eMountSkillType MountSkillTwo = eMountSkillType.FlyTakeCoin;
         /// <summary>
-        /// MountUnlock falls back to Petchip whether its key is missing or unparsable, and
+        /// MountUnlock falls back to Petchip whether its key is missing or empty, and
         /// UnlockCount is read as a separate key with 0 as fallback.
         /// </summary>
         public eMountUnlockType MountUnlock = eMountUnlockType.Petchip;

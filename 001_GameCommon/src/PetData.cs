@@ -14,12 +14,12 @@ namespace GameCommon
         public int ID = 0;
         public string Name = string.Empty;
         /// <summary>
-        /// Quality is 1 when PetQuality is absent, but 0 when it is present and unparsable.
+        /// Quality is 1 when PetQuality is absent, but 0 when it is present and empty.
         /// </summary>
         public int Quality = 1;
         public string Model = string.Empty;
         /// <summary>
-        /// SkillType falls back to CoinAddtion when the key is missing or unparsable, and
+        /// SkillType falls back to CoinAddtion when the key is missing or empty, and
         /// SkillBaseData falls back to 0 through StringToGeneral&lt;float&gt;.
         /// </summary>
         public PetSkillType SkillType = PetSkillType.CoinAddtion;

@@ -14,7 +14,7 @@ namespace GameCommon
     {
         public int ID = 0;
         /// <summary>
-        /// Level starts at 1, but a present, unparsable PetLevel becomes 0.
+        /// Level starts at 1, but a present, empty PetLevel becomes 0.
         /// </summary>
         public int Level = 1;
         public float SkillData = 0f;
@@ -37,7 +37,7 @@ namespace GameCommon
             }
             if (jsonData.ContainsKey("LevelUpType"))
             {
-                // LevelUpType falls back to Coin whether the key is missing or unparsable.
+                // LevelUpType falls back to Coin whether the key is missing or empty.
                 LevelUpType = Utility.StringToEnum<LevelUpType>(jsonData["LevelUpType"].ToString(), LevelUpType.Coin);
             }
             if (jsonData.ContainsKey("LevelUpNum"))

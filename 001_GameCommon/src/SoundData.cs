@@ -21,7 +21,7 @@ namespace GameCommon
             if (jsonEntity.ContainsKey("RoleID")) RoleID = Utility.StringToInt32(jsonEntity["RoleID"].ToString());
             // Parsing ignores case and takes a name or a number. An empty cell falls back to
             // SoundID.None, the same value the field starts with.
-            if (jsonEntity.ContainsKey("SoundID")) this.SoundID = (SoundID)(Utility.StringToEnum<SoundID>(jsonEntity["SoundID"].ToString(),SoundID.None));
+            if (jsonEntity.ContainsKey("SoundID")) this.SoundID = Utility.StringToEnum<SoundID>(jsonEntity["SoundID"].ToString(),SoundID.None);
             if (jsonEntity.ContainsKey("ResName")) ResName = Utility.StringToString(jsonEntity["ResName"].ToString());
             return this;
         }

@@ -126,24 +126,24 @@ namespace GameCommon
             // drops the first and last character of each, so "[0,9]" becomes "0,9".
             if (jsonEntity.ContainsKey("ConditionID") && jsonEntity.ContainsKey("ConditionParam"))
             {
-                var length1 = Utility.StringToString(jsonEntity["ConditionID"].ToString()).Length;
-                var length2 = Utility.StringToString(jsonEntity["ConditionParam"].ToString()).Length;
+                var idLength = Utility.StringToString(jsonEntity["ConditionID"].ToString()).Length;
+                var paramLength = Utility.StringToString(jsonEntity["ConditionParam"].ToString()).Length;
                 // A comma in ConditionID selects the multi-condition path. ConditionParam is split
                 // the same way and read at the same index, so it needs at least as many entries as
                 // ConditionID.
                 if (Utility.StringToString(jsonEntity["ConditionID"].ToString()).Contains(","))
                 {
-                    string[] sArray = Utility.StringToString(jsonEntity["ConditionID"].ToString()).Substring(1, length1 - 2).Split(',');
-                    string[] sArray2 = Utility.StringToString(jsonEntity["ConditionParam"].ToString()).Substring(1, length2 - 2).Split(',');
-                    for (int i = 0; i < sArray.Length; i++)
+                    string[] conditionIDs = Utility.StringToString(jsonEntity["ConditionID"].ToString()).Substring(1, idLength - 2).Split(',');
+                    string[] conditionParams = Utility.StringToString(jsonEntity["ConditionParam"].ToString()).Substring(1, paramLength - 2).Split(',');
+                    for (int i = 0; i < conditionIDs.Length; i++)
                     {
                         // An empty entry maps to RunOverMeter. For example, IDs "[0,9]" with
                         // params "[500,2000]" give {RunOverMeter: 500, GetPoints: 2000}.
-                        eTaskConditionType temp = Utility.StringToEnum<eTaskConditionType>(sArray[i],eTaskConditionType.RunOverMeter);
+                        eTaskConditionType conditionID = Utility.StringToEnum<eTaskConditionType>(conditionIDs[i],eTaskConditionType.RunOverMeter);
                         // int.Parse has no fallback, so an empty or non-numeric parameter throws
                         // here. Add also throws if one condition type is listed twice in the row.
-                        int temp1 = int.Parse(sArray2[i]);
-                        Condition.Add(temp,temp1);
+                        int conditionParam = int.Parse(conditionParams[i]);
+                        Condition.Add(conditionID,conditionParam);
                     }
                 }
                 else
@@ -151,9 +151,9 @@ namespace GameCommon
                     // In the single-entry form, "[3]" with "[7]" strips to "3" and "7", giving
                     // {ContinuousLogin: 7}. An empty inner parameter gives 0 through
                     // StringToInt32.
-                    eTaskConditionType temp = Utility.StringToEnum<eTaskConditionType>((Utility.StringToString(jsonEntity["ConditionID"].ToString()).Substring(1, length1 - 2)),eTaskConditionType.RunOverMeter);
-                    int temp1 = Utility.StringToInt32(Utility.StringToString(jsonEntity["ConditionParam"].ToString()).Substring(1, length2 - 2));
-                    Condition.Add(temp,temp1);
+                    eTaskConditionType conditionID = Utility.StringToEnum<eTaskConditionType>(Utility.StringToString(jsonEntity["ConditionID"].ToString()).Substring(1, idLength - 2),eTaskConditionType.RunOverMeter);
+                    int conditionParam = Utility.StringToInt32(Utility.StringToString(jsonEntity["ConditionParam"].ToString()).Substring(1, paramLength - 2));
+                    Condition.Add(conditionID,conditionParam);
                 }
             }
             if (jsonEntity.ContainsKey("RewardID"))

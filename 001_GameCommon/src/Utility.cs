@@ -91,27 +91,22 @@ namespace GameCommon
             Type type = typeof(T);
             if (type == typeof(int))
             {
-                defVal = defaultVal;
                 result = StringToInt32(val, (int)defVal);
             }
             else if (type == typeof(uint))
             {
-                defVal = defaultVal;
                 result = StringToUInt32(val, (uint)defVal);
             }
             else if( type == typeof(float))
             {
-                defVal = defaultVal;
                 result = StringToSingle(val, (float)defVal);
             }
             else if( type == typeof(bool) )
             {
-                defVal = defaultVal;
                 result = StringToBoolean(val, (bool)defVal);
             }
             else if (type == typeof(string))
             {
-                defVal = defaultVal;
                 result = StringToString(val, (string)defVal);
             }
             else
