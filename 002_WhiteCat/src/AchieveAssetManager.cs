@@ -64,16 +64,16 @@ public class AchieveAssetManager : MonoBehaviour
     void GetList()
     {
         List<AchieveData> data = DataFileManager.Instance.GetData<AchieveData>("AchieveList");
-        foreach (AchieveData acD in data)
+        foreach (AchieveData row in data)
         {
-            AchieveData ac = new AchieveData();
+            AchieveData achieve = new AchieveData();
             // Stored IDs are one less than the table's, so a table ID of 1 becomes 0.
-            ac.ID = acD.ID - 1;
-            ac.Name = acD.Name;
-            ac.Details = acD.Details;
-            ac.Condition = acD.Condition;
-            ac.RewardID = acD.RewardID;
-            AllAchieveList.Add(ac);
+            achieve.ID = row.ID - 1;
+            achieve.Name = row.Name;
+            achieve.Details = row.Details;
+            achieve.Condition = row.Condition;
+            achieve.RewardID = row.RewardID;
+            AllAchieveList.Add(achieve);
         }
 
         // Rows must come in copper, silver, gold triples. With 9 rows, indices 0, 3 and 6 go to
@@ -427,16 +427,16 @@ public class AchieveAssetManager : MonoBehaviour
                     allTotal += pair.Value;
                     // Counts how many of roles 1 to 4 have reached level 30 or more. With levels
                     // 35, 30, 12 and 0 the count is 2.
-                    int ab = 0;
+                    int cappedRoles = 0;
                     for (int i = 1; i <= 4; i++)
                     {
                         if (SaveDataManager.getRoleLevel(i) >= 30)
                         {
-                            ab++;
+                            cappedRoles++;
                         }
                     }
-                    nowTotal += ab;
-                    if (pair.Value <= ab)
+                    nowTotal += cappedRoles;
+                    if (pair.Value <= cappedRoles)
                         completeCount++;
                     break;
                 case AchieveData.eAchieveConditionType.RunOverMeter:
@@ -448,28 +448,28 @@ public class AchieveAssetManager : MonoBehaviour
                 case AchieveData.eAchieveConditionType.UnLockPet:
                     allTotal += pair.Value;
                     nowTotal += UI_SelPet.GetPetsUnLockNum();
-                    int cd = UI_SelPet.GetPetsUnLockNum();
-                    if (pair.Value <= cd)
+                    int unlockedPets = UI_SelPet.GetPetsUnLockNum();
+                    if (pair.Value <= unlockedPets)
                         completeCount++;
                     break;
                 case AchieveData.eAchieveConditionType.UnLockRide:
 
                     allTotal += pair.Value;
-                    int i1 = 0;
+                    int unlockedRides = 0;
                     // RideUnlock holds one flag per ride, separated by commas. Each entry equal to
                     // "1" counts as unlocked, so "1,0,1" gives 2.
-                    string[] a = SaveDataManager.RideUnlock.Split(',');
-                    for (int i = 0; i < a.Length; i++)
+                    string[] rideFlags = SaveDataManager.RideUnlock.Split(',');
+                    for (int i = 0; i < rideFlags.Length; i++)
                     {
-                        if (a[i] == "1")
+                        if (rideFlags[i] == "1")
                         {
-                            i1++;
+                            unlockedRides++;
                         }
 
                     }
-                    nowTotal += i1;
+                    nowTotal += unlockedRides;
 
-                    if (pair.Value <= i1)
+                    if (pair.Value <= unlockedRides)
                         completeCount++;
 
 
@@ -551,23 +551,23 @@ public class AchieveAssetManager : MonoBehaviour
         // AchieveProgress holds one number per achievement, each followed by a comma, for example
         // "1,0,4," for three achievements. Values 0 to 5 choose a tier and whether it is
         // completed, and 6 marks all tiers done.
-        string[] a=SaveDataManager.AchieveProgress.Split(',');
+        string[] progress=SaveDataManager.AchieveProgress.Split(',');
         // A string without commas, such as an empty save, yields one element. It is replaced by
         // "0," once per achievement and 0 is returned. If CopperType is still empty, the rewritten
         // string is empty too.
-        if (a.Length == 1)
+        if (progress.Length == 1)
         {
-            string b = "";
+            string blank = "";
             for (int i = 0; i < CopperType.Count; i++)
             {
-                b += "0,";
+                blank += "0,";
             }
-            SaveDataManager.AchieveProgress = b;
+            SaveDataManager.AchieveProgress = blank;
             return "0";
         }
         // The trailing comma makes Split return one extra empty element, so valid ids run from 0
         // to the achievement count minus one.
-        return a[id];
+        return progress[id];
     }
 
     /// <summary>
@@ -578,16 +578,16 @@ public class AchieveAssetManager : MonoBehaviour
     {
         // Calls GetAchieveProgress first, so a blank save is initialised before the string is
         // split again. For example, "1,0,0," with id 0 becomes "2,0,0,".
-        string a = (int.Parse(GetAchieveProgress(id))+1).ToString();
-        int b = CopperType.Count;
-        string[] aa = SaveDataManager.AchieveProgress.Split(',');
-        aa[id] = a;
+        string next = (int.Parse(GetAchieveProgress(id))+1).ToString();
+        int count = CopperType.Count;
+        string[] progress = SaveDataManager.AchieveProgress.Split(',');
+        progress[id] = next;
         string targetString = "";
         // Rebuilding from the first CopperType.Count entries drops the empty element left by the
         // trailing comma and keeps one comma after each entry.
-        for (int i = 0; i < b; i++)
+        for (int i = 0; i < count; i++)
         {
-            targetString = targetString + aa[i] + ",";
+            targetString = targetString + progress[i] + ",";
         }
         SaveDataManager.AchieveProgress = targetString;  
     }
