@@ -9,7 +9,7 @@ public class FSMManager<T>
 { 
     //============================================================================
     private T _owner;
-    private FSMState<T> _CurrrentState;
+    private FSMState<T> _CurrentState;
 
     private Dictionary<long, FSMState<T>> _States;
 
@@ -18,14 +18,14 @@ public class FSMManager<T>
     public FSMManager(T owner)
     {
         _owner = owner;
-        _CurrrentState = null;
+        _CurrentState = null;
         _States = new Dictionary<long, FSMState<T>>();
     }
 
     public void Run()
     {
-        if (_CurrrentState != null)
-            _CurrrentState.Run(_owner);
+        if (_CurrentState != null)
+            _CurrentState.Run(_owner);
     }
 
     public void AddState(FSMState<T> state)
@@ -70,7 +70,7 @@ public class FSMManager<T>
 
     public long CurrentState
     {
-        get { return _CurrrentState == null ? -1 : _CurrrentState.ID; }
+        get { return _CurrentState == null ? -1 : _CurrentState.ID; }
     }
 
     
@@ -83,12 +83,12 @@ public class FSMManager<T>
             return;
 
         lastStateId = CurrentState;
-        if (_CurrrentState != null)
-            _CurrrentState.Exit(_owner);
-        _CurrrentState = _States[stateId];
-        if (_CurrrentState != null)
+        if (_CurrentState != null)
+            _CurrentState.Exit(_owner);
+        _CurrentState = _States[stateId];
+        if (_CurrentState != null)
         {
-            _CurrrentState.Enter(_owner);
+            _CurrentState.Enter(_owner);
         }
 		Debuger.Log("State Change To " + (PlayerState)stateId);
     }
@@ -116,7 +116,7 @@ public class FSMManager<T>
 
     public void PerformTransition(long stateId)
     {
-        if (_CurrrentState != null)
-            SetCurrentState(_CurrrentState.GetTransition(stateId));
+        if (_CurrentState != null)
+            SetCurrentState(_CurrentState.GetTransition(stateId));
     }
 }

@@ -8,14 +8,14 @@ public class FSMState<T>
     //============================================================================
     public FSMManager<T> Machine;
     protected long _ID;
-    private List<long> _Translates;
+    private List<long> _Transitions;
     //============================================================================
     protected FSMState() { }
 
     public FSMState(long id)
     {
         _ID = id;
-        _Translates = new List<long>();
+        _Transitions = new List<long>();
     }
 
     public virtual bool Check(T owner) { return true ; }
@@ -31,10 +31,10 @@ public class FSMState<T>
 
     public void AddTransition(long stateId)
     {
-        if (_Translates ==null || Machine == null)
+        if (_Transitions ==null || Machine == null)
             return;
 
-        if (_Translates.Contains(stateId))
+        if (_Transitions.Contains(stateId))
         {
              Debuger.LogWarning("has exist the stateId:" + stateId);
              return;
@@ -46,25 +46,25 @@ public class FSMState<T>
             Debuger.LogWarning("toState not exist or the machine is not same!");
             return;
         }
-        _Translates.Add(stateId);
+        _Transitions.Add(stateId);
     }
 
     public void RemoveTransition(long stateId)
     {
-        if (_Translates == null)
+        if (_Transitions == null)
             return;
 
-        if (!_Translates.Contains(stateId))
+        if (!_Transitions.Contains(stateId))
         {
             Debuger.LogWarning("not exist the eventID:" + stateId);
             return;
         }
-        _Translates.Remove(stateId);
+        _Transitions.Remove(stateId);
     }
 
     public FSMState<T> GetTransition(long stateId)
     {
-        if (_Translates == null || !_Translates.Contains(stateId))
+        if (_Transitions == null || !_Transitions.Contains(stateId))
         {
             return null;
         }
