@@ -63,8 +63,8 @@ public class CameraControl : MonoBehaviour
     {
         if (!prepared)
         {
-            float flag = iic.cameraMode == IIParam_Camera.CameraMode.ZoomIn ? 1.0f : -1.0f;
-            toV = Quaternion.Euler(_followCam._initRot) * new Vector3(0, 0, iic.zoomDis) * flag + _followCam._initPos;
+            float direction = iic.cameraMode == IIParam_Camera.CameraMode.ZoomIn ? 1.0f : -1.0f;
+            toV = Quaternion.Euler(_followCam._initRot) * new Vector3(0, 0, iic.zoomDis) * direction + _followCam._initPos;
             speed = iic.zoomDis / iic.fadeTime;
             prepared = true;
             savedValue = _followCam._initPos;

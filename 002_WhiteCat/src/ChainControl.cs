@@ -31,8 +31,8 @@ public class ChainControl : MonoBehaviour
     void OnBegin(Vector3 dir , string param)
     {
         pb = gameObject.GetComponent<UnitBehaviour>();
-        var scs = pb.GetState((long)PlayerState.eChaining) as P_ChainingState;
-        scs.SetParam(dir, param);
+        var chainingState = pb.GetState((long)PlayerState.eChaining) as P_ChainingState;
+        chainingState.SetParam(dir, param);
         StartCoroutine("Checking");
     }
     IEnumerator Checking()

@@ -36,8 +36,8 @@ public class ClimbingWallControl : MonoBehaviour {
     {
         while (true)
         {
-            float playerPos = wallTrans.InverseTransformPoint(pb.transform.position).y;
-            if (playerPos < wallBottom || playerPos > wallTop)
+            float playerY = wallTrans.InverseTransformPoint(pb.transform.position).y;
+            if (playerY < wallBottom || playerY > wallTop)
             {
                 pb.PawnContorl.useGravity = true;
                 break;

@@ -127,8 +127,8 @@ public class EffectAssetManager : AssetBufferBase
 
     public IEnumerator PreLoadAsset()
     {
-        GameObject[] ojbs = Resources.LoadAll<GameObject>(AssetLoader.EffectPath);
-        foreach (GameObject item in ojbs)
+        GameObject[] prefabs = Resources.LoadAll<GameObject>(AssetLoader.EffectPath);
+        foreach (GameObject item in prefabs)
         {
             GetAsset(item.name);
         }
@@ -137,6 +137,6 @@ public class EffectAssetManager : AssetBufferBase
         coinEffectPool[coinEffectName1] = 6;
         coinEffectPool[coinEffectName2] = 4;
 
-        yield return new WaitForSeconds(0.02f * ojbs.Length);
+        yield return new WaitForSeconds(0.02f * prefabs.Length);
     }
 }

@@ -30,11 +30,11 @@ public class FlyObjControl : MonoBehaviour
 	}
     public void FlyCoinMove(Transform target ,float delay)
     {
-        var mcs = gameObject.AddComponent<PathMoveControl>();
-        List<Vector3> tmpPoints = new List<Vector3>();
-        tmpPoints.Add(gameObject.transform.position + new Vector3(2f, 0.5f, 1.5f));
-        tmpPoints.Add(gameObject.transform.position + new Vector3(0, 2.2f, 8));
-        mcs.MoveInWorldSpace(1f, tmpPoints, delegate
+        var pathMove = gameObject.AddComponent<PathMoveControl>();
+        List<Vector3> points = new List<Vector3>();
+        points.Add(gameObject.transform.position + new Vector3(2f, 0.5f, 1.5f));
+        points.Add(gameObject.transform.position + new Vector3(0, 2.2f, 8));
+        pathMove.MoveInWorldSpace(1f, points, delegate
         {
             StartCoroutine(OnStartMove(target, delay));
         }, false);
