@@ -80,7 +80,7 @@ public abstract class AssetBufferBase{
         {
             if (_Buffer != null && !_Buffer.Instantiate(_Asset, parent, callback))
             {
-                if (_Asset == null && _Asset == null) {
+                if (_Asset == null) {
                     if (_Parent == null)
                     {
                         _Parent = new List<UnityEngine.Object>();

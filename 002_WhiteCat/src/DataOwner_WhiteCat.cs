@@ -71,8 +71,7 @@ public class DataOwner_WhiteCat : MonoBehaviour
         get
         {
             // Returns the first pair with a matching key, or null when none matches.
-            var rst = data.Find(f => f.key == key);
-            return rst;
+            return data.Find(f => f.key == key);
         }
         set
         {

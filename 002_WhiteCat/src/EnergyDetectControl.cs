@@ -30,7 +30,7 @@ public class EnergyDetectControl : MonoBehaviour {
 	{
 		if(GameFlow.Instance.LocalPlayerObj)
 		{
-			int layerIndex = 10;
+			int layerIndex = GlobalEnumDefine.LayerIdForScenceInteract;
 			int layerMask = 1 << layerIndex;
 			
 			Collider[] colliders = Physics.OverlapSphere(transform.position , radius , layerMask);

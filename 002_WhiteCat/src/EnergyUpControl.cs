@@ -23,7 +23,7 @@ public class EnergyUpControl : MonoBehaviour {
 
 	void OnUpdate()
 	{
-		int layerIndex = 10;
+		int layerIndex = GlobalEnumDefine.LayerIdForScenceInteract;
 		int layerMask = 1 << layerIndex;
 		
 		Collider[] colliders = Physics.OverlapSphere(transform.position , radius , layerMask);
