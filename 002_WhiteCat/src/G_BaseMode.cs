@@ -277,7 +277,7 @@ public class G_BaseMode : FSMState<GameFlow>
                         EffectAssetManager.DestroyEffect(o, 1.0f);
                     });
                     GlobalEvent.NotifyTaskChanged(GameCommon.TaskData.eTaskConditionType.BlockTanHuang);
-                    pb.SetState(13);
+                    pb.SetState(PlayerState.eFallForce);
                 }
                 PathMoveControl.FlyOff(item.gameObject, true);
             }
@@ -289,7 +289,7 @@ public class G_BaseMode : FSMState<GameFlow>
                 {
                     EffectAssetManager.DestroyEffect(o, 1.0f);
                 });
-                pb.SetState(13);
+                pb.SetState(PlayerState.eFallForce);
                 PathMoveControl.FlyOff(item.gameObject, true);
             }
             else
@@ -309,7 +309,7 @@ public class G_BaseMode : FSMState<GameFlow>
         {
             return;
         }
-        if (pb.CurrentState == 7)
+        if (pb.CurrentState == (long)PlayerState.eFly)
         {
             return;
         }
@@ -339,7 +339,7 @@ public class G_BaseMode : FSMState<GameFlow>
                 }
                 pb.gameObject.AddComponent<PathMoveControl>().MoveWorldBySpeed(move_speed, Helper.ToWorldPoints(item.transform, Helper.ToUnityVector3List(param.points)), () =>
                  {
-                     pb.SetState(12);
+                     pb.SetState(PlayerState.eFall);
                  },false);
             }
             else

@@ -187,7 +187,7 @@ public class G_EndlessMode : G_BaseMode
 		};
 
 		AudioController.Instance.Play(SoundID.Background_Music,true);
-		pb.SetState(0);
+		pb.SetState(PlayerState.eRun);
 
         UIManager.Instance.ShowUI("UI_Main", null);
         UIManager.Instance.CloseUI("UI_Loading", false);
@@ -299,7 +299,7 @@ public class G_EndlessMode : G_BaseMode
 		};
 		
 		AudioController.Instance.Play(SoundID.Background_Music,true);
-		pb.SetState(0);
+		pb.SetState(PlayerState.eRun);
 	}
 
     private GameObject npc = null;

@@ -90,14 +90,14 @@ public class G_GuideMode : G_BaseMode
     pb.GuideMode = true;
     UI_Main um = UIManager.Instance.GetUI("UI_Main") as UI_Main;
     um._skillBtnEnable = false;
-    pb.SetState(0);
+    pb.SetState(PlayerState.eRun);
     yield return new WaitForSeconds(2);
     EasyTouch.SetEnabled(true);
         UIManager.Instance.ShowUI("UI_Main");
         UIManager.Instance.ShowUI("UI_Guide_Finger");
         UIManager.UIEventNotify(UIEventType.UIGuideFinger, "Jump1");
         Time.timeScale = 0f;
-        while (pb.CurrentState != 1)
+        while (pb.CurrentState != (long)PlayerState.eJump_1)
             yield return null;
         JavaCommunication.Instance.OnTDEvent("流失与留存", "流失情况", "完成新手引导—跳");
         EasyTouch.SetEnabled(false);
@@ -110,7 +110,7 @@ public class G_GuideMode : G_BaseMode
         UIManager.UIEventNotify(UIEventType.UIGuideFinger, "Jump2_1");
         EasyTouch.SetEnabled(true);
         Time.timeScale = 0f;
-        while (pb.CurrentState != 1)
+        while (pb.CurrentState != (long)PlayerState.eJump_1)
             yield return null;
         EasyTouch.SetEnabled(false);
         UIManager.Instance.CloseUI("UI_Guide_Finger", false);
@@ -121,7 +121,7 @@ public class G_GuideMode : G_BaseMode
         UIManager.UIEventNotify(UIEventType.UIGuideFinger, "Jump2_2");
         EasyTouch.SetEnabled(true);
         Time.timeScale = 0f;
-        while (pb.CurrentState != 2)
+        while (pb.CurrentState != (long)PlayerState.eJump_2)
             yield return null;
         JavaCommunication.Instance.OnTDEvent("流失与留存", "流失情况", "完成新手引导-二段跳");
         EasyTouch.SetEnabled(false);
@@ -133,7 +133,7 @@ public class G_GuideMode : G_BaseMode
         UIManager.Instance.ShowUI("UI_Guide_Finger");
         UIManager.UIEventNotify(UIEventType.UIGuideFinger, "Slide");
         Time.timeScale = 0f;
-        while (pb.CurrentState != 5)
+        while (pb.CurrentState != (long)PlayerState.eSlide)
             yield return null;
         yield return null;
         JavaCommunication.Instance.OnTDEvent("流失与留存", "流失情况", "完成新手引导-下铲");
@@ -142,9 +142,9 @@ public class G_GuideMode : G_BaseMode
         Time.timeScale = 1f;
         EasyTouch.SetEnabled(false);
         yield return new WaitForSeconds(1.5f);
-        if (pb.CurrentState != 0)
+        if (pb.CurrentState != (long)PlayerState.eRun)
         {
-            pb.SetState(0);
+            pb.SetState(PlayerState.eRun);
         }
         um._skillBtnEnable = true;
         UIManager.Instance.ShowUI("UI_Guide_Finger");
@@ -179,11 +179,11 @@ public class G_GuideMode : G_BaseMode
         npc.transform.position = new Vector3(-0.75f, -0.08f, 19.45f);
         npc.transform.rotation = Quaternion.Euler(new Vector3(0f, 80f, 0f));
 
-        pb.SetState(0);
+        pb.SetState(PlayerState.eRun);
         pb.PawnContorl.moveSpeed = 1.0f;
         yield return new WaitForSeconds(2);
         pb.PawnContorl.moveSpeed = 0f;
-        pb.SetState(6);
+        pb.SetState(PlayerState.eStand);
         SaveDataManager.ShowConversation = "2-1";
         SaveDataManager.ConversationFinished = 0;
         UIManager.Instance.ShowUI("UI_Guide_Conversation");
@@ -211,7 +211,7 @@ public class G_GuideMode : G_BaseMode
             yield return null;
         UIManager.Instance.CloseUI("UI_Guide_Conversation", false);
         UIManager.Instance.DestoryUI("UI_Guide_Conversation");
-        pb.SetState(0);
+        pb.SetState(PlayerState.eRun);
         EasyTouch.SetEnabled(true);
         UIManager.Instance.ShowUI("UI_Main");
         yield return new WaitForSeconds(10);
@@ -223,11 +223,11 @@ public class G_GuideMode : G_BaseMode
     IEnumerator OnStory03(GameFlow owner)
     {
         EasyTouch.SetEnabled(false);
-        pb.SetState(0);
+        pb.SetState(PlayerState.eRun);
         pb.PawnContorl.moveSpeed = 1.0f;
         yield return new WaitForSeconds(2);
         pb.PawnContorl.moveSpeed = 0f;
-        pb.SetState(6);
+        pb.SetState(PlayerState.eStand);
         SaveDataManager.ShowConversation = "3";
         SaveDataManager.ConversationFinished = 0;
         UIManager.Instance.ShowUI("UI_Guide_Conversation");
@@ -237,7 +237,7 @@ public class G_GuideMode : G_BaseMode
         }
 
         UIManager.Instance.CloseUI("UI_Guide_Conversation", true);
-        pb.SetState(0);
+        pb.SetState(PlayerState.eRun);
         EasyTouch.SetEnabled(true);
         UIManager.Instance.ShowUI("UI_Main");
         UIManager.UIEventNotify(UIEventType.ShowLogoEffect, "quest-start");
@@ -250,11 +250,11 @@ public class G_GuideMode : G_BaseMode
     IEnumerator OnStory04(GameFlow owner)
     {
         EasyTouch.SetEnabled(false);
-        pb.SetState(0);
+        pb.SetState(PlayerState.eRun);
         pb.PawnContorl.moveSpeed = 1.0f;
         yield return new WaitForSeconds(2);
         pb.PawnContorl.moveSpeed = 0f;
-        pb.SetState(6);
+        pb.SetState(PlayerState.eStand);
         string tigerModel = RoleAssetmanager.Instance.GetRoleData(4);
         GameObject tiger = PlayerAssetManager.CreatePlayer(tigerModel, 9);
         tiger.transform.position = new Vector3(0f, 0.036f, 20.5f);
@@ -299,7 +299,7 @@ public class G_GuideMode : G_BaseMode
             yield return null;
         UIManager.Instance.CloseUI("UI_Guide_Conversation", false);
         UIManager.Instance.DestoryUI("UI_Guide_Conversation");
-        pb.SetState(0);
+        pb.SetState(PlayerState.eRun);
         EasyTouch.SetEnabled(true);
         UIManager.Instance.ShowUI("UI_Main");
         yield return new WaitForSeconds(10);
@@ -311,11 +311,11 @@ public class G_GuideMode : G_BaseMode
     IEnumerator OnStory05(GameFlow owner)
     {
         EasyTouch.SetEnabled(false);
-        pb.SetState(0);
+        pb.SetState(PlayerState.eRun);
         pb.PawnContorl.moveSpeed = 1.0f;
         yield return new WaitForSeconds(2);
         pb.PawnContorl.moveSpeed = 0f;
-        pb.SetState(6);
+        pb.SetState(PlayerState.eStand);
         string catGirlModel = RoleAssetmanager.Instance.GetRoleData(3);
         GameObject catGirl = PlayerAssetManager.CreatePlayer(catGirlModel, 9);
         catGirl.transform.position = new Vector3(0f, 0.036f, 20.5f);
@@ -354,7 +354,7 @@ public class G_GuideMode : G_BaseMode
             yield return null;
         UIManager.Instance.CloseUI("UI_Guide_Conversation", false);
         UIManager.Instance.DestoryUI("UI_Guide_Conversation");
-        pb.SetState(0);
+        pb.SetState(PlayerState.eRun);
         EasyTouch.SetEnabled(true);
         UIManager.Instance.ShowUI("UI_Main");
         yield return new WaitForSeconds(10);
@@ -371,11 +371,11 @@ public class G_GuideMode : G_BaseMode
         catGirl.transform.position = new Vector3(0f, 0.036f, 19.45f);
         catGirl.transform.rotation = new Quaternion(0f, -180f, 0, 1);
         catGirl.AddComponent<PlayerAnimationController>();
-        pb.SetState(0);
+        pb.SetState(PlayerState.eRun);
         pb.PawnContorl.moveSpeed = 1.0f;
         yield return new WaitForSeconds(2);
         pb.PawnContorl.moveSpeed = 0f;
-        pb.SetState(6);
+        pb.SetState(PlayerState.eStand);
         SaveDataManager.ShowConversation = "6";
         SaveDataManager.ConversationFinished = 0;
         UIManager.Instance.ShowUI("UI_Guide_Conversation");
@@ -392,7 +392,7 @@ public class G_GuideMode : G_BaseMode
         }
 
         UIManager.Instance.CloseUI("UI_Guide_Conversation", true);
-        pb.SetState(0);
+        pb.SetState(PlayerState.eRun);
         EasyTouch.SetEnabled(true);
         UIManager.Instance.ShowUI("UI_Main");
         yield return new WaitForSeconds(1f);
@@ -407,11 +407,11 @@ public class G_GuideMode : G_BaseMode
     IEnumerator OnStory07(GameFlow owner)
     {
         EasyTouch.SetEnabled(false);
-        pb.SetState(0);
+        pb.SetState(PlayerState.eRun);
         pb.PawnContorl.moveSpeed = 1.0f;
         yield return new WaitForSeconds(2);
         pb.PawnContorl.moveSpeed = 0f;
-        pb.SetState(6);
+        pb.SetState(PlayerState.eStand);
         string bigGragonModel = MountAssetManager.Instance.GetMountModel(2);
         GameObject dragon = MountAssetManager.CreateMount(bigGragonModel, 16);
         dragon.transform.rotation = new Quaternion(0f, -180f, 0, 1);
@@ -430,7 +430,7 @@ public class G_GuideMode : G_BaseMode
         }
         yield return new WaitForSeconds(1);
         UIManager.Instance.CloseUI("UI_Guide_Conversation", true);
-        pb.SetState(0);
+        pb.SetState(PlayerState.eRun);
         EasyTouch.SetEnabled(true);
         UIManager.Instance.ShowUI("UI_Main");
         UnityEngine.Object.Destroy(dragon);
@@ -443,7 +443,7 @@ public class G_GuideMode : G_BaseMode
     IEnumerator OnStory08(GameFlow owner)
     {
         EasyTouch.SetEnabled(false);
-        pb.SetState(6);
+        pb.SetState(PlayerState.eStand);
         pb.PawnContorl.moveSpeed = 0f;
         string joeModel = RoleAssetmanager.Instance.GetRoleData(2);
         GameObject joe = PlayerAssetManager.CreatePlayer(joeModel, 9);
@@ -459,7 +459,7 @@ public class G_GuideMode : G_BaseMode
         yield return new WaitForSeconds(1);
         UnityEngine.Object.Destroy(joe);
         UIManager.Instance.CloseUI("UI_Guide_Conversation", true);
-        pb.SetState(0);
+        pb.SetState(PlayerState.eRun);
         EasyTouch.SetEnabled(true);
         UIManager.Instance.ShowUI("UI_Main");
         SaveDataManager.GuideProgress = 0;
@@ -698,9 +698,9 @@ public class G_RewardMode : G_BaseMode
         }
         yield return null;
         invincible = true;
-        pb.SetState(6);
+        pb.SetState(PlayerState.eStand);
         yield return new WaitForSeconds(0.25f);
-        pb.SetState(0);
+        pb.SetState(PlayerState.eRun);
         invincible = false;
         UIManager.Instance.CloseUI("UI_SplashScreen", false);
     }
