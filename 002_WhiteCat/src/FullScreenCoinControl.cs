@@ -24,8 +24,7 @@ public class FullScreenCoinControl : MonoBehaviour
 				EffectAssetManager.DestroyEffect(o, 2);
 			});
 	
-			int layerIndex = 10;
-			int layerMask = 1 << layerIndex;
+			int layerMask = 1 << GlobalEnumDefine.LayerIdForScenceInteract;
 
 			Collider[] colliders = Physics.OverlapSphere(transform.position , radius , layerMask);
 	

@@ -325,7 +325,7 @@ public class GameFlow : FSMOwner<GameFlow>
     public GameObject CreateLocalPlayer(string name)
     {
 
-        GameObject player = PlayerAssetManager.CreatePlayer(name,9);
+        GameObject player = PlayerAssetManager.CreatePlayer(name,GlobalEnumDefine.LayerIdForLocalPlayer);
         GameObject.DontDestroyOnLoad(player);
         player.AddComponent<PlayerAnimationController>();
         player.AddComponent<Pawn>();
@@ -341,7 +341,7 @@ public class GameFlow : FSMOwner<GameFlow>
     public GameObject CreateLocalPlayerByRoleID(int roleID)
     {
         string roleData = RoleAssetmanager.Instance.GetRoleData(roleID);
-        GameObject player = PlayerAssetManager.CreatePlayer(roleData,9);
+        GameObject player = PlayerAssetManager.CreatePlayer(roleData,GlobalEnumDefine.LayerIdForLocalPlayer);
         GameObject.DontDestroyOnLoad(player);
         player.AddComponent<PlayerAnimationController>();
         player.AddComponent<Pawn>();
@@ -358,7 +358,7 @@ public class GameFlow : FSMOwner<GameFlow>
     
     public GameObject CreatePet(string name)
     {
-        GameObject pet = PetAssetManager.CreatPet(name,13);//pet 层级
+        GameObject pet = PetAssetManager.CreatPet(name,GlobalEnumDefine.LayerIdForPet);//pet 层级
         GameObject.DontDestroyOnLoad(pet);
         pet.AddComponent<PetBehaviour>();
         return pet;
@@ -369,7 +369,7 @@ public class GameFlow : FSMOwner<GameFlow>
         if (data != null && data.Count > 0)
         {
             PetData p = data[petID - 1];
-            GameObject pet = PetAssetManager.CreatPet(p.Model,13);//pet 层级
+            GameObject pet = PetAssetManager.CreatPet(p.Model,GlobalEnumDefine.LayerIdForPet);//pet 层级
             GameObject.DontDestroyOnLoad(pet);
             pet.AddComponent<PetBehaviour>();
             int lv = SaveDataManager.getPetLevel(p.ID);

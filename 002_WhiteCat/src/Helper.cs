@@ -148,7 +148,7 @@ public static class Helper
             int ii = 0;
             for (int n = 0; n < meshRenderers.Length; ++n)
             {
-                if (meshRenderers[n].particleSystem != null || meshRenderers[n].gameObject.layer == 2)
+                if (meshRenderers[n].particleSystem != null || meshRenderers[n].gameObject.layer == GlobalEnumDefine.LayerIdForIgnoreRaycast)
                 {
                     continue;
                 }
@@ -171,7 +171,7 @@ public static class Helper
 
             for (int n = ii; n < meshRenderers.Length; ++n)
             {
-                if (meshRenderers[n].particleSystem != null || meshRenderers[n].gameObject.layer == 2)
+                if (meshRenderers[n].particleSystem != null || meshRenderers[n].gameObject.layer == GlobalEnumDefine.LayerIdForIgnoreRaycast)
                 {
                     continue;
                 }
