@@ -124,9 +124,9 @@ public class G_BaseMode : FSMState<GameFlow>
                         boxModeName = "TreasureBox_Energy_zi";
                     }
                     
-                    var item_pos = item.transform.position;
+                    var itemPos = item.transform.position;
                     {
-                        Vector3 keyPosition = new Vector3(item_pos.x, item_pos.y + 0.5f, item_pos.z + 1.5f);
+                        Vector3 keyPosition = new Vector3(itemPos.x, itemPos.y + 0.5f, itemPos.z + 1.5f);
 
                         EffectAssetManager.CreateEffect(boxModeName, keyPosition, (o) =>
                         {
@@ -283,8 +283,8 @@ public class G_BaseMode : FSMState<GameFlow>
             }
             else if (item.InnerData.type == GameCommon.InteractItemType.RandomTotem)
             {
-              ScenceInteractItem itme =  ScenceInteractObjectManager.Instance.CreateRandomItem(item.gameObject.transform.position);
-                itme.gameObject.AddComponent<RandomBlockControl>();
+              ScenceInteractItem randomItem =  ScenceInteractObjectManager.Instance.CreateRandomItem(item.gameObject.transform.position);
+                randomItem.gameObject.AddComponent<RandomBlockControl>();
                 EffectAssetManager.CreateEffect("organ_03_tanhuang_effect", pb.transform.position+Vector3.up*0.1f, (o) =>
                 {
                     EffectAssetManager.DestroyEffect(o, 1.0f);
@@ -320,10 +320,10 @@ public class G_BaseMode : FSMState<GameFlow>
                 o.transform.rotation = item.transform.rotation;
                 EffectAssetManager.DestroyEffect(o, 1.0f);
             });
-            Animation playerAni = Helper.GetComponentInChildren<Animation>(item.gameObject, false);
-            if (playerAni)
+            Animation cannonAnim = Helper.GetComponentInChildren<Animation>(item.gameObject, false);
+            if (cannonAnim)
             {
-                playerAni.Play();
+                cannonAnim.Play();
             }
 
             GameCommon.IIParam_Move param = item.InnerData.GetParam<GameCommon.IIParam_Move>();
@@ -331,13 +331,13 @@ public class G_BaseMode : FSMState<GameFlow>
             {
                 (pb.GetState(PlayerBehaviour.StateJumpFly) as P_JumpFlyState).jumpTime = param.costTime;
                 pb.SetState(PlayerBehaviour.StateJumpFly);
-                var move_speed = 22f;
+                var moveSpeed = 22f;
                 var data = item.InnerData.simpleData;
                 if (!string.IsNullOrEmpty(data))
                 {
-                    move_speed = float.Parse(data);
+                    moveSpeed = float.Parse(data);
                 }
-                pb.gameObject.AddComponent<PathMoveControl>().MoveWorldBySpeed(move_speed, Helper.ToWorldPoints(item.transform, Helper.ToUnityVector3List(param.points)), () =>
+                pb.gameObject.AddComponent<PathMoveControl>().MoveWorldBySpeed(moveSpeed, Helper.ToWorldPoints(item.transform, Helper.ToUnityVector3List(param.points)), () =>
                  {
                      pb.SetState(PlayerState.eFall);
                  },false);

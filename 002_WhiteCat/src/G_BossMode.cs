@@ -138,7 +138,7 @@ public class G_BossMode : G_BaseMode
 
         if (pb.FightingBoss.State == BossBehaviour.eBossState.Death || exitTime < 0.0f)
         {
-            owner.SetState((long)GameState.EndlessMode); ;
+            owner.SetState((long)GameState.EndlessMode);
         }
     }
 

@@ -10,7 +10,7 @@ public class G_GuideMode : G_BaseMode
 
     float lastOverrun;
 
-    int id;
+    int nextSection;
 
     bool isConversationStart;
 
@@ -412,8 +412,8 @@ public class G_GuideMode : G_BaseMode
         yield return new WaitForSeconds(2);
         pb.PawnContorl.moveSpeed = 0f;
         pb.SetState(PlayerState.eStand);
-        string bigGragonModel = MountAssetManager.Instance.GetMountModel(2);
-        GameObject dragon = MountAssetManager.CreateMount(bigGragonModel, 16);
+        string bigDragonModel = MountAssetManager.Instance.GetMountModel(2);
+        GameObject dragon = MountAssetManager.CreateMount(bigDragonModel, 16);
         dragon.transform.rotation = new Quaternion(0f, -180f, 0, 1);
         dragon.transform.position = new Vector3(0f, 0.036f, 20.5f);
         string joeModel = RoleAssetmanager.Instance.GetRoleData(2);
@@ -530,7 +530,7 @@ public class G_GuideMode : G_BaseMode
                 endless.totalDistance += root.Length;
                 checking = true;
             };
-            SceneAssetManager.Instance.LoadSceneNext(31 + id++ % 10);
+            SceneAssetManager.Instance.LoadSceneNext(31 + nextSection++ % 10);
         }
     }
 

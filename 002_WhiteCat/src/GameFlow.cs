@@ -395,13 +395,13 @@ public class GameFlow : FSMOwner<GameFlow>
 
     public GameObject CreateBoss(int id = 0,Transform parent = null)
     {
-        GameObject _boss = Instantiate(AssetLoader.Instance.LoadAsset("mount_02_feilong","Prefabs/Pets/")) as GameObject;
-        _boss.transform.parent = parent;
-        _boss.transform.localPosition = Vector3.zero;
+        GameObject boss = Instantiate(AssetLoader.Instance.LoadAsset("mount_02_feilong","Prefabs/Pets/")) as GameObject;
+        boss.transform.parent = parent;
+        boss.transform.localPosition = Vector3.zero;
 
-        _boss.AddComponent<BossBehaviour>();
-        UIManager.SetLayerRecursively(_boss, 9);
-        return _boss;
+        boss.AddComponent<BossBehaviour>();
+        UIManager.SetLayerRecursively(boss, 9);
+        return boss;
     }
 
 

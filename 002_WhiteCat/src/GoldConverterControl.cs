@@ -1,8 +1,8 @@
 /*
  * Converts nearby special coins into plain coins for a few seconds. Start adds the role bonus to
  * the duration, attaches an effect to the player and schedules OnUpdate every 0.05 s. OnUpdate
- * scans a 1.5-unit sphere on the interact and collect item layers and changes COIN2 and COIN_LINE
- * items to COIN, skipping items that already have a FlyObjControl. Once time passes existTime, the
+ * scans a 1.5-unit sphere on the interact and collect item layers and changes SilverCoin and CoinsGroup
+ * items to Coin, skipping items that already have a FlyObjControl. Once time passes existTime, the
  * effect and the component are removed.
  */
 using UnityEngine;

@@ -85,11 +85,11 @@ public static class Helper
 			return null;
 		}
 		
-		Transform buff = GetChildRecurrence(parent.transform, name);
+		Transform child = GetChildRecurrence(parent.transform, name);
 		
-		if (buff != null)
+		if (child != null)
 		{
-			return buff.gameObject;
+			return child.gameObject;
 		}
 
        	return null;
@@ -133,7 +133,7 @@ public static class Helper
 
 		if (meshRenderers != null && meshRenderers.Length > 0)
 		{
-            Quaternion quaternion = go.transform.rotation;
+            Quaternion rotation = go.transform.rotation;
             go.transform.rotation = Quaternion.identity;
 
 			float minX;
@@ -145,7 +145,7 @@ public static class Helper
             float minZ;
             float maxZ;
 
-            int ii = 0;
+            int firstIndex = 0;
             for (int n = 0; n < meshRenderers.Length; ++n)
             {
                 if (meshRenderers[n].particleSystem != null || meshRenderers[n].gameObject.layer == GlobalEnumDefine.LayerIdForIgnoreRaycast)
@@ -155,7 +155,7 @@ public static class Helper
                 center = meshRenderers[n].bounds.center;
                 size = meshRenderers[n].bounds.size;
 
-                ii = n;
+                firstIndex = n;
                 break;
             }
 
@@ -169,7 +169,7 @@ public static class Helper
             maxZ = center.z + size.z / 2f;
 
 
-            for (int n = ii; n < meshRenderers.Length; ++n)
+            for (int n = firstIndex; n < meshRenderers.Length; ++n)
             {
                 if (meshRenderers[n].particleSystem != null || meshRenderers[n].gameObject.layer == GlobalEnumDefine.LayerIdForIgnoreRaycast)
                 {
@@ -209,7 +209,7 @@ public static class Helper
 
             center = new Vector3((minX + maxX) / 2f, (minY + maxY) / 2f, (minZ + maxZ) / 2f);
             size = new Vector3(maxX - minX, maxY - minY, maxZ - minZ);
-            go.transform.rotation = quaternion;
+            go.transform.rotation = rotation;
 		}
         return new Bounds(center, size);
 	}
@@ -250,10 +250,10 @@ public static class Helper
 		}
 		
 		BoxCollider box;
-		Bounds bo = GetBounds( go );
+		Bounds bounds = GetBounds( go );
 		
-		Vector3 center = bo.center;
-		Vector3 size = bo.size;
+		Vector3 center = bounds.center;
+		Vector3 size = bounds.size;
 		center = go.transform.InverseTransformPoint( center );
 		size = go.transform.InverseTransformDirection( go.transform.rotation * new Vector3( size.x / go.transform.lossyScale.x, size.y / go.transform.lossyScale.y, size.z / go.transform.lossyScale.z ) );
 		
@@ -375,7 +375,7 @@ public static class Helper
 	{
 		if( go == null )
 		{
-			return null as T;
+			return null;
 		}
 		
 		T ret = go.GetComponent<T>();

@@ -21,33 +21,33 @@ public class ItemsAssetManageer : MonoBehaviour
 
     public int GetItemsID(string type)
     {
-        int ID = 0;
+        int id = 0;
         for (int i = 0; i < Itemsdata.Count; i++)
         {
             if (Itemsdata[i].Protype.ToString() == type)
             {
-                ID = (int)Itemsdata[i].Protype;
+                id = (int)Itemsdata[i].Protype;
                 break;
             }
         }
 
 
-        return ID;
+        return id;
 
     }
 
     public string GetItemsIDName(int type)
     {
-        string ID = string.Empty;
+        string typeName = string.Empty;
         for (int i = 0; i < Itemsdata.Count; i++)
         {
             if ((int)Itemsdata[i].Protype == type)
             {
-                ID = Itemsdata[i].Protype.ToString();
+                typeName = Itemsdata[i].Protype.ToString();
                 break;
             }
         }
-        return ID;
+        return typeName;
     }
 
     public int GetItemsCount()
