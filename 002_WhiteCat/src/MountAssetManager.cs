@@ -75,10 +75,10 @@ using GameCommon;
         public List<MountData.eMountSkillType> GetMountSkill(int id)//获取技能
         {
             MountDataList = DataFileManager.Instance.GetData<MountData>("MountList");
-            List<MountData.eMountSkillType> Temporary = new List<MountData.eMountSkillType>();
-            Temporary.Add(MountDataList[id - 1].MountSkillOne);
-            Temporary.Add(MountDataList[id - 1].MountSkillTwo);
-            return Temporary;
+            List<MountData.eMountSkillType> skills = new List<MountData.eMountSkillType>();
+            skills.Add(MountDataList[id - 1].MountSkillOne);
+            skills.Add(MountDataList[id - 1].MountSkillTwo);
+            return skills;
         }
         public MountData.eMountUnlockType GetUnlockType(int id)//获取解锁方式
         {

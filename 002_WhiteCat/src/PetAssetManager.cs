@@ -41,47 +41,47 @@ using System;
         }
         public LevelUpType GetLevelUpType(int PetLevel)//用升级效果的类型
         {
-            LevelUpType Temporary = LevelUpType.Coin;
+            LevelUpType levelUpType = LevelUpType.Coin;
             Debuger.Log("宠物等级表的数量" + PetLevelPro.Count);
             for (int i = 0; i < PetLevelPro.Count; i++)
             {
                 if (PetLevel == PetLevelPro[i].Level)
                 {
-                    Temporary = PetLevelPro[i].LevelUpType;
+                    levelUpType = PetLevelPro[i].LevelUpType;
                 }               
             }
-            return Temporary;
+            return levelUpType;
         }
         public int GetLevelUpNum(int PetLevel)//用于升级所需的数量
         {
-            int Temporary = 0;
+            int levelUpNum = 0;
             Debuger.Log("宠物等级表的数量" + PetLevelPro.Count);
             for (int i = 0; i < PetLevelPro.Count; i++)
             {
                 if (PetLevel == PetLevelPro[i].Level)
                 {
-                    Temporary = PetLevelPro[i].LevelUpNum;
+                    levelUpNum = PetLevelPro[i].LevelUpNum;
                     break;
                 }
             }
-            return Temporary;
+            return levelUpNum;
         }
 
         public float GetPetSkillData(int PetID, int PetLevel)//获取宠物当前等级时的技能的数据
         {
-            float Temporary = 0;
+            float skillData = 0;
 
             Debuger.Log("宠物等级表的数量" + PetLevelPro.Count);
             for (int i = 0; i < PetLevelPro.Count; i++)
             {
                 if (PetLevelPro[i].ID == PetID && PetLevelPro[i].Level == PetLevel)
                 {
-                    Temporary = PetLevelPro[i].SkillData;
+                    skillData = PetLevelPro[i].SkillData;
 
                     break;
                 }
             }
-            return Temporary;
+            return skillData;
         }
         public static GameObject CreatPet(string name, int layer)
         {

@@ -108,21 +108,19 @@ public class RewardAssetManager:MonoBehaviour
     {
         float FinalScorePre;
 
-        float Value = 0;
+        float bonus = 0;
 
-        Value = Value + (float)getRoleAddData(SaveDataManager.CurrentRoleID);//1.获取角色的当前技能等级的加成数值
+        bonus = bonus + (float)getRoleAddData(SaveDataManager.CurrentRoleID);//1.获取角色的当前技能等级的加成数值
 
-        int i = SaveDataManager.CurrentChoseButton;
-        int CurPetID = SaveDataManager.getPetIDInPos(i);
+        int CurPetID = SaveDataManager.getPetIDInPos(SaveDataManager.CurrentChoseButton);
         if (CurPetID != 0)
-            Value = Value + (float)getPetAddData(CurPetID);//获取宠物当前技能等级的加成数值
+            bonus = bonus + (float)getPetAddData(CurPetID);//获取宠物当前技能等级的加成数值
 
         int CurrentScorePre = CurrentScore();//获取当前的得分
 
-        FinalScorePre = CurrentScorePre + (CurrentScorePre * Value);
+        FinalScorePre = CurrentScorePre + (CurrentScorePre * bonus);
 
-        float num = ItemsAssetManageer.Integralbonus;
-        FinalScorePre = FinalScorePre + FinalScorePre * num;
+        FinalScorePre = FinalScorePre + FinalScorePre * ItemsAssetManageer.Integralbonus;
 
 
         return (int)FinalScorePre;
@@ -144,10 +142,10 @@ public class RewardAssetManager:MonoBehaviour
         silverCoins += (int)(copperCoins * 0.33333f);
         coins += (int)(silverCoins * 0.33333f);
 
-        float CurrentScore;
+        float score;
 
-        CurrentScore = (int)((5 + 5 * meters * 0.00752f) * meters + coins * (5 + 1.30 * meters * 0.00333f) + monsters * 150);
-        return (int)CurrentScore;
+        score = (int)((5 + 5 * meters * 0.00752f) * meters + coins * (5 + 1.30 * meters * 0.00333f) + monsters * 150);
+        return (int)score;
     }
 
     /// <summary>
@@ -159,14 +157,13 @@ public class RewardAssetManager:MonoBehaviour
         float TouristGoldCoin;
         TouristGoldCoin = finalScore / 85f;
 
-        float Value = 0;
-        Value = Value + (float)getRoleAddData(SaveDataManager.CurrentRoleID);
-        int i = SaveDataManager.CurrentChoseButton;
-        int CurPetID = SaveDataManager.getPetIDInPos(i);
+        float bonus = 0;
+        bonus = bonus + (float)getRoleAddData(SaveDataManager.CurrentRoleID);
+        int CurPetID = SaveDataManager.getPetIDInPos(SaveDataManager.CurrentChoseButton);
         if (CurPetID != 0)
-            Value = Value + (float)getPetAddData(CurPetID);
+            bonus = bonus + (float)getPetAddData(CurPetID);
 
-        TouristGoldCoin = TouristGoldCoin + TouristGoldCoin * Value;
+        TouristGoldCoin = TouristGoldCoin + TouristGoldCoin * bonus;
 
 
         int roleID = SaveDataManager.CurrentRoleID;
@@ -175,8 +172,7 @@ public class RewardAssetManager:MonoBehaviour
             TouristGoldCoin *= 2;
         }
 
-        float num = ItemsAssetManageer.Coinbonus;
-        TouristGoldCoin = TouristGoldCoin + TouristGoldCoin * num;
+        TouristGoldCoin = TouristGoldCoin + TouristGoldCoin * ItemsAssetManageer.Coinbonus;
 
         return (int)TouristGoldCoin;
     }
@@ -188,26 +184,26 @@ public class RewardAssetManager:MonoBehaviour
     /// <returns></returns>
     public double getRoleAddData(int roleId)
     {
-        double num = 0;
+        double percent = 0;
         int roleLevel = SaveDataManager.getRoleLevel(roleId);
         switch (roleId)
         {
             case 1:
-                num = 5 + (roleLevel - 1) * 1;
+                percent = 5 + (roleLevel - 1) * 1;
                 break;
             case 2:
-                num = 10 + (roleLevel - 1) * 1.5;
+                percent = 10 + (roleLevel - 1) * 1.5;
                 break;
             case 3:
-                num = 15 + (roleLevel - 1) * 2;
+                percent = 15 + (roleLevel - 1) * 2;
                 break;
             case 101:
-                num = 100;
+                percent = 100;
                 break;
             default:
                 break;
         }
-        return num * 0.01;
+        return percent * 0.01;
     }
     /// <summary>
     /// 获取宠物当前技能等级的加成数值
@@ -216,26 +212,26 @@ public class RewardAssetManager:MonoBehaviour
     /// <returns></returns>
     public double getPetAddData(int petId)
     {
-        double num = 0;
+        double percent = 0;
         int petLevel = SaveDataManager.getPetLevel(petId);
         switch (petId)
         {
             case 1:
-                num = 5 + (petLevel - 1) * 1;
+                percent = 5 + (petLevel - 1) * 1;
                 break;
             case 2:
-                num = 5 + (petLevel - 1) * 1.5;
+                percent = 5 + (petLevel - 1) * 1.5;
                 break;
             case 3:
-                num = 10 + (petLevel - 1) * 1.5;
+                percent = 10 + (petLevel - 1) * 1.5;
                 break;
             case 4:
-                num = 10 + (petLevel - 1) * 2;
+                percent = 10 + (petLevel - 1) * 2;
                 break;
             default:
                 break;
         }
-        return num * 0.01;
+        return percent * 0.01;
     }
     /// <summary>
     /// 获取最高历史记录
