@@ -8,7 +8,7 @@ public class LogManager : MonoBehaviour
 
     private Vector2 scrollPos = Vector2.zero;
 
-    private static Application.LogCallback gg = null;
+    private static Application.LogCallback logCallback = null;
 
     private static List<string> messageList = new List<string>();
 
@@ -30,9 +30,7 @@ public class LogManager : MonoBehaviour
 
         messageList.Clear();
 
-        Application.LogCallback callback = null;
-
-        callback = delegate(string condition, string stackTrace, LogType type)
+        Application.LogCallback callback = delegate(string condition, string stackTrace, LogType type)
         {
 
             if (messageList.Count > 6)

@@ -43,19 +43,19 @@ public class MeasuringTool : MonoBehaviour
     /// </summary>
     public Vector3 SampleJump(float vz, float vy, float t, float g1, float g2)
     {
-        Vector3 v3 = new Vector3();
-        v3.z = vz * t;
-        float height = vy - g1 * t;
+        Vector3 point = new Vector3();
+        point.z = vz * t;
+        float verticalSpeed = vy - g1 * t;
         float upDuration = vy / g1;
-        float topPointy = Mathf.Pow(vy, 2) / (2 * g1);
-        if (height >= 0)
-            v3.y = vy * t - 0.5f * g1 * Mathf.Pow(t, 2);
+        float peakHeight = Mathf.Pow(vy, 2) / (2 * g1);
+        if (verticalSpeed >= 0)
+            point.y = vy * t - 0.5f * g1 * Mathf.Pow(t, 2);
         else
         {
-            v3.y = topPointy - 0.5f * g2 * Mathf.Pow(t - upDuration, 2);
+            point.y = peakHeight - 0.5f * g2 * Mathf.Pow(t - upDuration, 2);
         }
 
-        return v3;
+        return point;
     }
 
     /// <summary>
@@ -64,24 +64,23 @@ public class MeasuringTool : MonoBehaviour
     /// </summary>
     public Vector3 SampleJump(float vz, float vy, float t, float g1, float g2, float t2)
     {
-        Vector3 v3 = new Vector3();
-        v3.z = vz * t;
-        float height = vy - g1 * t;
+        Vector3 point = new Vector3();
+        point.z = vz * t;
         float upDuration = vy / g1;
-        float topPointy = Mathf.Pow(vy, 2) / (2 * g1);
+        float peakHeight = Mathf.Pow(vy, 2) / (2 * g1);
         if (t < upDuration)
-            v3.y = vy * t - 0.5f * g1 * Mathf.Pow(t, 2);
+            point.y = vy * t - 0.5f * g1 * Mathf.Pow(t, 2);
         else if (t >= upDuration && t < upDuration + t2)
-            v3.y = topPointy;
+            point.y = peakHeight;
         else
-            v3.y = topPointy - 0.5f * g2 * Mathf.Pow(t - upDuration - t2, 2);
+            point.y = peakHeight - 0.5f * g2 * Mathf.Pow(t - upDuration - t2, 2);
 
         upTime = upDuration;
         // Fall time from the peak under g2, plus the hold; a peak of 1.07 with g2 20 gives about
         // 0.33 s plus t2.
-        downTime = Mathf.Sqrt(2 * topPointy / g2) + t2;
-        topPoint = topPointy;
-        return v3;
+        downTime = Mathf.Sqrt(2 * peakHeight / g2) + t2;
+        topPoint = peakHeight;
+        return point;
     }
 
     public Vector3 SampleJump_1(float t)

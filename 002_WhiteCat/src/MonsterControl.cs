@@ -99,12 +99,12 @@ public class MonsterControl : MonoBehaviour
 		}
 
 		// A monster without a move parameter stays where it is.
-		GameCommon.IIParam_Move m = item.InnerData.GetParam<GameCommon.IIParam_Move>();
-		if (m == null)
+		GameCommon.IIParam_Move moveParam = item.InnerData.GetParam<GameCommon.IIParam_Move>();
+		if (moveParam == null)
 		{
 			return;
 		}
 
-		gameObject.AddComponent<PathMoveControl>().Move(m);
+		gameObject.AddComponent<PathMoveControl>().Move(moveParam);
 	}
 }

@@ -22,7 +22,7 @@ public class P_ClimbingWallState : P_BaseState{
             owner.AnimStats.ClimbingAnimation02();
 
         if (RuntimeGlobalValue.FollowCamera is FollowCamera_Normal)
-            ((RuntimeGlobalValue.FollowCamera as FollowCamera_Normal)).ForceSmoothY = true;
+            (RuntimeGlobalValue.FollowCamera as FollowCamera_Normal).ForceSmoothY = true;
     }
 
     public override void Run(UnitBehaviour owner)
@@ -42,12 +42,12 @@ public class P_ClimbingWallState : P_BaseState{
         owner.PawnContorl.SetRotation(pitch);
         if (RuntimeGlobalValue.FollowCamera is FollowCamera_Normal)
             (RuntimeGlobalValue.FollowCamera as FollowCamera_Normal).SwicthToOtherSide(pitch);
-        ClimbingWallControl climbCollider = owner.GetComponent<ClimbingWallControl>();
-        if (climbCollider)
+        ClimbingWallControl climbControl = owner.GetComponent<ClimbingWallControl>();
+        if (climbControl)
         {
-            GameObject.Destroy(climbCollider); 
+            GameObject.Destroy(climbControl); 
         }
         if (RuntimeGlobalValue.FollowCamera is FollowCamera_Normal)
-            ((RuntimeGlobalValue.FollowCamera as FollowCamera_Normal)).ForceSmoothY = false;
+            (RuntimeGlobalValue.FollowCamera as FollowCamera_Normal).ForceSmoothY = false;
     }
 }

@@ -560,7 +560,7 @@ public class P_DeadState : P_BaseState
 
                 if (Physics.Raycast(pos, Vector3.down, out hit, 10000))
                 {
-                    if (hit.transform.gameObject.layer == 10 || hit.transform.gameObject.layer == 9)
+                    if (hit.transform.gameObject.layer == GlobalEnumDefine.LayerIdForScenceInteract || hit.transform.gameObject.layer == GlobalEnumDefine.LayerIdForLocalPlayer)
                     {
                         continue;
                     }
@@ -578,7 +578,7 @@ public class P_DeadState : P_BaseState
 
                 if (Physics.Raycast(pos, Vector3.down, out hit, 10000))
                 {
-                    if (hit.transform.gameObject.layer == 10 || hit.transform.gameObject.layer == 9)
+                    if (hit.transform.gameObject.layer == GlobalEnumDefine.LayerIdForScenceInteract || hit.transform.gameObject.layer == GlobalEnumDefine.LayerIdForLocalPlayer)
                     {
                         continue;
                     }
@@ -665,7 +665,7 @@ public class P_DeadState : P_BaseState
             }
             
             
-            GameFlow.Instance.LocalPlayerStatus = 0;  
+            GameFlow.Instance.LocalPlayerStatus = (int)PlayerModelStatus.Normal;
             string modePath = RoleAssetmanager.Instance.GetRoleData(role);
             player.ChangePlayerModel(modePath);
         }

@@ -77,7 +77,7 @@ public class P_FallState : P_BaseState
     {
         base.Exit(owner);
         owner.PawnContorl.fallSpeed = 0f;
-        owner.PawnContorl.gravity = 9.8f;
+        owner.PawnContorl.gravity = Pawn.DefaultGravity;
 
         if (_camera)
         {

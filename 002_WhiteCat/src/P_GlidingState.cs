@@ -29,6 +29,6 @@ public class P_GlidingState : P_BaseState
     public override void Exit(UnitBehaviour owner)
     {
         base.Exit(owner);
-        owner.PawnContorl.gravity = 9.8f;
+        owner.PawnContorl.gravity = Pawn.DefaultGravity;
     }
 }

@@ -152,22 +152,22 @@ public class PathMoveControl : MonoBehaviour
 
 		// Any mode other than LOOP or PING_PANG plays once. This variant sets no callback, so
 		// OnMoveEnd only runs whatever an earlier call left in _callback.
-		iTween.LoopType lpType = iTween.LoopType.none;
+		iTween.LoopType loopType = iTween.LoopType.none;
 
 		if (m.moveMode == GameCommon.IIParam_Move.MoveModel.Loop)
 		{
-			lpType = iTween.LoopType.loop;
+			loopType = iTween.LoopType.loop;
 		}
 		else if (m.moveMode == GameCommon.IIParam_Move.MoveModel.Pingpong)
 		{
-			lpType = iTween.LoopType.pingPong;
+			loopType = iTween.LoopType.pingPong;
 		}
 
 		Hashtable args = new Hashtable();
 
 		args.Add("path", points.ToArray());
 		args.Add("time", m.costTime);
-		args.Add("looptype", lpType);
+		args.Add("looptype", loopType);
 		args.Add("easeType", iTween.EaseType.linear);
 		args.Add("oncomplete", "OnMoveEnd");
 		args.Add("orienttopath", orienttopath);

@@ -30,8 +30,8 @@ public class ProduceCoinControl : MonoBehaviour {
 			existTime = 1.2f;
 			float yPos = Random.Range(0f,0.5f);
 			float zPos = Random.Range(0.5f,2.2f);
-			foreach(ScenceInteractItem obj in CoinList){
-				obj.transform.position += new Vector3(0,yPos,zPos);
+			foreach(ScenceInteractItem coin in CoinList){
+				coin.transform.position += new Vector3(0,yPos,zPos);
 			}
 		}
 		InvokeRepeating("OnUpdate", 0.0f, 0.05f);

@@ -45,10 +45,10 @@ public class RabbitControl : MonoBehaviour {
 		EffectAssetManager.CreateEffect("bbt_bs_xiaoshi_all",pb.transform,(go)=>{
 			Destroy(go,1f);
 		});
-		GameFlow.Instance.LocalPlayerStatus = 0;
+		GameFlow.Instance.LocalPlayerStatus = (int)PlayerModelStatus.Normal;
 		pb.ChangePlayerModel(playerModel);
 		pb.SetState(PlayerState.eRun);
-		((GameFlow.Instance.GetState((long)GameState.EndlessMode) as G_EndlessMode)).invincible = false;
+		(GameFlow.Instance.GetState((long)GameState.EndlessMode) as G_EndlessMode).invincible = false;
 		GameFlow.Instance.LocalPlayerObj.AddComponent<FullScreenCoinControl>();
 		GameFlow.Instance.LocalPlayerObj.AddComponent<MagnetControl>();
 		if(RoleID == 1){

@@ -2,17 +2,17 @@ using UnityEngine;
 
 public class RandomRotate : MonoBehaviour {
 
-	private Vector3 lockAxis;
+	private Vector3 rotateAxis;
 	public float rotateSpeed;
 
 	// Use this for initialization
 	void Start () {
-		lockAxis = Random.rotationUniform.eulerAngles;
+		rotateAxis = Random.rotationUniform.eulerAngles;
 		rotateSpeed = Random.Range(0.1f,1f);
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		transform.Rotate(lockAxis * Time.deltaTime, rotateSpeed);
+		transform.Rotate(rotateAxis * Time.deltaTime, rotateSpeed);
 	}
 }

@@ -28,10 +28,10 @@ public class RelayControl : MonoBehaviour {
 	}
 
 	private void SetNewPlayer(){
-		int ID = Random.Range(1,4);
-		SaveDataManager.RelayRoleID = ID;
-		UIManager.UIEventNotify(UIEventType.ShowSkillTransform,ID);
-		pb = GameFlow.Instance.CreateLocalPlayerByRoleID(ID).GetComponent<PlayerBehaviour>();
+		int roleId = Random.Range(1,4);
+		SaveDataManager.RelayRoleID = roleId;
+		UIManager.UIEventNotify(UIEventType.ShowSkillTransform,roleId);
+		pb = GameFlow.Instance.CreateLocalPlayerByRoleID(roleId).GetComponent<PlayerBehaviour>();
 		pb.gameObject.AddComponent<AudioListener>();
 		pb.gameObject.AddComponent<AudioSource>();
 		AudioController.Instance.SetAudioSource(pb.gameObject);
@@ -40,7 +40,7 @@ public class RelayControl : MonoBehaviour {
 		if(petId != 0){
 			pb.FollowPets[0] = GameFlow.Instance.CreatePetByID(petId).GetComponent<PetBehaviour>();
 		}
-		UIManager.UIEventNotify(UIEventType.ShowSkillTransform,ID);
+		UIManager.UIEventNotify(UIEventType.ShowSkillTransform,roleId);
 	}
 
 	private void SetOldPlayer(){
@@ -64,8 +64,8 @@ public class RelayControl : MonoBehaviour {
 			bool findGround = false;
 			RaycastHit hitInfo;
 			for(int i = 0; i < 40; i++){
-				Vector3 getPos = getDeadPos + new Vector3(0,300,i / 2);
-				if(Physics.Raycast(getPos,Vector3.down,out hitInfo, 10000)){
+				Vector3 rayStart = getDeadPos + new Vector3(0,300,i / 2);
+				if(Physics.Raycast(rayStart,Vector3.down,out hitInfo, 10000)){
 					if(hitInfo.transform.gameObject.layer != (int)GameLayer.Interact_Item && hitInfo.transform.gameObject.layer != (int)GameLayer.Pond){
 						findGround = true;
 						revivePos = hitInfo.point + Vector3.up * 0.1f;
@@ -82,8 +82,8 @@ public class RelayControl : MonoBehaviour {
 			}
 			getDeadPos = new Vector3(0,getDeadPos.y,getDeadPos.z);
 			for(int i = 0; i < 8*20; i++){
-				Vector3 getPos = getDeadPos + new Vector3(0,300,i / 2);
-				if(Physics.Raycast(getPos,Vector3.down,out hitInfo, 10000)){
+				Vector3 rayStart = getDeadPos + new Vector3(0,300,i / 2);
+				if(Physics.Raycast(rayStart,Vector3.down,out hitInfo, 10000)){
 					if(hitInfo.transform.gameObject.layer != (int)GameLayer.Interact_Item && hitInfo.transform.gameObject.layer != (int)GameLayer.Pond){
 						revivePos = hitInfo.point + Vector3.up * 0.1f;
 						StartCoroutine("SetPlayerPosition");
@@ -105,7 +105,7 @@ public class RelayControl : MonoBehaviour {
 		
 		/// 镜头复位
 		RuntimeGlobalValue.FollowCamera.lookAtTarget = reviveTrs.transform;
-		((RuntimeGlobalValue.FollowCamera as FollowCamera_Normal)).ForceSmoothY = true;
+		(RuntimeGlobalValue.FollowCamera as FollowCamera_Normal).ForceSmoothY = true;
 		
 		EffectAssetManager.CreateEffect("effect_fuhuo",revivePos, (go) => {
 			EffectAssetManager.DestroyEffect(go, 1f);
@@ -114,7 +114,7 @@ public class RelayControl : MonoBehaviour {
 		pb.transform.position = revivePos;
 		pb.gameObject.AddComponent<FullScreenCoinControl>();
 		Destroy(reviveTrs);
-		((RuntimeGlobalValue.FollowCamera as FollowCamera_Normal)).ForceSmoothY = false;
+		(RuntimeGlobalValue.FollowCamera as FollowCamera_Normal).ForceSmoothY = false;
 		pb.transform.gameObject.GetComponent<CharacterController>().enabled = true;
 		yield return null;
 		reviveOK = true;
