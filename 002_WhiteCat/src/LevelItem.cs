@@ -35,7 +35,7 @@ public class LevelItem : MonoBehaviour
     private bool enableCollider = true;
 
     /// <summary>
-    /// With None, WriteParams always writes customSize as false, whatever that field holds.
+    /// With Default, WriteParams always writes customSize as false, whatever that field holds.
     /// </summary>
     [SerializeField]
     private IIParam_Collider.ColliderType colliderType;
@@ -223,7 +223,7 @@ public class LevelItem : MonoBehaviour
             camerap.method = cameraMethod;
             
             // Only the field the chosen mode uses is written, and the others keep the new
-            // parameter's defaults; Zoom_MainRole and Zoom_Self both write zoomDis.
+            // parameter's defaults; ZoomIn and ZoomOut both write zoomDis.
             if (cameraMode == IIParam_Camera.CameraMode.ZoomIn)
             {
                 camerap.zoomDis = zoomDis;
@@ -298,7 +298,7 @@ public class LevelItem : MonoBehaviour
                 radius = colliderp.radius;
 
                 // Any collider already on the object is removed when customSize is off or the type
-                // is None.
+                // is Default.
                 if (customSize == false || colliderType == IIParam_Collider.ColliderType.Default)
                 {
                     Destroy(gameObject.GetComponent<Collider>());

@@ -3,7 +3,7 @@
  * duration, attaches an effect and schedules OnUpdate every 0.05 s. Each tick scans a 2.5-unit
  * sphere on the interact and collect layers, disables matching items' colliders and sends them
  * flying to this transform; the registered handler receives each item when it arrives. The buff
- * ends once its timer passes existTime outside the boss-tip state. In globalGame mode the timer is
+ * ends once its timer passes existTime outside boss mode. In globalGame mode the timer is
  * reset every tick, so it never ends there.
  */
 using UnityEngine;

@@ -588,7 +588,7 @@ public class P_DeadState : P_BaseState
                     break;
                 }
             }
-            // No ground found: revive above the death point and fall from there.
+            // No ground found: revive at the death point, moved to x 0, and fall from there.
             if (!hasGroud)
             {
                 revivePos = deadPos;
