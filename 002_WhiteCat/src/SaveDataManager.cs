@@ -549,8 +549,8 @@ public class SaveDataManager
 
     public static float GetRoleIDDuration(int RoleID)
     {
-        float[] intervallist = { 10f, 15f, 20f };
-        return PlayerPrefs.GetFloat(Key_RoleIDDuration + RoleID.ToString(), intervallist[RoleID - 1]);
+        float[] durationList = { 10f, 15f, 20f };
+        return PlayerPrefs.GetFloat(Key_RoleIDDuration + RoleID.ToString(), durationList[RoleID - 1]);
     }
     
     public static void setRoleLevel(int RoleID, int Level)
@@ -1140,8 +1140,8 @@ public class SaveDataManager
     {
         get
         {
-            string fukkk = PlayerPrefs.GetString(Key_EndlessMode_PlayerName, null);
-            return WWW.UnEscapeURL(fukkk);
+            string escapedName = PlayerPrefs.GetString(Key_EndlessMode_PlayerName, null);
+            return WWW.UnEscapeURL(escapedName);
         }
         set
         {
@@ -1865,11 +1865,11 @@ public class SaveDataManager
     {
         get
         {
-            string recetscores = PlayerPrefs.GetString(Key_Game_RecentScores, "260");
-            if (recetscores == null)
+            string recentScores = PlayerPrefs.GetString(Key_Game_RecentScores, "260");
+            if (recentScores == null)
                 return new string[] { "260" };
             else
-                return recetscores.Split('-');
+                return recentScores.Split('-');
         }
 
         set
