@@ -169,16 +169,16 @@ public class SceneAssetManager : MonoBehaviour
     public void LoadScenes(int[] ids, System.Action callback)
     {
         Queue<LoadData> queue = new Queue<LoadData>();
-        for (int num = 0; num < ids.Length; num++)
+        for (int i = 0; i < ids.Length; i++)
         {
-            var sceneData = GetSceneData(ids[num]);
+            var sceneData = GetSceneData(ids[i]);
 
             LoadData data = new LoadData();
             data.name = sceneData.name;
             data.resName = sceneData.resName;
-            data.callback = (num == ids.Length - 1) ? callback : null;
+            data.callback = (i == ids.Length - 1) ? callback : null;
             data.type = (int)sceneData.type;
-            if (num == 0 && _SceneRootCache.Count == 0)
+            if (i == 0 && _SceneRootCache.Count == 0)
             {
                 data.additive = false;
             }
@@ -197,7 +197,7 @@ public class SceneAssetManager : MonoBehaviour
     public void LoadBackgrounds(System.Action callback)
     {
         Queue<LoadData> queue = new Queue<LoadData>();
-        for (int num = 0; num < 3; num++)
+        for (int i = 0; i < 3; i++)
         {
             LoadData data = new LoadData();
       
@@ -205,7 +205,7 @@ public class SceneAssetManager : MonoBehaviour
             data.resName = "xihuadu_BackGround_01";
             data.type = (int)GameCommon.SceneData.SceneType.Background;
             data.additive = true;
-            if (num == 2)
+            if (i == 2)
             {
                 data.callback = callback;
             }
@@ -254,26 +254,26 @@ public class SceneAssetManager : MonoBehaviour
 
     private void JoinNewScene(SceneRoot newRoot, int type)
     {
-        List<SceneRoot> _SceneRootCacheList = new List<SceneRoot>();
+        List<SceneRoot> cacheList = new List<SceneRoot>();
         if (type == (int)GameCommon.SceneData.SceneType.Normal)
         {
-            _SceneRootCacheList = _SceneRootCache;
+            cacheList = _SceneRootCache;
         }
         else if (type == (int)GameCommon.SceneData.SceneType.Travel)
         {
-            _SceneRootCacheList = _SceneRootCache_Travel;
+            cacheList = _SceneRootCache_Travel;
         }
         else if (type == (int)GameCommon.SceneData.SceneType.Reward)
         {
-            _SceneRootCacheList = _SceneRootCache_Reward;
+            cacheList = _SceneRootCache_Reward;
         }
         else if (type == (int)GameCommon.SceneData.SceneType.Boss)
         {
-            _SceneRootCacheList = _SceneRootCache_Boss;
+            cacheList = _SceneRootCache_Boss;
         }
         else if (type == (int)GameCommon.SceneData.SceneType.Background)
         {
-            _SceneRootCacheList = _SceneRootCache_BG;
+            cacheList = _SceneRootCache_BG;
         }
         else
         {
@@ -283,9 +283,9 @@ public class SceneAssetManager : MonoBehaviour
 
         if (newRoot != null)
         {
-            if (_SceneRootCacheList.Count > 0)
+            if (cacheList.Count > 0)
             {
-                SceneRoot lastRoot = _SceneRootCacheList.LastOrDefault();
+                SceneRoot lastRoot = cacheList.LastOrDefault();
                 if (lastRoot._endMark == null)
                 {
                     Debuger.LogError("_endMark is null!");
@@ -307,7 +307,7 @@ public class SceneAssetManager : MonoBehaviour
                 newRoot.transform.rotation = Quaternion.identity;
             }
 
-            _SceneRootCacheList.Add(newRoot);
+            cacheList.Add(newRoot);
         }
         else
         {
@@ -431,7 +431,7 @@ public class SceneAssetManager : MonoBehaviour
 
     System.Collections.IEnumerator OnAddScene(SceneRoot root)
     {
-        JoinNewScene(root, (int)root.type);
+        JoinNewScene(root, root.type);
 
         ConfigScene(root);
         yield return new WaitForSeconds(0.1f);
@@ -461,7 +461,7 @@ public class SceneAssetManager : MonoBehaviour
 
     System.Collections.IEnumerator OnAddBackground(SceneRoot root)
     {
-        JoinNewScene(root, (int)root.type);
+        JoinNewScene(root, root.type);
 
         yield return new WaitForSeconds(0.1f);
     }
@@ -510,11 +510,11 @@ public class SceneAssetManager : MonoBehaviour
         SceneRoot[] roots = GameObject.FindObjectsOfType(typeof(SceneRoot)) as SceneRoot[];
 
         SceneRoot find = null;
-        for (int num = 0; num < roots.Length; num++)
+        for (int i = 0; i < roots.Length; i++)
         {
-            if (roots[num].ResName == string.Empty)
+            if (roots[i].ResName == string.Empty)
             {
-                find = roots[num];
+                find = roots[i];
                 break;
             }
         }
@@ -588,9 +588,9 @@ public class SceneAssetManager : MonoBehaviour
 
         if (list != null)
         {
-            for (int n = list.Count, num = 0; num < n; num++)
+            for (int n = list.Count, i = 0; i < n; i++)
             {
-                ids.Add(list[num].id);
+                ids.Add(list[i].id);
             }
         }
         if (random)
