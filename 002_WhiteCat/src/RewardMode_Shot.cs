@@ -104,8 +104,8 @@ public class RewardMode_Shot : MonoBehaviour
         int randomCount = Random.Range(1, 3);
         for (int i = 0; i < randomCount; i++)
         {
-            int BirdDom = Random.Range(0, 3);
-            GameObject newBird = Instantiate(AssetLoader.Instance.LoadAsset(BirdName[BirdDom], "Prefabs/Items/"),
+            int birdIndex = Random.Range(0, 3);
+            GameObject newBird = Instantiate(AssetLoader.Instance.LoadAsset(BirdName[birdIndex], "Prefabs/Items/"),
                 new Vector3(0, Random.Range(2000.2f, 2002.5f), Shotpos.parent.localPosition.z + 6),
                 Quaternion.identity) as GameObject;
             newBird.AddComponent<RewardMode_SmallBird>();

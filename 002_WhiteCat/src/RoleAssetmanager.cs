@@ -50,17 +50,17 @@ public class RoleAssetmanager : MonoBehaviour
     /// <returns></returns>
     public string GetRoleData(int RoleID)
     {
-        string ss = string.Empty;
+        string model = string.Empty;
         RoleMsg = DataFileManager.Instance.GetData<RoleData>("Role");
         for (int i = 0; i < RoleMsg.Count; i++)
         {
             if (RoleMsg[i].ID == RoleID)
             {
-                ss =RoleMsg[i].Model;
+                model =RoleMsg[i].Model;
                 break;
             }
         }
-        return ss;
+        return model;
     }
 
     public int GetLevelUpper(int RoleID)//获取当前等级的上限
@@ -101,12 +101,12 @@ public class RoleAssetmanager : MonoBehaviour
 	/// <returns></returns>
     public float RoleCoinAddition()
     {
-        float num = 0;
+        float addition = 0;
         if (SaveDataManager.CurrentRoleID == 1)
         {
-            num = ((float)(SaveDataManager.getRoleLevel(1) * 0.1)) / 100;
+            addition = ((float)(SaveDataManager.getRoleLevel(1) * 0.1)) / 100;
         }
-        return num;
+        return addition;
     }
 
     /// <summary>
@@ -115,12 +115,12 @@ public class RoleAssetmanager : MonoBehaviour
     /// <returns></returns>
     public float RoleScoreAddition()
     {
-        float num = 0;
+        float addition = 0;
         if (SaveDataManager.CurrentRoleID == 3)
         {
-            num = ((float)(SaveDataManager.getRoleLevel(3) * 0.1)) / 100;
+            addition = ((float)(SaveDataManager.getRoleLevel(3) * 0.1)) / 100;
         }
-        return num;
+        return addition;
     }
 
     /// <summary>

@@ -93,9 +93,9 @@ public class ScenceInteractItem : MonoBehaviour
 			InteractAssetManager.Instance.RecycleItem(transform.GetChild(i).gameObject);
 		}
 		Component[] components = gameObject.GetComponents<Component>();
-		foreach(var coms in components){
-			if(coms.GetType() != typeof(ScenceInteractItem) && coms.GetType() != typeof(Transform)){
-				DestroyImmediate(coms);
+		foreach(var com in components){
+			if(com.GetType() != typeof(ScenceInteractItem) && com.GetType() != typeof(Transform)){
+				DestroyImmediate(com);
 			}
 		}
 		GameCommon.InteractItem item = new GameCommon.InteractItem();
