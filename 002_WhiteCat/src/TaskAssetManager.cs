@@ -1153,7 +1153,7 @@ public class TaskAssetManager : MonoBehaviour
             if (SaveDataManager.GuideProgress == 101)
             {
                 SaveDataManager.FingerGuide_Task = 111;
-                GameFlow.Instance.SetState(1L);
+                GameFlow.Instance.SetState((long)GameState.RunReady);
                 JavaCommunication.Instance.OnTDEvent("流失与留存", "流失情况", "接受主线任务1后进入游戏");
             }
             else if (SaveDataManager.GuideProgress == 102)
@@ -1167,7 +1167,7 @@ public class TaskAssetManager : MonoBehaviour
                 UI_Menu_PreShow.Instance.RoleShow(SaveDataManager.CurrentRoleID);
                 DataFileManager.Instance.GetData<GameCommon.RoleData>("Role");
 
-                GameFlow.Instance.SetState(1L);
+                GameFlow.Instance.SetState((long)GameState.RunReady);
                 JavaCommunication.Instance.OnTDEvent("流失与留存", "流失情况", "回到主UI完成主线任务1");
                 JavaCommunication.Instance.OnTDEvent("流失与留存", "流失情况", "接受主线任务2后进入游戏");
             }

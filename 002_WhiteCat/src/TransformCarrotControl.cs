@@ -32,8 +32,8 @@ public class TransformCarrotControl : MonoBehaviour
     IEnumerator changeCarrot()
     {
 
-        int UIlayerMask = 1 << 10;
-        Collider[] colliders = Physics.OverlapSphere(transform.position, radius, UIlayerMask);
+        int layerMask = 1 << GlobalEnumDefine.LayerIdForScenceInteract;
+        Collider[] colliders = Physics.OverlapSphere(transform.position, radius, layerMask);
         for (int i = 0; i < colliders.Length; i++)
         {
             for (int j = i; j < colliders.Length; j++)

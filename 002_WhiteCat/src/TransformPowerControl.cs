@@ -50,7 +50,7 @@ public class TransformPowerControl : MonoBehaviour {
     void OnUpdate()
     {
         int stateNum = 0;
-        int layerMask = 1 << 10;
+        int layerMask = 1 << GlobalEnumDefine.LayerIdForScenceInteract;
         Collider[] temps = Physics.OverlapSphere(transform.position, radius, layerMask);
         PlayerBehaviour pb = GameFlow.Instance.LocalPlayerObj.GetComponent<PlayerBehaviour>();
 

@@ -34,7 +34,7 @@ public class TransformSwordControl : MonoBehaviour {
     {
         if (GameFlow.Instance.LocalPlayerObj)
         {
-            int layerMask = 1 << 10;
+            int layerMask = 1 << GlobalEnumDefine.LayerIdForScenceInteract;
             Collider[] temps = Physics.OverlapSphere(transform.position, radius, layerMask);
 
             int missleProduceNum = 0;

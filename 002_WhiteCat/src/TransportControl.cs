@@ -37,10 +37,10 @@ public class TransportControl : MonoBehaviour {
         yield return new WaitForSeconds(1.7f);
 
 		if(bossMode){
-			GameFlow.Instance.SetState(10L);
+			GameFlow.Instance.SetState((long)GameState.BossMode);
 			AudioController.Instance.Play(GameCommon.SoundID.IntoTravel, false);
 		}else{
-        	GameFlow.Instance.SetState(5L);
+        	GameFlow.Instance.SetState((long)GameState.TravelMode);
 			AudioController.Instance.Play(GameCommon.SoundID.IntoTravel, false);
 		}
 

@@ -64,8 +64,8 @@ public class UI_ArenaVS : UIBase
             yield return new WaitForSeconds(0.5f);
         UIManager.UIEventNotify(UIEventType.AudioRolePauseBtn, 1);
             SaveDataManager.FitRobotRivive = 0;
-            (GameFlow.Instance.GetState(4L) as G_EndlessMode).invincible = false;
-         GameFlow.Instance.SetState(1L);
+            (GameFlow.Instance.GetState((long)GameState.EndlessMode) as G_EndlessMode).invincible = false;
+         GameFlow.Instance.SetState((long)GameState.RunReady);
         SaveDataManager.GameArenaTag = 1;
         SaveDataManager.ArenaReviveTimes = 0;
         StopCoroutine("OnArenaVSLoad");
