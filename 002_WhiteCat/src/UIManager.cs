@@ -7,7 +7,7 @@ public class UIManager : MonoBehaviour
 {
     public static UIManager Instance = null;
 
-    public static Action<UIEventType, object>[] AllUIEventHandlerList = new Action<UIEventType, object>[40];
+    public static Action<UIEventType, object>[] AllUIEventHandlerList = new Action<UIEventType, object>[(int)UIEventType.UIEventTypeCount];
 
     private string _LastShowUI;
 
@@ -21,7 +21,7 @@ public class UIManager : MonoBehaviour
     {
         Instance = this;
 
-        for (int i = 0; i < 40; i++)
+        for (int i = 0; i < (int)UIEventType.UIEventTypeCount; i++)
         {
             AllUIEventHandlerList[i] = null;
         }
@@ -165,7 +165,7 @@ public class UIManager : MonoBehaviour
 
     public static void RegisterUIEventHander(UIEventType teventType, Action<UIEventType, object> hander)
     {
-        if (teventType == UIEventType.Unknown || (int)teventType >= 40) return;
+        if (teventType == UIEventType.Unknown || (int)teventType >= (int)UIEventType.UIEventTypeCount) return;
 
         int type = (int)teventType;
         if (type <= (int)UIEventType.Unknown) return;
@@ -182,7 +182,7 @@ public class UIManager : MonoBehaviour
 
     public static void UnregisterUIEventHander(UIEventType teventType, Action<UIEventType, object> hander)
     {
-        if (teventType == UIEventType.Unknown || (int)teventType >= 40) return;
+        if (teventType == UIEventType.Unknown || (int)teventType >= (int)UIEventType.UIEventTypeCount) return;
 
         int type = (int)teventType;
         if (type <= (int)UIEventType.Unknown) return;
@@ -197,7 +197,7 @@ public class UIManager : MonoBehaviour
 
     public static void UIEventNotify(UIEventType teventType, object param)
     {
-        if (teventType == UIEventType.Unknown || (int)teventType >= 40) return;
+        if (teventType == UIEventType.Unknown || (int)teventType >= (int)UIEventType.UIEventTypeCount) return;
 
         int type = (int)teventType;
         if (type <= (int)UIEventType.Unknown) return;
