@@ -684,14 +684,14 @@ public class TaskAssetManager : MonoBehaviour
     {
         if(eventId == "Task_Special_Check")
         {
-            KeyValuePair<TaskData.eTaskConditionType, int> normalCondition = (KeyValuePair<TaskData.eTaskConditionType, int>)para;
-            if(tmpSpecialCondition.ContainsKey(normalCondition.Key))
+            KeyValuePair<TaskData.eTaskConditionType, int> specialCondition = (KeyValuePair<TaskData.eTaskConditionType, int>)para;
+            if(tmpSpecialCondition.ContainsKey(specialCondition.Key))
             {
-                tmpSpecialCondition[normalCondition.Key] = normalCondition.Value;
+                tmpSpecialCondition[specialCondition.Key] = specialCondition.Value;
             }
             else
             {
-                tmpSpecialCondition.Add(normalCondition.Key, normalCondition.Value);
+                tmpSpecialCondition.Add(specialCondition.Key, specialCondition.Value);
             }
 
             SpecialTask();
@@ -1204,15 +1204,15 @@ public class TaskAssetManager : MonoBehaviour
                 {
                     TmpSaveData.dailyFourProgress = 2;
                 }
-                int daliytmp = 0;
+                int claimedCount = 0;
                 for(int i = 0; i < 4; i++)
                 {
                     if(GetDailyProgress(i) >=2)
                     {
-                        ++daliytmp;
+                        ++claimedCount;
                     }
                 }
-                JavaCommunication.Instance.OnTDEvent("任务与成就", "每日任务完成量", "完成" + daliytmp + "个");
+                JavaCommunication.Instance.OnTDEvent("任务与成就", "每日任务完成量", "完成" + claimedCount + "个");
                 break;
             case "Time":
                 RewardAssetManager.Instance.DrawReward(Instance.LoadTimeTaskByID(id).RewardID);
@@ -1292,19 +1292,19 @@ public class TaskAssetManager : MonoBehaviour
 
         TmpSaveData.timeProgress = 0f;
 
-        int[] tmpTask = UtilsScript.Array_RandomNoRepeatElement(_DailyTaskList.Count / 3, 4);
+        int[] dailyNos = UtilsScript.Array_RandomNoRepeatElement(_DailyTaskList.Count / 3, 4);
 
-        TmpSaveData.dailyOne = tmpTask[0];
-        TmpSaveData.dailyTwo = tmpTask[1];
-        TmpSaveData.dailyThree = tmpTask[2];
-        TmpSaveData.dailyFour = tmpTask[3];
+        TmpSaveData.dailyOne = dailyNos[0];
+        TmpSaveData.dailyTwo = dailyNos[1];
+        TmpSaveData.dailyThree = dailyNos[2];
+        TmpSaveData.dailyFour = dailyNos[3];
     }
 
     public void SendToProgress(float progress, eProgressType type)
     {
         if (TaskProgress != null)
         {
-            TaskProgress((float)progress, (int)type);
+            TaskProgress(progress, (int)type);
         }
     }
 
@@ -1364,8 +1364,7 @@ public class TaskAssetManager : MonoBehaviour
         timeReceived = true;
         TakeTimeTask();
         RefreshTaskByType("Time");
-        TaskData tmp = LoadTimeTaskByID(0);
-        receiveFailTime = int.Parse(tmp.FailTime);
+        receiveFailTime = int.Parse(LoadTimeTaskByID(0).FailTime);
         InvokeRepeating("CountDown", 0.0f, 1f);
     }
 
