@@ -35,10 +35,10 @@ public class TransformMissileControl : MonoBehaviour {
         if (GameFlow.Instance.LocalPlayerObj)
         {
             int layerMask = 1 << GlobalEnumDefine.LayerIdForScenceInteract;
-            Collider[] temps = Physics.OverlapSphere(transform.position, radius, layerMask);
+            Collider[] colliders = Physics.OverlapSphere(transform.position, radius, layerMask);
 
             int missleProduceNum = 0;
-            foreach(Collider co in temps)
+            foreach(Collider co in colliders)
             {
                 ScenceInteractItem sx = co.GetComponent<ScenceInteractItem>();
                 FlyObjControl fControl = co.GetComponent<FlyObjControl>();

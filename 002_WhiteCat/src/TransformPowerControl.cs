@@ -51,10 +51,10 @@ public class TransformPowerControl : MonoBehaviour {
     {
         int stateNum = 0;
         int layerMask = 1 << GlobalEnumDefine.LayerIdForScenceInteract;
-        Collider[] temps = Physics.OverlapSphere(transform.position, radius, layerMask);
+        Collider[] colliders = Physics.OverlapSphere(transform.position, radius, layerMask);
         PlayerBehaviour pb = GameFlow.Instance.LocalPlayerObj.GetComponent<PlayerBehaviour>();
 
-        foreach (Collider co in temps)
+        foreach (Collider co in colliders)
         {
             if (co != null)
             {

@@ -35,10 +35,10 @@ public class TransformSwordControl : MonoBehaviour {
         if (GameFlow.Instance.LocalPlayerObj)
         {
             int layerMask = 1 << GlobalEnumDefine.LayerIdForScenceInteract;
-            Collider[] temps = Physics.OverlapSphere(transform.position, radius, layerMask);
+            Collider[] colliders = Physics.OverlapSphere(transform.position, radius, layerMask);
 
             int missleProduceNum = 0;
-            foreach (Collider co in temps)
+            foreach (Collider co in colliders)
             {
                 ScenceInteractItem sx = co.GetComponent<ScenceInteractItem>();
                 FlyObjControl fControl = co.GetComponent<FlyObjControl>();
@@ -57,7 +57,7 @@ public class TransformSwordControl : MonoBehaviour {
                             AudioController.Instance.Play(GameCommon.SoundID.TransformMissile, false);
                             Vector3 startPos = new Vector3(transform.position.x, transform.position.y + 0.5f,
                                 transform.position.z + 0.6f);
-                            ScenceInteractItem sl = ScenceInteractObjectManager.Instance.CreatItem(
+                            ScenceInteractObjectManager.Instance.CreatItem(
                                 GameCommon.InteractItemType.XUEREN, startPos, -1);
                             missleProduceNum++;
                             monsterNum++;

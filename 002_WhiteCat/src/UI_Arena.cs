@@ -27,10 +27,10 @@ public class UI_Arena : UIBase
 
         else if(clickedObj.name.IndexOf("UI_Arena_Entrance_Coin") != -1)
         {
-            int entranceName = int.Parse(clickedObj.name.Remove(0, "UI_Arena_Entrance_Coin".Length));
-            Debuger.Log("entranceName =  Coin" + entranceName);
+            int entranceId = int.Parse(clickedObj.name.Remove(0, "UI_Arena_Entrance_Coin".Length));
+            Debuger.Log("entranceName =  Coin" + entranceId);
             int coinCount = SaveDataManager.CoinCount;
-            if (coinCount < ArenaConstant.CoinPrice[entranceName - 1])
+            if (coinCount < ArenaConstant.CoinPrice[entranceId - 1])
             {
                  UI_BuyPrompt.Show("Coin");
             }
@@ -39,22 +39,22 @@ public class UI_Arena : UIBase
                 Hide();
 
                 SaveDataManager.ArenaType = ArenaConstant.ArenaType_Coin;
-                SaveDataManager.ArenaEntranceID = entranceName;
-                SaveDataManager.CoinCount -= ArenaConstant.CoinPrice[entranceName - 1];
+                SaveDataManager.ArenaEntranceID = entranceId;
+                SaveDataManager.CoinCount -= ArenaConstant.CoinPrice[entranceId - 1];
                 UIManager.UIEventNotify(UIEventType.UIMenuPart, false);
                 UIManager.Instance.CloseUI("UI_Coin");
                 UIManager.Instance.CloseUI("UI_Set");
                 UIManager.Instance.CloseUI("UI_TaskAndAchieve");
-                UI_ArenaVS.Show(ArenaConstant.ArenaType_Coin, entranceName);
+                UI_ArenaVS.Show(ArenaConstant.ArenaType_Coin, entranceId);
             }
         }
 
         else if (clickedObj.name.IndexOf("UI_Arena_Entrance_Diamond") != -1)
         {
-            int entranceName = int.Parse(clickedObj.name.Remove(0, "UI_Arena_Entrance_Diamond".Length));
-            Debuger.Log("entranceName =  Diamond" + entranceName);
-            int coinCount = SaveDataManager.DiamondCount;
-            if (coinCount < ArenaConstant.DiamondPrice[entranceName - 1])
+            int entranceId = int.Parse(clickedObj.name.Remove(0, "UI_Arena_Entrance_Diamond".Length));
+            Debuger.Log("entranceName =  Diamond" + entranceId);
+            int diamondCount = SaveDataManager.DiamondCount;
+            if (diamondCount < ArenaConstant.DiamondPrice[entranceId - 1])
             {
                 UI_BuyPrompt.Show("Diamond");
             }
@@ -63,13 +63,13 @@ public class UI_Arena : UIBase
                 Hide();
 
                 SaveDataManager.ArenaType = ArenaConstant.ArenaType_Diamond;
-                SaveDataManager.ArenaEntranceID = entranceName;
-                SaveDataManager.DiamondCount -= ArenaConstant.DiamondPrice[entranceName - 1];
+                SaveDataManager.ArenaEntranceID = entranceId;
+                SaveDataManager.DiamondCount -= ArenaConstant.DiamondPrice[entranceId - 1];
                 UIManager.UIEventNotify(UIEventType.UIMenuPart, false);
                 UIManager.Instance.CloseUI("UI_Coin");
                 UIManager.Instance.CloseUI("UI_Set");
                 UIManager.Instance.CloseUI("UI_TaskAndAchieve");
-                UI_ArenaVS.Show(ArenaConstant.ArenaType_Diamond, entranceName);
+                UI_ArenaVS.Show(ArenaConstant.ArenaType_Diamond, entranceId);
             }
         }
     }

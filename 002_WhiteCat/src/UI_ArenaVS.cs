@@ -116,14 +116,14 @@ public class UI_ArenaVS : UIBase
             {
                 sumItem = sumItem + int.Parse(arrayScores[i]);
             }
-            int floatScore = sumItem / arrayCount;
+            int averageScore = sumItem / arrayCount;
             if (randomRange < 50)
             {
-                SaveDataManager.ArenaPlyerScore = (int)(floatScore * (100 + UnityEngine.Random.Range(1, 11)) * 0.01f);
+                SaveDataManager.ArenaPlyerScore = (int)(averageScore * (100 + UnityEngine.Random.Range(1, 11)) * 0.01f);
             }
             else
             {
-                SaveDataManager.ArenaPlyerScore =(int)(floatScore * (100 - UnityEngine.Random.Range(5, 21)) * 0.01f);
+                SaveDataManager.ArenaPlyerScore =(int)(averageScore * (100 - UnityEngine.Random.Range(5, 21)) * 0.01f);
             }
         }
         Debuger.Log("GetArenaPlayerScores = " + SaveDataManager.ArenaPlyerScore);

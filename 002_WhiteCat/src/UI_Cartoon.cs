@@ -97,7 +97,6 @@ public class UI_Cartoon : UIBase
         }
         else
         {
-            GameObject tmp = Cartoons[currentCartoon];
             if (playType == ePlayType.Both)
             {
                 GetTweenAlpha(currentCartoon, currentPic).PlayForward();

@@ -10,7 +10,7 @@ public class UI_Coin : UIBase {
         UIManager.RegisterUIEventHander(UIEventType.UpdataCoinData, this.OnEvent);
         GetCoinData();
     }
-    void OnEvent(UIEventType eventType, object parma)
+    void OnEvent(UIEventType eventType, object param)
     {
         GetCoinData();
     }
@@ -21,8 +21,8 @@ public class UI_Coin : UIBase {
         UIManager.UIEventNotify(UIEventType.UIChangeRotate, 0);
         if (clickedObj.name == "UI_Menu_CoinBtn+" || clickedObj.name == "UI_Menu_DiamondBtn+")
         {
-            string temp = clickedObj.name.Substring(8);
-            Debuger.Log(temp+"点的是什么");
+            string shopTab = clickedObj.name.Substring(8);
+            Debuger.Log(shopTab+"点的是什么");
             if (UIManager.Instance.GetUI("UI_SelRole") != null || UIManager.Instance.GetUI("UI_SelPet") != null || UIManager.Instance.GetUI("UI_TaskAndAchieve") != null || UIManager.Instance.GetUI("UI_Ready") != null || UIManager.Instance.GetUI("UI_SelFit") != null || UIManager.Instance.GetUI("UI_Rides") != null)
             {
                 UIManager.Instance.CloseUI("UI_Ready");
@@ -34,7 +34,7 @@ public class UI_Coin : UIBase {
                 UIManager.Instance.CloseUI("UI_Rank_Loading");
                 UIManager.Instance.ShowUI("UI_Menu", null);
             }
-            UIManager.Instance.ShowUI("UI_Shop", temp);
+            UIManager.Instance.ShowUI("UI_Shop", shopTab);
         }
     }
 

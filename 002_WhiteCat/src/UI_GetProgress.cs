@@ -16,37 +16,37 @@ public class UI_GetProgress : MonoBehaviour {
     {
         if (eventType == UIEventType.UIShowTip)
         {
-            int[] rech=(int[])param;
-            if(rech[2] == 0)
+            int[] condition=(int[])param;
+            if(condition[2] == (int)TaskAssetManager.eProgressType.DailyOne)
             {
                 ShowType.text = "每日一";
             }
-            if (rech[2] == 1)
+            if (condition[2] == (int)TaskAssetManager.eProgressType.DailyTwo)
             {
                 ShowType.text = "每日二";
             }
-            if (rech[2] == 2)
+            if (condition[2] == (int)TaskAssetManager.eProgressType.DailyThree)
             {
                 ShowType.text = "每日三";
             }
-            if (rech[2] == 3)
+            if (condition[2] == (int)TaskAssetManager.eProgressType.DailyFour)
             {
                 ShowType.text = "每日四";
             }
-            if (rech[2] == 4)
+            if (condition[2] == (int)TaskAssetManager.eProgressType.Main)
             {
                 ShowType.text = "主线";
             }
-            if (rech[2] == 5)
+            if (condition[2] == (int)TaskAssetManager.eProgressType.Time)
             {
                 ShowType.text = "限时";
             }
-            if (rech[2] == 6)
+            if (condition[2] == (int)TaskAssetManager.eProgressType.Advance)
             {
                 ShowType.text = "进阶";
             }
-            CurrentCount.text = rech[0].ToString();
-            AmountsCount.text = rech[1].ToString();
+            CurrentCount.text = condition[0].ToString();
+            AmountsCount.text = condition[1].ToString();
         }
     }
     public void OnFinish()
