@@ -14,7 +14,7 @@ public class UI_Menu_Preview : MonoBehaviour
 
     private GameObject MenuPart;
     private Animation _animation;
-    float rotateaAngle = 1.0f;//拖动时角色的旋转量
+    float rotateAngle = 1.0f;//拖动时角色的旋转量
     public bool audioPlay = true;
     bool RotateEnable = true;
 
@@ -77,11 +77,11 @@ public class UI_Menu_Preview : MonoBehaviour
                 {
                     if (Input.GetTouch(0).phase == TouchPhase.Moved)//如果手指处于拖动状态
                     {
-                        rotateaAngle = deltax * 1.1f;//旋转量   增加系数 减少触屏和转动量之间的误差
+                        rotateAngle = deltax * 1.1f;//旋转量   增加系数 减少触屏和转动量之间的误差
                         setRolePosition();//设置当前预览角色的位置
 
 
-                        Debuger.Log("X轴的移动增量为：" + rotateaAngle);
+                        Debuger.Log("X轴的移动增量为：" + rotateAngle);
                     }
                 }
             }
@@ -126,8 +126,8 @@ public class UI_Menu_Preview : MonoBehaviour
     {
         zhuantai = GameObject.FindGameObjectWithTag("Zhuantai");
         Debuger.Log(zhuantai.name);
-        this.transform.RotateAround(this.transform.position, Vector3.down, rotateaAngle);
-        zhuantai.transform.RotateAround(zhuantai.transform.position, Vector3.down, rotateaAngle);
+        this.transform.RotateAround(this.transform.position, Vector3.down, rotateAngle);
+        zhuantai.transform.RotateAround(zhuantai.transform.position, Vector3.down, rotateAngle);
     }
 
 

@@ -9,16 +9,16 @@ public class UI_Name : UIBase
     private UIInput mInput;
     [SerializeField]
     private UILabel mLabelTitle;
-    private Action<string> mBackback;
+    private Action<string> mCallback;
 
     private static string KEY_TITLE = "title";
     private static string KEY_EVENT_CALLBACK = "eventCallback";
 
-    public static void ShowName(string title, Action<string> mBackback)
+    public static void ShowName(string title, Action<string> callback)
     {
         Hashtable mTable = new Hashtable();
         mTable.Add(KEY_TITLE, title);
-        mTable.Add(KEY_EVENT_CALLBACK, mBackback);
+        mTable.Add(KEY_EVENT_CALLBACK, callback);
         UIManager.Instance.ShowUI(typeof(UI_Name).Name, mTable);
     }
 
@@ -45,7 +45,7 @@ public class UI_Name : UIBase
         if (_parameterExtend != null)
         {
             Hashtable mTable = (Hashtable)_parameterExtend;
-            mBackback = (Action<string>)mTable[KEY_EVENT_CALLBACK];
+            mCallback = (Action<string>)mTable[KEY_EVENT_CALLBACK];
         }
     }
 
@@ -75,10 +75,10 @@ public class UI_Name : UIBase
         base.OnClickEventEntry(clickedObj);
         if (clickedObj.name.Equals("ButtonOk"))
         {
-            if (mBackback != null)
+            if (mCallback != null)
             {
                 string result = mInput.value.Trim();
-                mBackback(result);
+                mCallback(result);
             }
             UIManager.UIEventNotify(UIEventType.AudioRolePauseBtn, 1);
             UIManager.UIEventNotify(UIEventType.UIChangeRotate, 1);
