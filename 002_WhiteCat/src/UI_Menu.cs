@@ -193,7 +193,7 @@ public class UI_Menu : UIBase
         else if (clickedObj.name == "UI_Menu_Task")
         {
             UIManager.Instance.ShowUI("UI_TaskAndAchieve","task");
-            UIManager.UIEventNotify(UIEventType.UIChangeRotate, (Int32)0);
+            UIManager.UIEventNotify(UIEventType.UIChangeRotate, 0);
             if (SaveDataManager.Guide_TaskProgress == 1)//引导任务
             {
                 SaveDataManager.Guide_TaskProgress = 2;
@@ -221,7 +221,7 @@ public class UI_Menu : UIBase
         else if (clickedObj.name == "UI_Menu_ChengJiu")
         {
             UIManager.Instance.ShowUI("UI_TaskAndAchieve","achi");
-            UIManager.UIEventNotify(UIEventType.UIChangeRotate, (Int32)0);
+            UIManager.UIEventNotify(UIEventType.UIChangeRotate, 0);
         }
         Debuger.Log(clickedObj.name);
     }
@@ -263,31 +263,31 @@ public class UI_Menu : UIBase
     public void showBuffInfo()
     {
         int roleID = SaveDataManager.CurrentRoleID;
-        int lv1 = SaveDataManager.getRoleLevel(roleID);
+        int roleLevel = SaveDataManager.getRoleLevel(roleID);
         int currentPet = SaveDataManager.CurrentChoseButton;
         int PetID = SaveDataManager.getPetIDInPos(currentPet);
-        int lv2 = SaveDataManager.getPetLevel(PetID);
+        int petLevel = SaveDataManager.getPetLevel(PetID);
         double scoreBuffer = 0;
         double coinBuffer = 0;
         string sbText = string.Empty;
         if (roleID == 1)
         {
-            scoreBuffer = scoreBuffer + 5 + (lv1 - 1) * 1;
-            coinBuffer = coinBuffer + 5 + (lv1 - 1) * 1;
+            scoreBuffer = scoreBuffer + 5 + (roleLevel - 1) * 1;
+            coinBuffer = coinBuffer + 5 + (roleLevel - 1) * 1;
             MatchSprite.spriteName = "role1pet2";
             MatchAdd.gameObject.SetActive(false);
         }
         else if (roleID == 2)
         {
-            scoreBuffer = scoreBuffer + 10 + (lv1 - 1) * 1.5;
-            coinBuffer = coinBuffer + 10 + (lv1 - 1) * 1.5;
+            scoreBuffer = scoreBuffer + 10 + (roleLevel - 1) * 1.5;
+            coinBuffer = coinBuffer + 10 + (roleLevel - 1) * 1.5;
             MatchSprite.spriteName = "role2pet3";
             MatchAdd.gameObject.SetActive(false);
         }
         else if (roleID == 3)
         {
-            scoreBuffer = scoreBuffer + 15 + (lv1 - 1) * 2;
-            coinBuffer = coinBuffer + 15 + (lv1 - 1) * 2;
+            scoreBuffer = scoreBuffer + 15 + (roleLevel - 1) * 2;
+            coinBuffer = coinBuffer + 15 + (roleLevel - 1) * 2;
             MatchSprite.spriteName = "role3pet4";
             MatchAdd.gameObject.SetActive(false);
         }
@@ -300,23 +300,23 @@ public class UI_Menu : UIBase
         }
         if (PetID == 1)
         {
-            scoreBuffer = scoreBuffer + 5 + (lv2 - 1) * 1;
-            coinBuffer = coinBuffer + 5 + (lv2 - 1) * 1;
+            scoreBuffer = scoreBuffer + 5 + (petLevel - 1) * 1;
+            coinBuffer = coinBuffer + 5 + (petLevel - 1) * 1;
         }
         else if (PetID == 2)
         {
-            scoreBuffer = scoreBuffer + 5 + (lv2 - 1) * 1.5;
-            coinBuffer = coinBuffer + 5 + (lv2 - 1) * 1.5;
+            scoreBuffer = scoreBuffer + 5 + (petLevel - 1) * 1.5;
+            coinBuffer = coinBuffer + 5 + (petLevel - 1) * 1.5;
         }
         else if (PetID == 3)
         {
-            scoreBuffer = scoreBuffer + 10 + (lv2 - 1) * 1.5;
-            coinBuffer = coinBuffer + 10 + (lv2 - 1) * 1.5;
+            scoreBuffer = scoreBuffer + 10 + (petLevel - 1) * 1.5;
+            coinBuffer = coinBuffer + 10 + (petLevel - 1) * 1.5;
         }
         else if (PetID == 4)
         {
-            scoreBuffer = scoreBuffer + 10 + (lv2 - 1) * 2;
-            coinBuffer = coinBuffer + 10 + (lv2 - 1) * 2;
+            scoreBuffer = scoreBuffer + 10 + (petLevel - 1) * 2;
+            coinBuffer = coinBuffer + 10 + (petLevel - 1) * 2;
         }
         if ((roleID == 1 && PetID == 2) || (roleID == 2 && PetID == 3) || (roleID == 3 && PetID == 4) || (roleID == 101 && PetID == 4))
         {

@@ -435,13 +435,13 @@ public class UI_Menu_PreShow : MonoBehaviour
         {
             Mount.AddComponent<Animation>();
         }
-        Animation TempSourceObjAnimation = Mount.GetComponent<Animation>();
+        Animation mountAnimation = Mount.GetComponent<Animation>();
         //播放坐骑动画
-        if (TempSourceObjAnimation["run"] != null)
+        if (mountAnimation["run"] != null)
         {
-            TempSourceObjAnimation.Play("run");
-            TempSourceObjAnimation["run"].wrapMode = WrapMode.Loop;
-            TempSourceObjAnimation["run"].speed = 0.5f;
+            mountAnimation.Play("run");
+            mountAnimation["run"].wrapMode = WrapMode.Loop;
+            mountAnimation["run"].speed = 0.5f;
         }
 
         if (!Mount.GetComponent<UI_Menu_Preview>())

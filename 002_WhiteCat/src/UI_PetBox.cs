@@ -75,8 +75,8 @@ public class UI_PetBox : UIBase
             PetDataList = new List<PetData>();
             for (int i = 1; i <= 16; i++)
             {
-                int ChosenpetLevel = SaveDataManager.getPetLevel(i);
-                if (ChosenpetLevel != 0)
+                int petLevel = SaveDataManager.getPetLevel(i);
+                if (petLevel != 0)
                 {
                     PetDataList.Add(AllPetDataList[i - 1]);
                 }

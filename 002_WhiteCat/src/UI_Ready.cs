@@ -109,8 +109,8 @@ public class UI_Ready : UIBase
     private void InsItems()
     {
         ProGrid = GameObject.FindGameObjectWithTag("UI_ReadyGrid");
-        UIDragScrollView Selected = ProGrid.GetComponentInChildren<UIDragScrollView>();
-        if (Selected == null)
+        UIDragScrollView existingItem = ProGrid.GetComponentInChildren<UIDragScrollView>();
+        if (existingItem == null)
         {
             for (int i = 0; i < ItemsAssetManageer.Instance.GetItems().Count; i++)
             {
