@@ -48,8 +48,7 @@ public class UI_Main : UIBase
         UIManager.RegisterUIEventHander(UIEventType.ShowPauseBtn, OnEvent);
         UIManager.RegisterUIEventHander(UIEventType.ShowGameTip, OnEvent);
 
-        TaskAssetManager.SendCondition sendC = new TaskAssetManager.SendCondition(GetCondition);
-        TaskAssetManager.Instance.TaskCondition = sendC;
+        TaskAssetManager.Instance.TaskCondition = new TaskAssetManager.SendCondition(GetCondition);
     }
 
    

@@ -94,13 +94,13 @@ public class UI_Rank_LocalLoader : MonoBehaviour
         int j = 0;
         foreach (UI_Rank_ListItem.UI_Rank_ListItemData data in result)
         {
-            string lastKey = (KEY_RANK_LIST + j).ToString();
+            string lastKey = KEY_RANK_LIST + j;
             if (SaveDataManager.IsExistKey(lastKey))
             {
                 SaveDataManager.DeleteKey(lastKey);
             }
             string save = this.CreateSaveCacheData(data.id, data.rank, data.name, data.score);
-            SaveDataManager.SaveData((KEY_RANK_LIST + j).ToString(), WWW.EscapeURL(save));
+            SaveDataManager.SaveData(KEY_RANK_LIST + j, WWW.EscapeURL(save));
             j++;
         }
         if (SaveDataManager.IsExistKey(KEY_RANK_LIST_COUNT))
@@ -261,8 +261,7 @@ public class UI_Rank_LocalLoader : MonoBehaviour
 
     private bool Before100(int score)
     {
-        int myScore = GetMyScore;
-        return myScore > score;
+        return GetMyScore > score;
     }
 
     private void MatchBefore100(List<UI_Rank_ListItem.UI_Rank_ListItemData> result)
@@ -293,8 +292,7 @@ public class UI_Rank_LocalLoader : MonoBehaviour
     private string[] ParseCacheData(string key)
     {
         string data = WWW.UnEscapeURL(SaveDataManager.GetData(key));
-        string[] cacheData = data.Split(new char[] { KEY_CACHE_DATA_SPLIT });
-        return cacheData;
+        return data.Split(new char[] { KEY_CACHE_DATA_SPLIT });
     }
 
     private int GetMyScore

@@ -23,7 +23,7 @@ public class UI_Rank_ResultData : MonoBehaviour
     {
         mLocalLoader = GetComponent<UI_Rank_LocalLoader>();
         mNetWorkLoader = GetComponent<UI_Rank_NetWorkLoader>();
-        List<UI_Rank_ListItem.UI_Rank_ListItemData> list = mLocalLoader.GetDataList();
+        mLocalLoader.GetDataList();
         mMyRank = mLocalLoader.GetMyRank();
         //先拿出缓的名次，然后再和此时的名次比较，计算出进度。
     }
