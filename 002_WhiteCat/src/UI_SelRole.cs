@@ -85,30 +85,29 @@ public class UI_SelRole : UIBase
     
     public void RoleProShow(int id, int level)
     {
-        int abc = RoleAssetmanager.Instance.GetLevelUpper(id);
+        int maxLevel = RoleAssetmanager.Instance.GetLevelUpper(id);
         
         if (id == 1)
         {
-            float r1 = (float)level / (float)abc;
-            double r2 = 0f;
-            string r3 = string.Empty;
+            float progress = (float)level / (float)maxLevel;
+            double seconds = 0f;
             
-            CurrentIntervalSlider.value = r1;
-            CurrentIntervalSlider.GetComponent<UISlider>().value = r1;
+            CurrentIntervalSlider.value = progress;
+            CurrentIntervalSlider.GetComponent<UISlider>().value = progress;
             //默认得
-           if (level < abc)
+           if (level < maxLevel)
             {
-                r2 = 120 - (level - 1) * 1;
+                seconds = 120 - (level - 1) * 1;
             }
             else
             {
-                r2 = 120 - level * 1;
+                seconds = 120 - level * 1;
             }
-            SaveDataManager.SetRoleIDInterval(1, (float)r2);
-            CurrentIntervalSlider.transform.FindChild("ValueLabel").GetComponent<UILabel>().text = ((int)r2).ToString()+"S";
-            if (level < abc)
+            SaveDataManager.SetRoleIDInterval(1, (float)seconds);
+            CurrentIntervalSlider.transform.FindChild("ValueLabel").GetComponent<UILabel>().text = ((int)seconds).ToString()+"S";
+            if (level < maxLevel)
             {
-                if(level==abc-1)
+                if(level==maxLevel-1)
                 {
                     CurrentIntervalSlider.transform.FindChild("AddLabel").GetComponent<UILabel>().text = "-2S";
                 }
@@ -123,24 +122,24 @@ public class UI_SelRole : UIBase
                 CurrentIntervalSlider.transform.FindChild("AddLabel").GetComponent<UILabel>().text = "--";
             }
 
-            CurrentDurationSlider.value = r1;
-            CurrentDurationSlider.GetComponent<UISlider>().value = r1;
+            CurrentDurationSlider.value = progress;
+            CurrentDurationSlider.GetComponent<UISlider>().value = progress;
 
 
             //默认得
-            if (level < abc)
+            if (level < maxLevel)
             {
-                r2 = 10 + (level - 1) * 1;
+                seconds = 10 + (level - 1) * 1;
             }
             else
             {
-                r2 = 10 + level * 1;
+                seconds = 10 + level * 1;
             }
-            SaveDataManager.SetRoleIDDuration(1, (float)r2);
-            CurrentDurationSlider.transform.FindChild("ValueLabel").GetComponent<UILabel>().text = r2.ToString() + "S";
-            if (level < abc)
+            SaveDataManager.SetRoleIDDuration(1, (float)seconds);
+            CurrentDurationSlider.transform.FindChild("ValueLabel").GetComponent<UILabel>().text = seconds.ToString() + "S";
+            if (level < maxLevel)
             {
-                if (level == abc - 1)
+                if (level == maxLevel - 1)
                 {
                     CurrentDurationSlider.transform.FindChild("AddLabel").GetComponent<UILabel>().text = "+2S";
                 }
@@ -154,12 +153,12 @@ public class UI_SelRole : UIBase
                 CurrentDurationSlider.transform.FindChild("AddLabel").GetComponent<UILabel>().text = "--";
             }
 
-             CurrentScoreSlider.value = r1;
-             CurrentScoreSlider.GetComponent<UISlider>().value = r1;
+             CurrentScoreSlider.value = progress;
+             CurrentScoreSlider.GetComponent<UISlider>().value = progress;
 
             //默认得
              CurrentScoreSlider.transform.FindChild("ValueLabel").GetComponent<UILabel>().text = (5 + (level - 1) * 1) + "%";
-             if (level < abc)
+             if (level < maxLevel)
              {
                  CurrentScoreSlider.transform.FindChild("AddLabel").GetComponent<UILabel>().text = "+1%";
              }
@@ -168,11 +167,11 @@ public class UI_SelRole : UIBase
                  CurrentScoreSlider.transform.FindChild("AddLabel").GetComponent<UILabel>().text = "--";
              }
 
-             CurrentGoldSlider.value = r1;
-             CurrentGoldSlider.GetComponent<UISlider>().value = r1;
+             CurrentGoldSlider.value = progress;
+             CurrentGoldSlider.GetComponent<UISlider>().value = progress;
              //默认得
              CurrentGoldSlider.transform.FindChild("ValueLabel").GetComponent<UILabel>().text = (5 + (level - 1) * 1) + "%";
-             if (level < abc)
+             if (level < maxLevel)
              {
                  CurrentGoldSlider.transform.FindChild("AddLabel").GetComponent<UILabel>().text = "+1%";
              }
@@ -188,26 +187,25 @@ public class UI_SelRole : UIBase
         
         if (id == 2)
         {
-            float r1 = (float)level / (float)abc;
-            double r2 = 0f;
-            string r3 = string.Empty;
+            float progress = (float)level / (float)maxLevel;
+            double seconds = 0f;
 
-            CurrentIntervalSlider.value = r1;
-            CurrentIntervalSlider.GetComponent<UISlider>().value = r1;
+            CurrentIntervalSlider.value = progress;
+            CurrentIntervalSlider.GetComponent<UISlider>().value = progress;
             //默认得
-            if (level < abc)
+            if (level < maxLevel)
             {
-                r2 = 110 - (level - 1) * 1;
+                seconds = 110 - (level - 1) * 1;
             }
             else
             {
-                r2 = 110 - level * 1;
+                seconds = 110 - level * 1;
             }
-            SaveDataManager.SetRoleIDInterval(2, (float)r2);
-            CurrentIntervalSlider.transform.FindChild("ValueLabel").GetComponent<UILabel>().text = r2.ToString() + "S";
-            if (level < abc)
+            SaveDataManager.SetRoleIDInterval(2, (float)seconds);
+            CurrentIntervalSlider.transform.FindChild("ValueLabel").GetComponent<UILabel>().text = seconds.ToString() + "S";
+            if (level < maxLevel)
             {
-                if (level == abc - 1)
+                if (level == maxLevel - 1)
                 {
                     CurrentIntervalSlider.transform.FindChild("AddLabel").GetComponent<UILabel>().text = "-2S";
                 }
@@ -222,24 +220,24 @@ public class UI_SelRole : UIBase
                 CurrentIntervalSlider.transform.FindChild("AddLabel").GetComponent<UILabel>().text = "--";
             }
 
-            CurrentDurationSlider.value = r1;
-            CurrentDurationSlider.GetComponent<UISlider>().value = r1;
+            CurrentDurationSlider.value = progress;
+            CurrentDurationSlider.GetComponent<UISlider>().value = progress;
 
 
             //默认得
-            if (level < abc)
+            if (level < maxLevel)
             {
-                r2 = 15 + (level - 1) * 1;
+                seconds = 15 + (level - 1) * 1;
             }
             else
             {
-                r2 = 15 + level * 1;
+                seconds = 15 + level * 1;
             }
-            SaveDataManager.SetRoleIDDuration(2, (float)r2);
-            CurrentDurationSlider.transform.FindChild("ValueLabel").GetComponent<UILabel>().text = r2.ToString() + "S";
-            if (level < abc)
+            SaveDataManager.SetRoleIDDuration(2, (float)seconds);
+            CurrentDurationSlider.transform.FindChild("ValueLabel").GetComponent<UILabel>().text = seconds.ToString() + "S";
+            if (level < maxLevel)
             {
-                if (level == abc - 1)
+                if (level == maxLevel - 1)
                 {
                     CurrentDurationSlider.transform.FindChild("AddLabel").GetComponent<UILabel>().text = "+2S";
                 }
@@ -253,12 +251,12 @@ public class UI_SelRole : UIBase
                 CurrentDurationSlider.transform.FindChild("AddLabel").GetComponent<UILabel>().text = "--";
             }
 
-            CurrentScoreSlider.value = r1;
-            CurrentScoreSlider.GetComponent<UISlider>().value = r1;
+            CurrentScoreSlider.value = progress;
+            CurrentScoreSlider.GetComponent<UISlider>().value = progress;
 
             //默认得
             CurrentScoreSlider.transform.FindChild("ValueLabel").GetComponent<UILabel>().text = (10 + (level - 1) * 1.5) + "%";
-            if (level < abc)
+            if (level < maxLevel)
             {
                 CurrentScoreSlider.transform.FindChild("AddLabel").GetComponent<UILabel>().text = "+1.5%";
             }
@@ -267,11 +265,11 @@ public class UI_SelRole : UIBase
                 CurrentScoreSlider.transform.FindChild("AddLabel").GetComponent<UILabel>().text = "--";
             }
 
-            CurrentGoldSlider.value = r1;
-            CurrentGoldSlider.GetComponent<UISlider>().value = r1;
+            CurrentGoldSlider.value = progress;
+            CurrentGoldSlider.GetComponent<UISlider>().value = progress;
             //默认得
             CurrentGoldSlider.transform.FindChild("ValueLabel").GetComponent<UILabel>().text = (10 + (level - 1) * 1.5) + "%";
-            if (level < abc)
+            if (level < maxLevel)
             {
                 CurrentGoldSlider.transform.FindChild("AddLabel").GetComponent<UILabel>().text = "+1.5%";
             }
@@ -283,26 +281,25 @@ public class UI_SelRole : UIBase
         }
         if (id == 3)
         {
-            float r1 = (float)level / (float)abc;
-            double r2 = 0f;
-            string r3 = string.Empty;
+            float progress = (float)level / (float)maxLevel;
+            double seconds = 0f;
             
-                CurrentIntervalSlider.value = r1;
-                CurrentIntervalSlider.GetComponent<UISlider>().value = r1;
+                CurrentIntervalSlider.value = progress;
+                CurrentIntervalSlider.GetComponent<UISlider>().value = progress;
                 //默认得
-                if (level < abc)
+                if (level < maxLevel)
                 {
-                    r2 = 105 - (level - 1) * 1;
+                    seconds = 105 - (level - 1) * 1;
                 }
                 else
                 {
-                    r2 = 105 - level * 1;
+                    seconds = 105 - level * 1;
                 }
-                SaveDataManager.SetRoleIDInterval(3, (float)r2);
-                CurrentIntervalSlider.transform.FindChild("ValueLabel").GetComponent<UILabel>().text = r2.ToString() + "S";
-                if (level < abc)
+                SaveDataManager.SetRoleIDInterval(3, (float)seconds);
+                CurrentIntervalSlider.transform.FindChild("ValueLabel").GetComponent<UILabel>().text = seconds.ToString() + "S";
+                if (level < maxLevel)
                 {
-                    if (level == abc - 1)
+                    if (level == maxLevel - 1)
                     {
                         CurrentIntervalSlider.transform.FindChild("AddLabel").GetComponent<UILabel>().text = "-2S";
                     }
@@ -317,24 +314,24 @@ public class UI_SelRole : UIBase
                     CurrentIntervalSlider.transform.FindChild("AddLabel").GetComponent<UILabel>().text = "--";
                 }
 
-                CurrentDurationSlider.value = r1;
-                CurrentDurationSlider.GetComponent<UISlider>().value = r1;
+                CurrentDurationSlider.value = progress;
+                CurrentDurationSlider.GetComponent<UISlider>().value = progress;
 
 
                 //默认得
-                if (level < abc)
+                if (level < maxLevel)
                 {
-                    r2 = 20 + (level - 1) * 1;
+                    seconds = 20 + (level - 1) * 1;
                 }
                 else
                 {
-                    r2 = 20 + level * 1;
+                    seconds = 20 + level * 1;
                 }
-                SaveDataManager.SetRoleIDDuration(3, (float)r2);
-                CurrentDurationSlider.transform.FindChild("ValueLabel").GetComponent<UILabel>().text = r2.ToString() + "S";
-                if (level < abc)
+                SaveDataManager.SetRoleIDDuration(3, (float)seconds);
+                CurrentDurationSlider.transform.FindChild("ValueLabel").GetComponent<UILabel>().text = seconds.ToString() + "S";
+                if (level < maxLevel)
                 {
-                    if (level == abc - 1)
+                    if (level == maxLevel - 1)
                     {
                         CurrentDurationSlider.transform.FindChild("AddLabel").GetComponent<UILabel>().text = "+2S";
                     }
@@ -348,12 +345,12 @@ public class UI_SelRole : UIBase
                     CurrentDurationSlider.transform.FindChild("AddLabel").GetComponent<UILabel>().text = "--";
                 }
 
-                CurrentScoreSlider.value = r1;
-                CurrentScoreSlider.GetComponent<UISlider>().value = r1;
+                CurrentScoreSlider.value = progress;
+                CurrentScoreSlider.GetComponent<UISlider>().value = progress;
 
                 //默认得
                 CurrentScoreSlider.transform.FindChild("ValueLabel").GetComponent<UILabel>().text = (15 + (level - 1) * 2) + "%";
-                if (level < abc)
+                if (level < maxLevel)
                 {
                     CurrentScoreSlider.transform.FindChild("AddLabel").GetComponent<UILabel>().text = "+2%";
                 }
@@ -362,11 +359,11 @@ public class UI_SelRole : UIBase
                     CurrentScoreSlider.transform.FindChild("AddLabel").GetComponent<UILabel>().text = "--";
                 }
 
-                CurrentGoldSlider.value = r1;
-                CurrentGoldSlider.GetComponent<UISlider>().value = r1;
+                CurrentGoldSlider.value = progress;
+                CurrentGoldSlider.GetComponent<UISlider>().value = progress;
                 //默认得
                 CurrentGoldSlider.transform.FindChild("ValueLabel").GetComponent<UILabel>().text = (15 + (level - 1) * 2) + "%";
-                if (level < abc)
+                if (level < maxLevel)
                 {
                     CurrentGoldSlider.transform.FindChild("AddLabel").GetComponent<UILabel>().text = "+2%";
                 }
