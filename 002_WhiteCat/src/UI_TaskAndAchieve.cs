@@ -65,62 +65,62 @@ public class UI_TaskAndAchieve : UIBase
     }
     public void GiveMainItemValue()
     {
-        TaskData tmp = TaskAssetManager.Instance.LoadMainTaskByID(SaveDataManager.GlobalMain);
+        TaskData task = TaskAssetManager.Instance.LoadMainTaskByID(SaveDataManager.GlobalMain);
         if (mainItem == null)
         {
             return;
         }
 
-        UI_Task_TaskItem tmp2 = mainItem.GetComponent<UI_Task_TaskItem>();
+        UI_Task_TaskItem taskItem = mainItem.GetComponent<UI_Task_TaskItem>();
 
         mainItem.tag = "Main";
-        mainItem.name = tmp.ID.ToString();
-        tmp2.TaskType.spriteName = "main";
-        tmp2.ShowName.text = tmp.Name;
-        tmp2.ShowDetails.text = tmp.Details;
-        tmp2.DoitButton.gameObject.SetActive(false);
-        tmp2.CanRec.gameObject.SetActive(false);
-        tmp2.RewardButton.gameObject.SetActive(true);
-        tmp2.RewardItem.text = TaskAssetManager.Instance.GetRewardMsg(int.Parse(mainItem.name), mainItem.tag);
+        mainItem.name = task.ID.ToString();
+        taskItem.TaskType.spriteName = "main";
+        taskItem.ShowName.text = task.Name;
+        taskItem.ShowDetails.text = task.Details;
+        taskItem.DoitButton.gameObject.SetActive(false);
+        taskItem.CanRec.gameObject.SetActive(false);
+        taskItem.RewardButton.gameObject.SetActive(true);
+        taskItem.RewardItem.text = TaskAssetManager.Instance.GetRewardMsg(int.Parse(mainItem.name), mainItem.tag);
         
         //进度条
-        if (tmp.Condition.ContainsKey(TaskData.eTaskConditionType.IntoScene))
+        if (task.Condition.ContainsKey(TaskData.eTaskConditionType.IntoScene))
         {
-            tmp2.DoitButton.gameObject.SetActive(true);
-            tmp2.RewardButton.gameObject.SetActive(false);
+            taskItem.DoitButton.gameObject.SetActive(true);
+            taskItem.RewardButton.gameObject.SetActive(false);
         }
-        if (tmp.Condition.ContainsKey(TaskData.eTaskConditionType.UseCardOneNight))
+        if (task.Condition.ContainsKey(TaskData.eTaskConditionType.UseCardOneNight))
         {
             GlobalEvent.NotifySpecial(TaskData.eTaskConditionType.UseCardOneNight,1);
         }
-        if (tmp.Condition.ContainsKey(TaskData.eTaskConditionType.FinishCrisisModel))
+        if (task.Condition.ContainsKey(TaskData.eTaskConditionType.FinishCrisisModel))
         {
             GlobalEvent.NotifySpecial(TaskData.eTaskConditionType.FinishCrisisModel, 1);
         }
-        if (tmp.Condition.ContainsKey(TaskData.eTaskConditionType.KillBossCount))
+        if (task.Condition.ContainsKey(TaskData.eTaskConditionType.KillBossCount))
         {
             GlobalEvent.NotifySpecial(TaskData.eTaskConditionType.KillBossCount, 1);
         }
-        if (tmp.Condition.ContainsKey(TaskData.eTaskConditionType.OneHitSilver))
+        if (task.Condition.ContainsKey(TaskData.eTaskConditionType.OneHitSilver))
         {
             GlobalEvent.NotifySpecial(TaskData.eTaskConditionType.OneHitSilver,1);
         }
-        tmp2.RewardProgress.fillAmount = SaveDataManager.GlobalFinishMain;
-        tmp2.ProgressLabel.text = (tmp2.RewardProgress.fillAmount * 100).ToString().Split('.')[0] + "%";
+        taskItem.RewardProgress.fillAmount = SaveDataManager.GlobalFinishMain;
+        taskItem.ProgressLabel.text = (taskItem.RewardProgress.fillAmount * 100).ToString().Split('.')[0] + "%";
         
 
         if (SaveDataManager.GlobalFinishMain >= 1)
         {
-            tmp2.RewardProgress.fillAmount = SaveDataManager.GlobalFinishMain;
-            tmp2.DoitButton.gameObject.SetActive(false);
-            tmp2.RewardButton.gameObject.SetActive(true);
-            tmp2.CanRec.gameObject.SetActive(true);
-            tmp2.ProgressLabel.text = string.Empty;
+            taskItem.RewardProgress.fillAmount = SaveDataManager.GlobalFinishMain;
+            taskItem.DoitButton.gameObject.SetActive(false);
+            taskItem.RewardButton.gameObject.SetActive(true);
+            taskItem.CanRec.gameObject.SetActive(true);
+            taskItem.ProgressLabel.text = string.Empty;
         }
         if (SaveDataManager.GlobalMain >= 7)
         {
-            tmp2.IsComplete.gameObject.SetActive(true);
-            tmp2.RewardButton.gameObject.SetActive(false);
+            taskItem.IsComplete.gameObject.SetActive(true);
+            taskItem.RewardButton.gameObject.SetActive(false);
         }
     }
 
@@ -135,35 +135,35 @@ public class UI_TaskAndAchieve : UIBase
     {
         for (int i = 0; i < 4; i++)
         {
-            TaskData tmp = TaskAssetManager.Instance.LoadDailyTaskByID(TaskAssetManager.Instance.GetDailyNo(i));
-            if (tmp != null)
+            TaskData task = TaskAssetManager.Instance.LoadDailyTaskByID(TaskAssetManager.Instance.GetDailyNo(i));
+            if (task != null)
             {
-                UI_Task_TaskItem tmp2 = dailyItem[i].GetComponent<UI_Task_TaskItem>();
+                UI_Task_TaskItem taskItem = dailyItem[i].GetComponent<UI_Task_TaskItem>();
                 dailyItem[i].tag = "Daily";
-                dailyItem[i].name = tmp.ID.ToString();
-                tmp2.DoitButton.gameObject.SetActive(false);
-                tmp2.RewardProgress.fillAmount = TaskAssetManager.Instance.GetDailyProgress(i);
-                tmp2.ProgressLabel.text = ((tmp2.RewardProgress.fillAmount) * 100).ToString().Split('.')[0] + "%";
-                tmp2.TaskType.spriteName = "side";
-                tmp2.ShowName.text = tmp.Name;
-                tmp2.ShowDetails.text = tmp.Details;
-                tmp2.RewardItem.text = TaskAssetManager.Instance.GetRewardMsg(int.Parse(dailyItem[i].name), dailyItem[i].tag);
+                dailyItem[i].name = task.ID.ToString();
+                taskItem.DoitButton.gameObject.SetActive(false);
+                taskItem.RewardProgress.fillAmount = TaskAssetManager.Instance.GetDailyProgress(i);
+                taskItem.ProgressLabel.text = ((taskItem.RewardProgress.fillAmount) * 100).ToString().Split('.')[0] + "%";
+                taskItem.TaskType.spriteName = "side";
+                taskItem.ShowName.text = task.Name;
+                taskItem.ShowDetails.text = task.Details;
+                taskItem.RewardItem.text = TaskAssetManager.Instance.GetRewardMsg(int.Parse(dailyItem[i].name), dailyItem[i].tag);
 
                 if (TaskAssetManager.Instance.GetDailyProgress(i) >= 1 && TaskAssetManager.Instance.GetDailyProgress(i) < 2.0f)
                 {
-                    tmp2.CanRec.gameObject.SetActive(true);
-                    tmp2.ProgressLabel.text = string.Empty;
+                    taskItem.CanRec.gameObject.SetActive(true);
+                    taskItem.ProgressLabel.text = string.Empty;
                 }
                 else if (TaskAssetManager.Instance.GetDailyProgress(i) == 2.0f)
                 {
-                    tmp2.IsComplete.gameObject.SetActive(true);
-                    tmp2.RewardButton.gameObject.SetActive(false);
+                    taskItem.IsComplete.gameObject.SetActive(true);
+                    taskItem.RewardButton.gameObject.SetActive(false);
                 }
                 else
                 {
-                    tmp2.CanRec.gameObject.SetActive(false);
-                    tmp2.IsComplete.gameObject.SetActive(false);
-                    tmp2.RewardButton.gameObject.SetActive(true);
+                    taskItem.CanRec.gameObject.SetActive(false);
+                    taskItem.IsComplete.gameObject.SetActive(false);
+                    taskItem.RewardButton.gameObject.SetActive(true);
                 }
             }
         }
