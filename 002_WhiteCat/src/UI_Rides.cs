@@ -121,12 +121,12 @@ public class UI_Rides : UIBase
 
     public void GetCurrentRide()
     {
-        int temp = SaveDataManager.CurrentRideID - 1;
-        RideButtons[temp].GetComponent<UIToggle>().startsActive= true;
-        RideButtons[temp].transform.FindChild("CurrentSel").gameObject.SetActive(true);
+        int rideIndex = SaveDataManager.CurrentRideID - 1;
+        RideButtons[rideIndex].GetComponent<UIToggle>().startsActive= true;
+        RideButtons[rideIndex].transform.FindChild("CurrentSel").gameObject.SetActive(true);
         for (int i = 0; i < RideYellows.Length; i++)
         {
-            if (i == temp)
+            if (i == rideIndex)
             {
                 RideYellows[i].gameObject.SetActive(true);
             }
