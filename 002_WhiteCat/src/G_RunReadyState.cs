@@ -19,7 +19,7 @@ public class G_RunReadyState : FSMState< GameFlow >
 		UIManager.Instance.CloseUI( "UI_Menu", false );
 		UIManager.Instance.CloseUI( "UI_Rank_Loading", false );
 		
-		string rolePrefab = RoleAssetmanager.Instance.GetRoleData(SaveDataManager.CurrentRoleID);
+		string rolePrefab = RoleAssetmanager.Instance.GetRoleModel(SaveDataManager.CurrentRoleID);
 		PlayerBehaviour pb = owner.CreateLocalPlayer( rolePrefab ).GetComponent<PlayerBehaviour>();
 		pb.AnimStats.StopAnimation();
 		

@@ -255,7 +255,7 @@ public class G_GuideMode : G_BaseMode
         yield return new WaitForSeconds(2);
         pb.PawnContorl.moveSpeed = 0f;
         pb.SetState(PlayerState.eStand);
-        string tigerModel = RoleAssetmanager.Instance.GetRoleData(4);
+        string tigerModel = RoleAssetmanager.Instance.GetRoleModel(4);
         GameObject tiger = PlayerAssetManager.CreatePlayer(tigerModel, 9);
         tiger.transform.position = new Vector3(0f, 0.036f, 20.5f);
         tiger.transform.rotation = new Quaternion(0f, -180f, 0, 1);
@@ -316,7 +316,7 @@ public class G_GuideMode : G_BaseMode
         yield return new WaitForSeconds(2);
         pb.PawnContorl.moveSpeed = 0f;
         pb.SetState(PlayerState.eStand);
-        string catGirlModel = RoleAssetmanager.Instance.GetRoleData(3);
+        string catGirlModel = RoleAssetmanager.Instance.GetRoleModel(3);
         GameObject catGirl = PlayerAssetManager.CreatePlayer(catGirlModel, 9);
         catGirl.transform.position = new Vector3(0f, 0.036f, 20.5f);
         catGirl.transform.rotation = new Quaternion(0f, -180f, 0, 1);
@@ -366,7 +366,7 @@ public class G_GuideMode : G_BaseMode
     IEnumerator OnStory06(GameFlow owner)
     {
         EasyTouch.SetEnabled(false);
-        string catGirlModel = RoleAssetmanager.Instance.GetRoleData(3);
+        string catGirlModel = RoleAssetmanager.Instance.GetRoleModel(3);
         GameObject catGirl = PlayerAssetManager.CreatePlayer(catGirlModel, 9);
         catGirl.transform.position = new Vector3(0f, 0.036f, 19.45f);
         catGirl.transform.rotation = new Quaternion(0f, -180f, 0, 1);
@@ -416,7 +416,7 @@ public class G_GuideMode : G_BaseMode
         GameObject dragon = MountAssetManager.CreateMount(bigDragonModel, 16);
         dragon.transform.rotation = new Quaternion(0f, -180f, 0, 1);
         dragon.transform.position = new Vector3(0f, 0.036f, 20.5f);
-        string joeModel = RoleAssetmanager.Instance.GetRoleData(2);
+        string joeModel = RoleAssetmanager.Instance.GetRoleModel(2);
         GameObject joe = PlayerAssetManager.CreatePlayer(joeModel, 9);
         joe.transform.rotation = new Quaternion(0f, -180f, 0, 1);
         joe.transform.position = new Vector3(0f, 0.036f, 22.5f);
@@ -445,7 +445,7 @@ public class G_GuideMode : G_BaseMode
         EasyTouch.SetEnabled(false);
         pb.SetState(PlayerState.eStand);
         pb.PawnContorl.moveSpeed = 0f;
-        string joeModel = RoleAssetmanager.Instance.GetRoleData(2);
+        string joeModel = RoleAssetmanager.Instance.GetRoleModel(2);
         GameObject joe = PlayerAssetManager.CreatePlayer(joeModel, 9);
         joe.transform.rotation = new Quaternion(0f, -180f, 0, 1);
         joe.transform.position = new Vector3(0f, 0.036f, 17.5f);
@@ -588,7 +588,7 @@ public class G_RewardMode : G_BaseMode
         UIManager.Instance.CloseUI("UI_Main", false);
         Reset();
         pb = owner.LocalPlayerObj.GetComponent<PlayerBehaviour>();
-        playerModel = RoleAssetmanager.Instance.GetRoleData(SaveDataManager.CurrentRoleID);
+        playerModel = RoleAssetmanager.Instance.GetRoleModel(SaveDataManager.CurrentRoleID);
         pb.ChangePlayerModel(playerModel + "_robot");
         pb.PawnContorl.Freeze();
         RewardMode_Shot.Instance.Shotpos = pb.transform;

@@ -340,7 +340,7 @@ public class GameFlow : FSMOwner<GameFlow>
     }
     public GameObject CreateLocalPlayerByRoleID(int roleID)
     {
-        string roleData = RoleAssetmanager.Instance.GetRoleData(roleID);
+        string roleData = RoleAssetmanager.Instance.GetRoleModel(roleID);
         GameObject player = PlayerAssetManager.CreatePlayer(roleData,GlobalEnumDefine.LayerIdForLocalPlayer);
         GameObject.DontDestroyOnLoad(player);
         player.AddComponent<PlayerAnimationController>();

@@ -1,7 +1,7 @@
 /*
  * Moves the missile along its forward axis at 2 units per second, but only while it is within
  * disMax of the local player. disMax defaults to 5 and is replaced by the item's simpleData,
- * parsed as a float, when that is present. cachedTransform here is the local player's transform,
+ * parsed as a float, when that is present. playerTransform here is the local player's transform,
  * fetched on first use.
  */
 using UnityEngine;
@@ -18,7 +18,7 @@ public class MissileControl : MonoBehaviour
 
 	private Transform mTrans = null;
 
-	public Transform cachedTransform
+	public Transform playerTransform
 	{
 		get
 		{
@@ -41,18 +41,18 @@ public class MissileControl : MonoBehaviour
 	//更新导弹飞行方向（如果与玩家距离够近就飞行，否者就销毁导弹）
 	private void Update()
 	{
-		if (!cachedTransform)
+		if (!playerTransform)
 		{
 			return;
 		}
 
-		float dis = Vector3.Distance(transform.position, cachedTransform.position);
+		float dis = Vector3.Distance(transform.position, playerTransform.position);
 		if (dis < disMax)
 		{
 			transform.Translate(transform.forward * Time.deltaTime * speed, Space.World);
 		}
 
-		if (transform.position.z - cachedTransform.position.z < -10f)
+		if (transform.position.z - playerTransform.position.z < -10f)
 		{
 			Destroy(this);
 		}

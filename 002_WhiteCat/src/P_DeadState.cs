@@ -666,7 +666,7 @@ public class P_DeadState : P_BaseState
             
             
             GameFlow.Instance.LocalPlayerStatus = (int)PlayerModelStatus.Normal;
-            string modePath = RoleAssetmanager.Instance.GetRoleData(role);
+            string modePath = RoleAssetmanager.Instance.GetRoleModel(role);
             player.ChangePlayerModel(modePath);
         }
 

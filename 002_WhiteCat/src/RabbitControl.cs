@@ -24,7 +24,7 @@ public class RabbitControl : MonoBehaviour {
 			Destroy(go,4f);
 		});
 		yield return new WaitForSeconds(2.8f);
-		string playerModel = RoleAssetmanager.Instance.GetRoleData(RoleID);
+		string playerModel = RoleAssetmanager.Instance.GetRoleModel(RoleID);
 		pb.ChangePlayerModel(playerModel + "_robot");
 		if(RoleID == 1){
 			pb.gameObject.AddComponent<TransformCarrotControl>();

@@ -48,7 +48,7 @@ public class RoleAssetmanager : MonoBehaviour
     /// </summary>
     /// <param name="RoleID"></param>
     /// <returns></returns>
-    public string GetRoleData(int RoleID)
+    public string GetRoleModel(int RoleID)
     {
         string model = string.Empty;
         RoleMsg = DataFileManager.Instance.GetData<RoleData>("Role");

@@ -47,7 +47,7 @@ public class ScenceInteractObjectManager : MonoBehaviour
     private GameObject allRoot;
     private Transform mTrans;
 
-    public Transform cachedTransform
+    public Transform playerTransform
     {
         get
         {
@@ -90,7 +90,7 @@ public class ScenceInteractObjectManager : MonoBehaviour
             if (readyQueue.Count != 0)
             {
                 ScenceInteractItem item = readyQueue.Peek();
-                if (item.worldPos.z - cachedTransform.position.z < forwardMax)
+                if (item.worldPos.z - playerTransform.position.z < forwardMax)
                 {
                     item.DoLoad();
                 }
@@ -103,7 +103,7 @@ public class ScenceInteractObjectManager : MonoBehaviour
                 {
                     doneQueue.Dequeue();
                 }
-                else if (cachedTransform.position.z - item.worldPos.z> backMax)
+                else if (playerTransform.position.z - item.worldPos.z> backMax)
                 {
                     InteractAssetManager.Instance.RecycleItem(item);
                     doneQueue.Dequeue();

@@ -180,7 +180,7 @@ public class TaskAssetManager : MonoBehaviour
         }
     }
 
-    public int[] GetRamArry(int max)
+    public int[] GetRandomArray(int max)
     {
         int[] intArry = new int[4];
         System.Random random = new System.Random();

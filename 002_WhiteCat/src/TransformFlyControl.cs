@@ -30,7 +30,7 @@ public class TransformFlyControl : MonoBehaviour{
 
         pb = GameFlow.Instance.LocalPlayerObj.GetComponent<PlayerBehaviour>();
 
-        playerModel = RoleAssetmanager.Instance.GetRoleData(RoleID);
+        playerModel = RoleAssetmanager.Instance.GetRoleModel(RoleID);
 
         StartCoroutine("TransformAndFly");
     }

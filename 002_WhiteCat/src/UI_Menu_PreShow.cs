@@ -40,7 +40,7 @@ public class UI_Menu_PreShow : MonoBehaviour
         {
             Destroy(Role);
         }
-        Role = PlayerAssetManager.CreatRole(RoleAssetmanager.Instance.GetRoleData(RoleID),16);
+        Role = PlayerAssetManager.CreatRole(RoleAssetmanager.Instance.GetRoleModel(RoleID),16);
         if (RoleID > 100)
         {
             Role.transform.localScale = new Vector3(6, 6, 6);
@@ -108,7 +108,7 @@ public class UI_Menu_PreShow : MonoBehaviour
         {
             Destroy(Role);
         }
-        Role = PlayerAssetManager.CreatRole(RoleAssetmanager.Instance.GetRoleData(ShowRoleID) + "_robot",16);
+        Role = PlayerAssetManager.CreatRole(RoleAssetmanager.Instance.GetRoleModel(ShowRoleID) + "_robot",16);
 
         Role.AddComponent<UI_Menu_Preview>();
         _animation = Role.GetComponent<Animation>();
@@ -220,7 +220,7 @@ public class UI_Menu_PreShow : MonoBehaviour
         {
             Destroy(FitRoles[positionID - 1]);
         }
-        FitRoles[positionID - 1] = PlayerAssetManager.CreatRole(RoleAssetmanager.Instance.GetRoleData(RoleID),16);
+        FitRoles[positionID - 1] = PlayerAssetManager.CreatRole(RoleAssetmanager.Instance.GetRoleModel(RoleID),16);
         var Pos = new Vector3();
         var Rot = new Vector3();
 

@@ -15,7 +15,7 @@ namespace WhiteCat.Tests
         {
             Game.BeginBehindGate();
             UIManager.Instance.CloseUI("UI_Menu");
-            string model = RoleAssetmanager.Instance.GetRoleData(SaveDataManager.CurrentRoleID);
+            string model = RoleAssetmanager.Instance.GetRoleModel(SaveDataManager.CurrentRoleID);
             PlayerBehaviour pb = GameFlow.Instance.CreateLocalPlayer(model).GetComponent<PlayerBehaviour>();
             RuntimeGlobalValue.FollowCameraObj = new GameObject("Main3DCamera(Clone)");
             Object.DontDestroyOnLoad(RuntimeGlobalValue.FollowCameraObj);
