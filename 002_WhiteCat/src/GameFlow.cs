@@ -340,8 +340,8 @@ public class GameFlow : FSMOwner<GameFlow>
     }
     public GameObject CreateLocalPlayerByRoleID(int roleID)
     {
-        string roleData = RoleAssetmanager.Instance.GetRoleModel(roleID);
-        GameObject player = PlayerAssetManager.CreatePlayer(roleData,GlobalEnumDefine.LayerIdForLocalPlayer);
+        string roleModel = RoleAssetmanager.Instance.GetRoleModel(roleID);
+        GameObject player = PlayerAssetManager.CreatePlayer(roleModel,GlobalEnumDefine.LayerIdForLocalPlayer);
         GameObject.DontDestroyOnLoad(player);
         player.AddComponent<PlayerAnimationController>();
         player.AddComponent<Pawn>();
